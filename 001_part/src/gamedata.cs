@@ -36,6 +36,7 @@ public class gamedata2
     static public List<recordclass> allrecord = new List<recordclass>();
     static public int footruntype=-2;
     static public int footrecordtype=-2;
+    static public int needvaluefieldnum=1;// In a "field,value" pair list the value sits this many cells after its field number.
     public static void delrecord(int delrecordtype)
     {
         int j = 0;
