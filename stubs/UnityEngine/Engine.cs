@@ -153,18 +153,33 @@ namespace UnityEngine
                 v.m.Invoke(v.owner, null);
             }
             RunCoroutines(false);
+            if (GUI.tap.HasValue)
+            {
+                GUI.probe = true;
+                GUI.hits.Clear();
+                GuiPass();
+                GUI.probe = false;
+                GUI.target = GUI.hits.Count > 0 ? GUI.hits[GUI.hits.Count - 1] : ((int, Rect)?)null;
+            }
+            GuiPass();
+            GUI.target = null;
+            // A tap that no control took takes the keyboard focus away, as in the engine.
+            if (GUI.tap.HasValue && !GUI.tapUsed) GUI.focus = null;
+            LastScreen = GUI.drawn;
+            RunCoroutines(true);
+        }
+
+        static void GuiPass()
+        {
             GUI.drawn = new List<GUIItem>();
             GUI.tapUsed = false;
+            GUI.ordinal = 0;
             foreach (MonoBehaviour b in behaviours.ToArray())
             {
                 if (!b.enabled) continue;
                 GUI.BeginCall();
                 b.Send("OnGUI");
             }
-            // A tap that no control took takes the keyboard focus away, as in the engine.
-            if (GUI.tap.HasValue && !GUI.tapUsed) GUI.focus = null;
-            LastScreen = GUI.drawn;
-            RunCoroutines(true);
         }
 
         public static void RunFrames(int n)

@@ -83,9 +83,14 @@ namespace UnityEngine
         static Rect clip = new Rect(-100000, -100000, 200000, 200000);
 
         internal static List<GUIItem> drawn = new List<GUIItem>();
-        // The pending tap (canvas units) and whether a control took it in this pass.
+        // The pending tap (canvas units). A frame with a tap runs a probe pass first, which finds the topmost
+        // (last drawn) control under it; the next pass then hands the tap to that control alone.
         internal static Vector2? tap;
         internal static bool tapUsed;
+        internal static bool probe;
+        internal static int ordinal;
+        internal static readonly List<(int ordinal, Rect rect)> hits = new List<(int, Rect)>();
+        internal static (int ordinal, Rect rect)? target;
         internal static string typed;
         internal static float scrollBy;
         internal static Vector2? scrollAt;
@@ -100,7 +105,7 @@ namespace UnityEngine
             frames.Clear();
             offset = Vector2.zero;
             clip = new Rect(-100000, -100000, 200000, 200000);
-            Event.current.type = tap.HasValue && !tapUsed ? EventType.MouseUp : EventType.Repaint;
+            Event.current.type = tap.HasValue && !probe ? EventType.MouseUp : EventType.Repaint;
             Event.current.mousePosition = tap.HasValue ? Local(tap.Value) : Vector2.zero;
         }
 
@@ -131,9 +136,14 @@ namespace UnityEngine
 
         static bool Hit(Rect c)
         {
-            if (!tap.HasValue || tapUsed || !enabled) return false;
-            Vector2 p = tap.Value;
-            return c.Contains(p) && clip.Contains(p);
+            ordinal++;
+            if (!tap.HasValue || tapUsed || !enabled || !c.Contains(tap.Value) || !clip.Contains(tap.Value)) return false;
+            if (probe)
+            {
+                hits.Add((ordinal, c));
+                return false;
+            }
+            return target.HasValue && target.Value.rect == c && target.Value.ordinal == ordinal;
         }
 
         public static void Label(Rect position, string text) { Record("label", position, text); }
