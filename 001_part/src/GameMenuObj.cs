@@ -11,7 +11,6 @@ public class GameMenuObj {
 
 	// Button ids reach 191 (menu 18); the time-zone list of menu 26 uses slots 20 .. 21 + zones.
 	public static int GameMenuObj_MaxLabels = 400;
-	public static int GameMenuObj_MaxBases = 10;
 
 	public int closetype;
 	public int pushbtnid;
@@ -44,8 +43,8 @@ public class GameMenuObj {
 
 	public GameMenuObj () {
 		int n = GameMenuObj_MaxLabels;
-		basepic = new Texture2D[GameMenuObj_MaxBases];
-		baserect = new Rect[GameMenuObj_MaxBases];
+		basepic = new Texture2D[10];
+		baserect = new Rect[10];
 		labelstr = new string[n];
 		labelmode = new int[n];
 		labelrect = new Rect[n];
