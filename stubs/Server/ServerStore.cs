@@ -1,0 +1,483 @@
+// Stand-in for the app's web server: the replacement's data and its endpoints. Companies, staff, accounts,
+// punches and every other record are kept as generic records (owner account, type, record id, fields) in
+// data.json; replies are built from them in the formats that workdacar.decodewww() parses, wrapped in the
+// StringCode envelope where the client decodes one. E-mails are written as files to <data>/outbox.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.Json;
+
+public class Account
+{
+	public long id;
+	public string phoneid = "";
+	public int type;
+	public string token = "";
+	public string mobileid = "";
+	public string usercode = "";
+}
+
+public class Rec
+{
+	public string acc = "";
+	public int type;
+	public int id;
+	public List<string> f = new List<string>();
+	public string Get(int i) { return i < f.Count ? f[i] : ""; }
+	public void Set(int i, string v) { while (f.Count <= i) f.Add(""); f[i] = (v ?? "").Replace(',', '，'); }
+}
+
+public class StoredData
+{
+	public Dictionary<string, string> settings = new Dictionary<string, string>();
+	public List<Account> accounts = new List<Account>();
+	public List<Rec> records = new List<Rec>();
+	public long nextid = 1000;
+}
+
+public class ServerStore
+{
+	static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true };
+	readonly string folder, file;
+	public StoredData data;
+	int mails;
+
+	public ServerStore(string dataFolder)
+	{
+		folder = dataFolder;
+		Directory.CreateDirectory(folder);
+		file = Path.Combine(folder, "data.json");
+		data = File.Exists(file) ? JsonSerializer.Deserialize<StoredData>(File.ReadAllText(file), json) : new StoredData();
+		Default("verBA", "ver20160313a");
+		Default("verUA", "ver20160313a");
+		Default("rules", "使用者規範#rules.html#隱私權政策#privacy.html");
+		Default("freeseats", "5");
+		Default("rootpassword", "");
+		StringCode.initcharrndtable();
+		Save();
+	}
+
+	void Default(string key, string value) { if (!data.settings.ContainsKey(key)) data.settings[key] = value; }
+	void Save() { File.WriteAllText(file, JsonSerializer.Serialize(data, json)); }
+	public string OutboxFolder { get { return Path.Combine(folder, "outbox"); } }
+
+	static string Env(string s) { return StringCode.encodebase64str(s); }
+
+	/// Field names per record type (op 6): the server's table layout.
+	static readonly Dictionary<int, string> names = new Dictionary<int, string> {
+		{101, "PersonalData:UserCode,CompanyId,CompanyName,Clock0,Clock1,Clock2,Clock3,StaffNo,Name,Lon,Lat,Wifi,LockCompanyId,Clock4,Clock5,Title,Flags,Email,WebPassword"},
+		{102, "Company:CompanyId,Name,LoginEmail,Phone,TaxId,Address,ConfirmEmail,Lon,Lat,Wifi,F10,F11,GpsDistance,Password,F14,VerifyCode,TimeZone,F17,F18,F19,F20,F21,F22,F23,F24,Lock,Seats,TopUpDate,Points,VerifiedEmail,BoundDevice,F31,F32,F33,F34,F35"
+			+ ",P1Name,P1Lon,P1Lat,P1Wifi,P1Gps,P1Lock,P2Name,P2Lon,P2Lat,P2Wifi,P2Gps,P2Lock,P3Name,P3Lon,P3Lat,P3Wifi,P3Gps,P3Lock,P4Name,P4Lon,P4Lat,P4Wifi,P4Gps,P4Lock"},
+		{103, "Punch:CompanyId,UserCode,CompanyUserId,Name,Date,Time,Type,Lon,Lat,Wifi,Note"},
+		{104, "Staff:CompanyId,UserCode,StaffNo,Name,Email,WebPassword"},
+		{105, "Item:Name,Price,Days,Seats,Note,Stock,BuyLink"},
+		{106, "Order:CompanyId,ItemName,Price,Date,Email,State"},
+		{107, "Reserved:Value"},
+		{108, "Leave:CompanyId,UserCode,CompanyUserId,Name,SendDate,Date,ConfirmDate,Type,Hours,Text2,Text3,Answer"},
+		{109, "SalesVisit:CompanyId,UserCode,Name,Date,Time,Kind,Point,Lon,Lat,Note"},
+		{110, "SalesPoint:CompanyId,Name,Position,Note"},
+		{111, "Beacon:Id,Name,Code"},
+		{112, "Wifi:Id,Name,Mac"},
+		{113, "Spot:Id,Name,Code"},
+	};
+
+	/// Answers one request; path is the URL path, query the raw query text.
+	public string Answer(string method, string path, string query, Dictionary<string, string> form, byte[] jpg)
+	{
+		lock (this) {
+			string name = path.Substring(path.LastIndexOf('/') + 1);
+			string[] t = Tokens(query);
+			string reply;
+			try { reply = Run(name, path, t, form, jpg); }
+			catch (Exception e) { Console.Error.WriteLine(name + ": " + e); reply = "nodata"; }
+			Console.WriteLine(method + " " + path + "?" + query + " -> " + (reply.Length > 120 ? reply.Substring(0, 120) + "..." : reply));
+			return reply;
+		}
+	}
+
+	static string[] Tokens(string query)
+	{
+		string[] t = query.Split('&').Select(Uri.UnescapeDataString).ToArray();
+		if (t.Length == 1 && t[0].Length >= 9) {
+			try {
+				string d = StringCode.decodebase64str(t[0]);
+				if (d != "nodata") return d.Split('&');
+			}
+			catch (FormatException) { }
+		}
+		return t;
+	}
+
+	static string At(string[] t, int i) { return i < t.Length ? t[i] : ""; }
+
+	string Run(string name, string path, string[] t, Dictionary<string, string> form, byte[] jpg)
+	{
+		switch (name) {
+		case "getveridstr.php": return Version(path.Contains("/BA/") ? "BA" : "UA", At(t, 0));
+		case "getrecordname.php": return Env(RecordNames());
+		case "getuserrule.php": return data.settings["rules"];
+		case "accountlogin.php": return AccountLogin(At(t, 0), At(t, 1));
+		case "createmember.php": return CreateMember(At(t, 0), At(t, 1));
+		case "sendconfirmemail.php": return SendConfirm(FindAccount(At(t, 0), ""));
+		case "verifyaccount.php": return VerifyAccount(At(t, 0), At(t, 1));
+		case "getuserid.php": return GetUserId(At(t, 0), At(t, 1));
+		case "getuserall.php": return UserAll(At(t, 0));
+		case "getrecord.php": return GetRecord(t);
+		case "saveuser.php": return SaveUser(t);
+		case "getcompanybyemail.php": return CompanyByEmail(At(t, 0));
+		case "companylogin.php": return CompanyLogin(At(t, 0), At(t, 1), At(t, 2), At(t, 3), At(t, 4));
+		case "forgetpassword.php": return ForgetPassword(At(t, 0));
+		case "sendnewpassword.php": return SendNewPassword(At(t, 0), At(t, 1));
+		case "verifyusercode.php": return VerifyUserCode(At(t, 0), At(t, 1));
+		case "suggest.php": Mail("service@worksite.example", "問題或建議", string.Join("&", t)); return "已收到:" + string.Join("&", t);
+		case "delrecord.php": return DelRecord(At(t, 0), At(t, 1), At(t, 2));
+		case "sendpostemail.php":
+			if (form == null) return "nodata";
+			form.TryGetValue("emailto", out string to);
+			form.TryGetValue("subject", out string subject);
+			form.TryGetValue("message", out string m1);
+			form.TryGetValue("message2", out string m2);
+			string mailfile = Mail(to, subject, m1 + "\r\n" + m2);
+			if (jpg != null) File.WriteAllBytes(Path.ChangeExtension(mailfile, ".jpg"), jpg);
+			return "ok";
+		}
+		if (name.StartsWith("addrecord")) return AddRecord(t);
+		return "nodata";
+	}
+
+	// ---- op 1, 6, 2 ----
+	string Version(string ostype, string clienttime)
+	{
+		long skew = 0;
+		if (DateTime.TryParseExact(clienttime.Replace('+', ' '), "yyyy-M-d H:m:s", null, System.Globalization.DateTimeStyles.None, out DateTime ct))
+			skew = (long)Math.Round(Math.Abs((DateTime.Now - ct).TotalSeconds));
+		return Env(data.settings["ver" + ostype] + ":" + skew);
+	}
+
+	static string RecordNames()
+	{
+		var sb = new List<string>();
+		foreach (var kv in names) {
+			string[] p = kv.Value.Split(':');
+			sb.Add(kv.Key + ",-1," + p[0] + ",");
+			string[] fields = p[1].Split(',');
+			for (int i = 0; i < fields.Length; i++) sb.Add(kv.Key + "," + i + "," + fields[i] + ",");
+		}
+		return string.Join(",", sb);
+	}
+
+	// ---- accounts (ops 14, 3, 31/32 and the account login) ----
+	Account FindAccount(string phoneid, string mobileid)
+	{
+		if (phoneid.Length == 0) return null;
+		if (phoneid == "newuser@vendor.example")
+			return data.accounts.FirstOrDefault(a => a.phoneid == phoneid && a.mobileid == mobileid);
+		return data.accounts.FirstOrDefault(a => string.Equals(a.phoneid, phoneid, StringComparison.OrdinalIgnoreCase));
+	}
+
+	string AccountLogin(string phoneid, string mobileid)
+	{
+		Account a = FindAccount(phoneid, mobileid);
+		if (a == null) return "nodata";
+		a.mobileid = mobileid;
+		Save();
+		return a.id + ";" + a.type;
+	}
+
+	string CreateMember(string phoneid, string mobileid)
+	{
+		if (phoneid.IndexOf('@') < 0) return "nodata";
+		Account a = FindAccount(phoneid, mobileid);
+		if (a == null) {
+			a = new Account { id = ++data.nextid, phoneid = phoneid, mobileid = mobileid, token = new Random().Next(100000, 999999).ToString() };
+			// Addresses of the app's own domain cannot receive mail: they are verified at once.
+			if (phoneid.EndsWith("@vendor.example")) a.type = 1;
+			data.accounts.Add(a);
+			Save();
+		}
+		return a.type == 0 ? SendConfirm(a) : "ok";
+	}
+
+	string SendConfirm(Account a)
+	{
+		if (a == null) return "nodata";
+		if (a.type == 0)
+			Mail(a.phoneid, "帳號認證", "請點選連結完成認證:\r\nhttp://www.worksite.example/workdacar/verifyaccount.php?" +
+				Uri.EscapeDataString(a.phoneid) + "&" + a.token);
+		return "ok";
+	}
+
+	string VerifyAccount(string phoneid, string token)
+	{
+		Account a = FindAccount(phoneid, "");
+		if (a == null || a.token != token) return "nodata";
+		a.type = 1;
+		Save();
+		return "認證完成 " + a.phoneid;
+	}
+
+	string GetUserId(string phoneid, string mobileid)
+	{
+		Account a = FindAccount(phoneid, mobileid);
+		if (a == null) return "nodata";
+		if (a.usercode.Length == 0) {
+			int n = data.accounts.Count(x => x.usercode.Length > 0) + 1;
+			while (data.accounts.Any(x => x.usercode == "UC" + n.ToString("0000"))) n++;
+			a.usercode = "UC" + n.ToString("0000");
+			Profile(a.usercode);
+			Save();
+		}
+		return Env(a.usercode);
+	}
+
+	string VerifyUserCode(string code, string phoneid)
+	{
+		code = code.ToUpper();
+		Account owner = data.accounts.FirstOrDefault(x => x.usercode == code);
+		Account a = FindAccount(phoneid, "");
+		if (owner == null || a == null) return "nodata;";
+		if (owner != a) { owner.usercode = ""; a.usercode = code; Save(); }
+		return code + ";" + owner.phoneid + ";";
+	}
+
+	// ---- records ----
+	IEnumerable<Rec> Rows(string acc, int type) { return data.records.Where(r => r.acc == acc && r.type == type).OrderBy(r => r.id); }
+
+	static string Tuples(IEnumerable<Rec> rows)
+	{
+		var sb = new List<string>();
+		foreach (Rec r in rows)
+			for (int i = 0; i < r.f.Count; i++) sb.Add(r.type + "," + r.id + "," + i + "," + r.f[i]);
+		return string.Join(",", sb);
+	}
+
+	static string EnvOrNodata(IEnumerable<Rec> rows)
+	{
+		string s = Tuples(rows);
+		return s.Length == 0 ? "nodata" : Env(s);
+	}
+
+	Rec Company(string companyid)
+	{
+		if (companyid.Length == 0) return null;
+		return data.records.FirstOrDefault(r => r.type == 102 && (string.Equals(r.Get(0), companyid, StringComparison.OrdinalIgnoreCase)
+			|| (r.Get(2).Length > 0 && r.Get(2) == companyid)));
+	}
+
+	int Seats(Rec c)
+	{
+		int.TryParse(c.Get(26), out int seats);
+		if (seats <= 0) int.TryParse(data.settings["freeseats"], out seats);
+		return seats;
+	}
+
+	/// The profile (record 101) of a user code; created when missing.
+	Rec Profile(string usercode)
+	{
+		Rec p = data.records.FirstOrDefault(r => r.type == 101 && r.acc == usercode);
+		if (p == null) {
+			p = new Rec { acc = usercode, type = 101, id = 1 };
+			p.Set(0, usercode);
+			string[] clocks = { "", "", "", "08:00:V", "17:00:V", "00:00:V", "00:00:V" };
+			for (int i = 3; i <= 6; i++) p.Set(i, clocks[i]);
+			p.Set(13, "00:00:V");
+			p.Set(14, "00:00:V");
+			p.Set(18, "");
+			data.records.Add(p);
+		}
+		return p;
+	}
+
+	/// Copies the company's values that the profile carries (name, flags, lock) into a profile.
+	void ProfileFromCompany(Rec p, Rec c, string mobileid)
+	{
+		p.Set(1, c.Get(0));
+		p.Set(2, c.Get(1));
+		p.Set(15, c.Get(1));
+		p.Set(9, c.Get(7));
+		p.Set(10, c.Get(8));
+		p.Set(11, c.Get(9));
+		if (mobileid.Length > 0) p.Set(12, c.Get(30) == mobileid ? c.Get(0) : "");
+		string dist = c.Get(12).Length > 0 ? c.Get(12) : "100";
+		p.f[16] = "0;0;0;0;" + c.Get(29) + ";" + c.acc + ";" + dist;
+	}
+
+	string UserAll(string usercode)
+	{
+		Rec p = data.records.FirstOrDefault(r => r.type == 101 && r.acc == usercode);
+		if (p == null) return "nodata";
+		Rec c = Company(p.Get(1));
+		var segs = new List<string> { "userall" };
+		for (int type = 101; type <= 113; type++) {
+			IEnumerable<Rec> rows;
+			if (type == 101) rows = new[] { p };
+			else if (c == null) rows = new Rec[0];
+			else if (type == 103 || type == 108 || type == 109) rows = Rows(c.acc, type).Where(r => r.f.Contains(usercode));
+			else if (type == 105 || type == 106 || type == 107) rows = new Rec[0];
+			else rows = Rows(c.acc, type);
+			segs.Add(EnvOrNodata(rows));
+		}
+		return string.Join("&", segs);
+	}
+
+	/// getrecord.php?type&usercode&companyid&bossmode&filter...: rows of the company (101: of the user),
+	/// each filter token matching the start of some field.
+	string GetRecord(string[] t)
+	{
+		int.TryParse(At(t, 0), out int type);
+		string usercode = At(t, 1);
+		Rec c = Company(At(t, 2));
+		IEnumerable<Rec> rows;
+		if (type == 101) rows = data.records.Where(r => r.type == 101 && r.acc == usercode);
+		else if (type == 105 || type == 106) rows = data.records.Where(r => r.type == type);
+		else if (c == null) rows = new Rec[0];
+		else if (type == 102) rows = new[] { c };
+		else rows = Rows(c.acc, type);
+		for (int i = 4; i < t.Length; i++) {
+			string filter = t[i];
+			if (filter.Length > 0) rows = rows.Where(r => r.f.Any(v => v.StartsWith(filter, StringComparison.OrdinalIgnoreCase)));
+		}
+		return EnvOrNodata(rows.ToList());
+	}
+
+	/// saveuser.php?usercode&companycode&staffno&name&email&webpassword&docompanybind&mobileid (op 8).
+	string SaveUser(string[] t)
+	{
+		string usercode = At(t, 0).ToUpper(), companyid = At(t, 1);
+		if (usercode.Length == 0) return "nodata";
+		Rec c = null;
+		if (companyid.Length > 0) {
+			c = Company(companyid);
+			if (c == null) return "nodata";
+			var staff = Rows(c.acc, 104).ToList();
+			Rec s = staff.FirstOrDefault(r => r.Get(1) == usercode);
+			if (s == null) {
+				if (staff.Count >= Seats(c)) return "nodata;companyusersfull";
+				s = new Rec { acc = c.acc, type = 104, id = NextId(c.acc, 104) };
+				data.records.Add(s);
+			}
+			s.Set(0, c.Get(0)); s.Set(1, usercode); s.Set(2, At(t, 2)); s.Set(3, At(t, 3)); s.Set(4, At(t, 4)); s.Set(5, At(t, 5));
+			if (At(t, 6) == "2") c.Set(30, At(t, 7));
+		}
+		Rec p = Profile(usercode);
+		p.Set(7, At(t, 2)); p.Set(8, At(t, 3)); p.Set(17, At(t, 4)); p.Set(18, At(t, 5));
+		if (c != null) ProfileFromCompany(p, c, At(t, 7));
+		Save();
+		return Env(Tuples(new[] { p }));
+	}
+
+	string CompanyByEmail(string email)
+	{
+		if (email.Length == 0) return "nodata";
+		Rec c = data.records.FirstOrDefault(r => r.type == 102 && (string.Equals(r.Get(2), email, StringComparison.OrdinalIgnoreCase)
+			|| string.Equals(r.Get(6), email, StringComparison.OrdinalIgnoreCase)));
+		return c == null ? "nodata" : Env(Tuples(new[] { c }));
+	}
+
+	/// companylogin.php?companyid&kind&password&mobileid&clienttime (op 12).
+	string CompanyLogin(string companyid, string kind, string password, string mobileid, string clienttime)
+	{
+		if (kind.Contains("100") || kind.Contains("000")) {
+			string root = data.settings["rootpassword"];
+			if (root.Length == 0 || password != root) return "nodata";
+			var list = new List<string>();
+			foreach (Rec r in data.records.Where(r => r.type == 102)) {
+				list.Add("-1"); list.Add(r.acc);
+				for (int i = 0; i < r.f.Count; i++) { list.Add("" + i); list.Add(r.f[i]); }
+			}
+			return list.Count == 0 ? Env("nodata100") : Env(string.Join(",", list));
+		}
+		Rec c = Company(companyid);
+		if (c == null) return Env("nodata100");
+		if (password.Length == 0 || password != c.Get(13) || c.Get(25) == "1") return "nodata";
+		string skew = Version("BA", clienttime);
+		skew = StringCode.decodebase64str(skew).Split(':')[1];
+		string lockid = mobileid.Length > 0 && c.Get(30) == mobileid ? c.Get(0) : "";
+		return Env(c.Get(1) + "," + lockid + "," + c.Get(2) + "," + c.acc + "," + skew + "," + c.Get(0));
+	}
+
+	string ForgetPassword(string companyid)
+	{
+		Rec c = Company(companyid);
+		if (c == null || c.Get(29).Length == 0) return "nodata";
+		return "ok:" + c.Get(29);
+	}
+
+	string SendNewPassword(string companyid, string password)
+	{
+		Rec c = Company(companyid);
+		if (c == null || c.Get(29).Length == 0 || password.Length == 0) return "nodata";
+		c.Set(13, password);
+		Save();
+		Mail(c.Get(29), "新密碼", "公司代碼:" + c.Get(0) + "\r\n新密碼:" + password);
+		return "ok";
+	}
+
+	int NextId(string acc, int type)
+	{
+		var rows = Rows(acc, type).ToList();
+		return rows.Count == 0 ? 1 : rows.Max(r => r.id) + 1;
+	}
+
+	/// addrecord*.php?acc&type&recordid&field&value&... (record id -1 = one new row per owner and type).
+	string AddRecord(string[] t)
+	{
+		var fresh = new Dictionary<string, Rec>();
+		var written = new List<Rec>();
+		for (int i = 0; i + 4 < t.Length; i += 5) {
+			string acc = t[i];
+			if (!int.TryParse(t[i + 1], out int type) || !int.TryParse(t[i + 2], out int id) || !int.TryParse(t[i + 3], out int field) || field < 0) continue;
+			Rec r;
+			if (id < 0) {
+				if (!fresh.TryGetValue(acc + "/" + type, out r)) {
+					r = new Rec { acc = acc, type = type, id = NextId(acc, type) };
+					data.records.Add(r);
+					fresh[acc + "/" + type] = r;
+				}
+			}
+			else {
+				r = data.records.FirstOrDefault(x => x.acc == acc && x.type == type && x.id == id);
+				if (r == null) { r = new Rec { acc = acc, type = type, id = id }; data.records.Add(r); }
+			}
+			r.Set(field, t[i + 4]);
+			if (!written.Contains(r)) written.Add(r);
+		}
+		if (written.Count == 0) return "nodata";
+		Save();
+		return Env(Tuples(written));
+	}
+
+	string DelRecord(string acc, string type, string id)
+	{
+		data.records.RemoveAll(r => r.acc == acc && r.type.ToString() == type && r.id.ToString() == id);
+		Save();
+		return "nodata";
+	}
+
+	/// "Sends" an e-mail: writes it to the outbox folder and returns the file.
+	public string Mail(string to, string subject, string body)
+	{
+		Directory.CreateDirectory(OutboxFolder);
+		string name = Path.Combine(OutboxFolder, DateTime.Now.ToString("yyyyMMdd-HHmmss") + "-" + (++mails).ToString("000") + ".txt");
+		while (File.Exists(name)) name = Path.Combine(OutboxFolder, DateTime.Now.ToString("yyyyMMdd-HHmmss") + "-" + (++mails).ToString("000") + ".txt");
+		File.WriteAllText(name, "To: " + to + "\r\nSubject: " + subject + "\r\n\r\n" + body + "\r\n");
+		return name;
+	}
+
+	/// Adds a company (record 102 under a new owner account) — the server console's "company" command and tests.
+	public Rec AddCompany(string companyid, string password, string name, string verifiedemail)
+	{
+		lock (this) {
+			var c = new Rec { acc = "" + (++data.nextid), type = 102, id = 1 };
+			c.Set(0, companyid.ToUpper()); c.Set(1, name); c.Set(13, password); c.Set(6, verifiedemail); c.Set(29, verifiedemail);
+			c.Set(35, "");
+			data.records.Add(c);
+			Save();
+			return c;
+		}
+	}
+
+	public void Setting(string key, string value) { lock (this) { data.settings[key] = value; Save(); } }
+}
