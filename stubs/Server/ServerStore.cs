@@ -152,7 +152,7 @@ public class ServerStore
 	{
 		long skew = 0;
 		if (DateTime.TryParseExact(clienttime.Replace('+', ' '), "yyyy-M-d H:m:s", null, System.Globalization.DateTimeStyles.None, out DateTime ct))
-			skew = (long)Math.Round(Math.Abs((DateTime.Now - ct).TotalSeconds));
+			skew = (long)Math.Abs((DateTime.Now - ct).TotalSeconds);
 		return Env(data.settings["ver" + ostype] + ":" + skew);
 	}
 

@@ -131,10 +131,10 @@ public class WorkServer
 			string ph = part.Substring(0, sep);
 			string value = part.Substring(sep + 4);
 			if (value.EndsWith("\r\n")) value = value.Substring(0, value.Length - 2);
-			int np = ph.IndexOf("name=\"");
+			int np = ph.IndexOf("; name=");
 			if (np < 0) continue;
-			string name = ph.Substring(np + 6, ph.IndexOf('"', np + 6) - np - 6);
-			if (ph.Contains("filename=")) file = Encoding.Latin1.GetBytes(value);
+			string name = ph.Substring(np + 7).Split(';', '\r', '\n')[0].Trim().Trim('"');
+			if (ph.Contains("filename")) file = Encoding.Latin1.GetBytes(value);
 			else form[name] = Encoding.UTF8.GetString(Encoding.Latin1.GetBytes(value));
 		}
 		return form;
