@@ -160,6 +160,7 @@ public partial class workdacar : MonoBehaviour {
 		string datestr = string.Empty + DateTime.Now.Year + "-" + DateTime.Now.Month + "-" + DateTime.Now.Day + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute + ":" + DateTime.Now.Second;
 		switch (opid) {
 		case 1:
+			sendverstep = 1;
 			sendwww(1, gamedata.workurl + getverurl());
 			break;
 		case 2:
