@@ -136,23 +136,35 @@ public partial class workdacar : MonoBehaviour {
 		gamemenuobj[i].menutype = 0;
 		gamemenuobj[i].labelstr[9] = string.Empty + TodayReportDateTime.Year + "-" + TodayReportDateTime.Month + "-" + TodayReportDateTime.Day;
 		gamemenuobj[i].labelstr[16] = string.Empty + (todayreportframepos + 1);
-		int[] fieldx = { 10, 110, 210, 320, 420, 550 };
-		int[] fieldw = { 100, 100, 110, 100, 130, 80 };
 		for (int j = 0; j < 10; j++) {
 			int datapos = todayreportframepos * 10 + j;
 			recorddataclass recvrecorddataclass = datapos < rows.Count ? rows[datapos] : null;
 			string[] strs = { getfieldstr(recvrecorddataclass, 1), getfieldstr(recvrecorddataclass, 2), getfieldstr(recvrecorddataclass, 3),
 				getfieldstr(recvrecorddataclass, 5), recvrecorddataclass == null ? string.Empty : getplacestr(recvrecorddataclass), getfieldstr(recvrecorddataclass, 11) };
 			for (int k = 0; k < 6; k++) {
-				setreportlabel(i, 20 + j * 10 + k, new Rect(fieldx[k], 250 + j * 50, fieldw[k], 48), strs[k]);
+				setreportlabel(i, 20 + j * 10 + k, new Rect(10 + 105 * k, 305 + j * 58, 100, 54), strs[k]);
 			}
 		}
 	}
 
 	/// <summary>
-	/// Menu 5: every record of one employee (get103userid, or the user's own code) in the month
-	/// monthreporttype months before this one, ten rows a page from slot 20: date, time, type,
-	/// place or leave time. Slot 17 names the month and the employee.
+	/// The month of the monthly report: the year and month picked in menu 16 for the boss, this
+	/// month otherwise.
+	/// </summary>
+	private static System.DateTime getreportmonth() {
+		int y = 0;
+		int m = 0;
+		if (bossmode > 0 && int.TryParse(gamemenuobj[16].labelstr[7], out y) && int.TryParse(gamemenuobj[16].labelstr[8], out m) && y > 2014 && m >= 1 && m <= 12) {
+			return new System.DateTime(y, m, 1);
+		}
+		return System.DateTime.Now;
+	}
+
+	/// <summary>
+	/// Menu 5: the records of one employee (get103userid, or the user's own code) in the report
+	/// month, by monthreporttype 0 punches (出勤), 1 leave entries (請假), 2 all (全部), ten rows a
+	/// page from slot 20: date, time, type, place or leave time. Slot 17 names the month and the
+	/// employee.
 	/// </summary>
 	public static void setusermonthreport() {
 		int i = 5;
@@ -160,9 +172,14 @@ public partial class workdacar : MonoBehaviour {
 		if (userid.Length == 0) {
 			userid = gamemenuobj[7].labelstr[11];
 		}
-		System.DateTime month = System.DateTime.Now.AddMonths(-monthreporttype);
+		System.DateTime month = getreportmonth();
 		List<recorddataclass> rows = getreportrows(103, userid, string.Empty, 0, month.Year * 100 + month.Month);
-		Debug.Log("更新月報表 user:" + userid + ",month:" + month.Year + "-" + month.Month + ",rows:" + rows.Count);
+		for (int j = rows.Count - 1; j >= 0; j--) {
+			if ((monthreporttype == 0 && getfieldstr(rows[j], 11).Length > 0) || (monthreporttype == 1 && getfieldstr(rows[j], 11).Length == 0)) {
+				rows.RemoveAt(j);
+			}
+		}
+		Debug.Log("更新月報表 user:" + userid + ",month:" + month.Year + "-" + month.Month + ",type:" + monthreporttype + ",rows:" + rows.Count);
 
 		monthreportframes = getframes(rows.Count, 10);
 		if (monthreportframepos >= monthreportframes) {
@@ -170,6 +187,7 @@ public partial class workdacar : MonoBehaviour {
 		}
 		gamemenuobj[i].labarbegindatapos = 20;
 		gamemenuobj[i].menutype = 0;
+		gamemenuobj[i].labelrect[17] = new Rect(20, 180, 600, 50);
 		gamemenuobj[i].labelstr[17] = string.Empty + month.Year + "-" + month.Month + " " + userid + (get103userid.Length > 0 ? " " + get103companyusername : string.Empty);
 		gamemenuobj[i].labelstr[19] = string.Empty + (monthreportframepos + 1);
 		int[] fieldx = { 20, 150, 260, 390 };
@@ -319,14 +337,14 @@ public partial class workdacar : MonoBehaviour {
 		for (int j = 0; j < 5; j++) {
 			int datapos = salesareaframepos * 5 + j;
 			int b = (20 + j) * 5;
-			float y = 300 + j * 100;
 			string[] lonlat = (datapos < rows.Count ? getfieldstr(rows[datapos], 2) : string.Empty).Split('x');
 			string posstr = lonlat.Length >= 2 ? lonlat[1] + "," + lonlat[0] : string.Empty;
-			setreportlabel(i, b + 1, new Rect(20, y, 380, 44), posstr);
-			setreportbtn(i, b + 1, new Rect(420, y, 100, 44), posstr.Length > 0 ? "地圖" : string.Empty);
-			setreportlabel(i, b + 2, new Rect(20, y + 48, 380, 44), datapos < rows.Count ? getfieldstr(rows[datapos], 1) : string.Empty);
+			gamemenuobj[i].labelstr[b + 1] = posstr;
+			gamemenuobj[i].btnstr[b + 1] = posstr.Length > 0 ? "地圖" : string.Empty;
+			gamemenuobj[i].labelstr[b + 2] = datapos < rows.Count ? getfieldstr(rows[datapos], 1) : string.Empty;
 			gamemenuobj[i].labelmode[b + 2] = posstr.Length > 0 ? 20 : 0;
-			setreportbtn(i, b + 2, new Rect(420, y + 48, 100, 44), posstr.Length > 0 ? "刪除" : string.Empty);
+			gamemenuobj[i].labelcolor[b + 2] = gamedata.GetColor(0, 0, 0, 255);
+			gamemenuobj[i].btnstr[b + 2] = posstr.Length > 0 ? "刪除" : string.Empty;
 		}
 	}
 
@@ -450,8 +468,9 @@ public partial class workdacar : MonoBehaviour {
 			if (datapos < rows.Count) {
 				str = (getfieldstr(rows[datapos], 0) + " " + getfieldstr(rows[datapos], 1) + " " + getfieldstr(rows[datapos], 2)).Trim();
 			}
-			setreportlabel(i, 5 + j, new Rect(70, 250 + j * 110, 500, 100), str);
-			setreportbtn(i, 5 + j, new Rect(70, 250 + j * 110, 500, 100), datapos < rows.Count ? " " : string.Empty);
+			gamemenuobj[i].labelstr[5 + j] = str;
+			gamemenuobj[i].labelrect[5 + j] = gamemenuobj[i].btnrect[5 + j];
+			gamemenuobj[i].btnstr[5 + j] = datapos < rows.Count ? " " : string.Empty;
 		}
 	}
 
@@ -472,7 +491,7 @@ public partial class workdacar : MonoBehaviour {
 		if (userid.Length == 0) {
 			userid = gamemenuobj[7].labelstr[11];
 		}
-		System.DateTime month = System.DateTime.Now.AddMonths(-monthreporttype);
+		System.DateTime month = getreportmonth();
 		string idstr = string.Empty + companyidstr.ToUpper() + "_" + userid.ToUpper() + "_" + month.Year + string.Format("{0:00}", month.Month) + ".csv";
 		string url = gamedata.workurl + "/workdacar/saverecordfile3.php?" + companyidstr.ToUpper() + "&" + idstr + "&" + userid.ToUpper();
 		string[] urlstr = url.Split("?"[0]);

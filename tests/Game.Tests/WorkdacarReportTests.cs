@@ -87,19 +87,29 @@ public class WorkdacarReportTests : IDisposable
     }
 
     [Fact]
-    public void MonthReportShowsOneEmployeesMonthChosenByTheReportType()
+    public void MonthReportShowsOneEmployeesPunchesLeaveOrAllOfTheMonth()
     {
         DateTime last = today.AddMonths(-1);
         gamedata2.recvrecord(string.Join(",", Punch(103, 1, "KB0001", "Alice", day, "08:59:30", "上班A"),
-            Punch(103, 2, "KB0001", "Alice", last.Year + "-" + last.Month + "-1", "09:00:00", "上班A"),
-            Punch(103, 3, "KB0002", "Bob", day, "09:00:00", "上班A")));
+            Punch(103, 2, "KB0001", "Alice", day, "", "事假", "", "", "4小時"),
+            Punch(103, 3, "KB0001", "Alice", last.Year + "-" + last.Month + "-1", "09:00:00", "上班A"),
+            Punch(103, 4, "KB0002", "Bob", day, "09:00:00", "上班A")));
         workdacar.setusermonthreport();
-        Assert.Equal(new[] { day, "08:59:30", "上班A" }, new[] { Labels(5)[20], Labels(5)[21], Labels(5)[22] });
-        Assert.Equal("", Labels(5)[30]);
-
+        Assert.Equal(new[] { day, "08:59:30", "上班A", "" }, new[] { Labels(5)[20], Labels(5)[21], Labels(5)[22], Labels(5)[30] });
         workdacar.monthreporttype = 1;
         workdacar.setusermonthreport();
-        Assert.Equal("09:00:00", Labels(5)[21]);
+        Assert.Equal(new[] { "事假", "4小時", "" }, new[] { Labels(5)[22], Labels(5)[23], Labels(5)[30] });
+        workdacar.monthreporttype = 2;
+        workdacar.setusermonthreport();
+        Assert.Equal("事假", Labels(5)[32]);
+
+        // The boss sees the month picked in menu 16, for the employee picked in menu 17.
+        workdacar.bossmode = 1;
+        workdacar.get103userid = "KB0001";
+        workdacar.gamemenuobj[16].labelstr[7] = "" + last.Year;
+        workdacar.gamemenuobj[16].labelstr[8] = "" + last.Month;
+        workdacar.setusermonthreport();
+        Assert.Equal(new[] { "09:00:00", "" }, new[] { Labels(5)[21], Labels(5)[31] });
         Assert.StartsWith(last.Year + "-" + last.Month + " KB0001", Labels(5)[17]);
     }
 
