@@ -6,18 +6,20 @@ using System.Collections.Generic;
 /// Report builders and helpers that fill the report menus from gamedata2's records.
 ///
 /// Record layouts read here (one row per record id):
-/// 103 punch / note and 109 sales visit: [0] company id, [1] user code, [2] staff no., [3] name,
-///     [4] date "Y-M-D", [5] time "H:M:S", [6] punch type (getbtnshowstr2 text, "到達"/"離開",
-///     or a leave type), [7] longitude, [8] latitude, [9] Wi-Fi, [10] beacon, [11] leave time
-///     (only notes/leave entries have it).
-/// 110 sales point: [0] number, [1] name, [2] "lon x lat x beacon x wifi". Writing an empty
+/// 103 punch / note: [0] company id, [1] user code, [2] staff no., [3] name, [4] date "Y-M-D",
+///     [5] time "H:M:S", [6] punch type (getbtnshowstr2 text, or a leave type), [7] longitude,
+///     [8] latitude, [9] Wi-Fi, [10] note (the leave time; only notes / leave entries have one).
+/// 109 sales visit: [0] company id, [1] user code, [2] name, [3] date, [4] time, [5] kind
+///     ("到達" arrive / "離開" leave), [6] point, [7] longitude, [8] latitude, [9] note,
+///     [10] Wi-Fi, [11] beacon.
+/// 110 sales point: [0] company id, [1] name, [2] "lon x lat x beacon x wifi". Writing an empty
 ///     field 2 deletes the point; recordid -1 adds one.
 /// 102 company (row 0): fields 0..30 are menu 1 slots 31..61 (0 id, 1 name, 2 login, 4 tax id,
 ///     6 e-mail, 7 lon, 8 lat, 9 Wi-Fi, 10 GPS lock, 11 Wi-Fi lock, 12 GPS distance "a" or
 ///     "a:b", 13 password, 15 code, 25 locked, 26 seats, 27 VIP date, 28 points, 29 verified
 ///     e-mail, 30 binding code), 31 VIP type, 32 packed point counts (as record 101 field 16),
 ///     33 sales radius flags "a:b" (menu 14 slot 40), 35 store name of point 0, then 6 fields
-///     per further punch site from 36: lon, lat, Wi-Fi, GPS lock, Wi-Fi lock, store name.
+///     per further punch site from 36: store name, lon, lat, Wi-Fi, GPS lock, Wi-Fi lock.
 /// </summary>
 public partial class workdacar : MonoBehaviour {
 
@@ -44,8 +46,9 @@ public partial class workdacar : MonoBehaviour {
 
 	/// <summary>
 	/// Rows of record table recordtype, in stored order, that match every filter given: user code
-	/// (case-insensitive, empty = any), punch type contained in field 6 (empty = any), day as
-	/// yyyymmdd (0 = any) and month as yyyymm (0 = any).
+	/// (case-insensitive, empty = any), punch type or kind contained in its field (empty = any),
+	/// day as yyyymmdd (0 = any) and month as yyyymm (0 = any). The date is field 4 (field 3 in
+	/// record 109), the type two fields later.
 	/// </summary>
 	private static List<recorddataclass> getreportrows(int recordtype, string userid, string typestr, int daynum, int monthnum) {
 		List<recorddataclass> rows = new List<recorddataclass>();
@@ -56,13 +59,14 @@ public partial class workdacar : MonoBehaviour {
 		if (recvrecordclass == null || recvrecordclass.recorddata == null) {
 			return rows;
 		}
+		int datefield = recordtype == 109 ? 3 : 4;
 		for (int j = 0; j < recvrecordclass.recorddata.Count; j++) {
 			recorddataclass recvrecorddataclass = recvrecordclass.recorddata[j];
-			int rowday = getdaynum(getfieldstr(recvrecorddataclass, 4));
+			int rowday = getdaynum(getfieldstr(recvrecorddataclass, datefield));
 			if (userid.Length > 0 && string.Compare(getfieldstr(recvrecorddataclass, 1).ToUpper(), userid.ToUpper()) != 0) {
 				continue;
 			}
-			if (typestr.Length > 0 && getfieldstr(recvrecorddataclass, 6).IndexOf(typestr) < 0) {
+			if (typestr.Length > 0 && getfieldstr(recvrecorddataclass, datefield + 2).IndexOf(typestr) < 0) {
 				continue;
 			}
 			if ((daynum > 0 && rowday != daynum) || (monthnum > 0 && rowday / 100 != monthnum)) {
@@ -90,16 +94,13 @@ public partial class workdacar : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Where a punch was made: the GPS position, else the Wi-Fi, else the beacon.
+	/// Where a punch was made: the GPS position, else the Wi-Fi.
 	/// </summary>
 	private static string getplacestr(recorddataclass recvrecorddataclass) {
 		if (getfieldstr(recvrecorddataclass, 8).Length > 0 && getfieldstr(recvrecorddataclass, 8) != "0") {
 			return getfieldstr(recvrecorddataclass, 8) + "," + getfieldstr(recvrecorddataclass, 7);
 		}
-		if (getfieldstr(recvrecorddataclass, 9).Length > 0) {
-			return getfieldstr(recvrecorddataclass, 9);
-		}
-		return getfieldstr(recvrecorddataclass, 10);
+		return getfieldstr(recvrecorddataclass, 9);
 	}
 
 	/// <summary>
@@ -140,7 +141,7 @@ public partial class workdacar : MonoBehaviour {
 			int datapos = todayreportframepos * 10 + j;
 			recorddataclass recvrecorddataclass = datapos < rows.Count ? rows[datapos] : null;
 			string[] strs = { getfieldstr(recvrecorddataclass, 1), getfieldstr(recvrecorddataclass, 2), getfieldstr(recvrecorddataclass, 3),
-				getfieldstr(recvrecorddataclass, 5), recvrecorddataclass == null ? string.Empty : getplacestr(recvrecorddataclass), getfieldstr(recvrecorddataclass, 11) };
+				getfieldstr(recvrecorddataclass, 5), recvrecorddataclass == null ? string.Empty : getplacestr(recvrecorddataclass), getfieldstr(recvrecorddataclass, 10) };
 			for (int k = 0; k < 6; k++) {
 				setreportlabel(i, 20 + j * 10 + k, new Rect(10 + 105 * k, 305 + j * 58, 100, 54), strs[k]);
 			}
@@ -175,7 +176,7 @@ public partial class workdacar : MonoBehaviour {
 		System.DateTime month = getreportmonth();
 		List<recorddataclass> rows = getreportrows(103, userid, string.Empty, 0, month.Year * 100 + month.Month);
 		for (int j = rows.Count - 1; j >= 0; j--) {
-			if ((monthreporttype == 0 && getfieldstr(rows[j], 11).Length > 0) || (monthreporttype == 1 && getfieldstr(rows[j], 11).Length == 0)) {
+			if ((monthreporttype == 0 && getfieldstr(rows[j], 10).Length > 0) || (monthreporttype == 1 && getfieldstr(rows[j], 10).Length == 0)) {
 				rows.RemoveAt(j);
 			}
 		}
@@ -195,7 +196,7 @@ public partial class workdacar : MonoBehaviour {
 		for (int j = 0; j < 10; j++) {
 			int datapos = monthreportframepos * 10 + j;
 			recorddataclass recvrecorddataclass = datapos < rows.Count ? rows[datapos] : null;
-			string placestr = getfieldstr(recvrecorddataclass, 11);
+			string placestr = getfieldstr(recvrecorddataclass, 10);
 			if (placestr.Length == 0 && recvrecorddataclass != null) {
 				placestr = getplacestr(recvrecorddataclass);
 			}
@@ -207,7 +208,7 @@ public partial class workdacar : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Collects the leave / note entries (records 103 with a leave time) of get103userid into
+	/// Collects the leave / note entries (records 103 with a note) of get103userid into
 	/// vacationlisttime and vacationlistrecordid (at most 60) and shows them on menu 35.
 	/// </summary>
 	public static void setusermonthvacationreport() {
@@ -219,8 +220,8 @@ public partial class workdacar : MonoBehaviour {
 			vacationlistrecordid[j] = string.Empty;
 		}
 		for (int j = 0; j < rows.Count && datapos < vacationlisttime.Length; j++) {
-			if (getfieldstr(rows[j], 11).Length > 0) {
-				vacationlisttime[datapos] = getfieldstr(rows[j], 4) + " " + getfieldstr(rows[j], 6) + " " + getfieldstr(rows[j], 11);
+			if (getfieldstr(rows[j], 10).Length > 0) {
+				vacationlisttime[datapos] = getfieldstr(rows[j], 4) + " " + getfieldstr(rows[j], 6) + " " + getfieldstr(rows[j], 10);
 				vacationlistrecordid[datapos] = string.Empty + rows[j].recordid;
 				datapos++;
 			}
@@ -270,17 +271,17 @@ public partial class workdacar : MonoBehaviour {
 		allsalesdacardata.Clear();
 		salesdacardata nowdata = null;
 		for (int j = 0; j < rows.Count; j++) {
-			string typestr = getfieldstr(rows[j], 6);
+			string typestr = getfieldstr(rows[j], 5);
 			int pos = (typestr.IndexOf("到達") >= 0 || typestr.ToLower().IndexOf("arrive") >= 0) ? 0 : 1;
 			if (pos == 0 || nowdata == null || nowdata.datatime[1].Length > 0) {
 				nowdata = new salesdacardata();
 				allsalesdacardata.Add(nowdata);
 			}
-			nowdata.datatime[pos] = getfieldstr(rows[j], 5);
+			nowdata.datatime[pos] = getfieldstr(rows[j], 4);
 			nowdata.datalon[pos] = getfieldstr(rows[j], 7);
 			nowdata.datalat[pos] = getfieldstr(rows[j], 8);
-			nowdata.datawifi[pos] = getfieldstr(rows[j], 9);
-			nowdata.databeacon[pos] = getfieldstr(rows[j], 10);
+			nowdata.datawifi[pos] = getfieldstr(rows[j], 10);
+			nowdata.databeacon[pos] = getfieldstr(rows[j], 11);
 		}
 		int frames = getframes(allsalesdacardata.Count, 10);
 		if (framepos >= frames) {
@@ -415,7 +416,7 @@ public partial class workdacar : MonoBehaviour {
 			}
 		}
 		string head = bossaccountid + "&" + "110" + "&" + "-1" + "&";
-		addsales110str(head + "0" + "&" + (rows.Count + 1) + "&" + head + "1" + "&" + get103companyusername + "&" + head + "2" + "&" + lonlat);
+		addsales110str(head + "0" + "&" + bosscompanyid + "&" + head + "1" + "&" + get103companyusername + "&" + head + "2" + "&" + lonlat);
 		return 1;
 	}
 
@@ -564,28 +565,28 @@ public partial class workdacar : MonoBehaviour {
 			gamemenuobj[14].labelstr[40] = getfieldstr(recvrecorddataclass, 33);
 		}
 
-		// Punch sites: site 0 from fields 7..11 and 35, site k from fields 36+6(k-1).
+		// Punch sites: site 0 from fields 35 and 7..11, site k from fields 36+6(k-1).
 		createallcompanydacarpoint();
 		for (j = 0; j < allcompnydacarpoint.Count; j++) {
 			int f = 36 + (j - 1) * 6;
 			int[] fieldpos = { f, f + 1, f + 2, f + 3, f + 4, f + 5 };
 			if (j == 0) {
-				fieldpos = new int[] { 7, 8, 9, 10, 11, 35 };
+				fieldpos = new int[] { 35, 7, 8, 9, 10, 11 };
 			}
-			if (fieldpos[0] >= recvrecorddataclass.fielddata.Count) {
+			if (fieldpos[1] >= recvrecorddataclass.fielddata.Count) {
 				continue;
 			}
 			compnydacarpoint point = allcompnydacarpoint[j];
-			float.TryParse(getfieldstr(recvrecorddataclass, fieldpos[0]), out point.gpslon);
-			float.TryParse(getfieldstr(recvrecorddataclass, fieldpos[1]), out point.gpslat);
-			point.wifi = fixwifistr(getfieldstr(recvrecorddataclass, fieldpos[2]));
+			point.storename = getfieldstr(recvrecorddataclass, fieldpos[0]);
+			float.TryParse(getfieldstr(recvrecorddataclass, fieldpos[1]), out point.gpslon);
+			float.TryParse(getfieldstr(recvrecorddataclass, fieldpos[2]), out point.gpslat);
+			point.wifi = fixwifistr(getfieldstr(recvrecorddataclass, fieldpos[3]));
 			if (point.wifi.Length == 0) {
-				point.wifi = getfieldstr(recvrecorddataclass, fieldpos[2]);
+				point.wifi = getfieldstr(recvrecorddataclass, fieldpos[3]);
 			}
-			int.TryParse(getfieldstr(recvrecorddataclass, fieldpos[3]), out point.gpslock);
-			int.TryParse(getfieldstr(recvrecorddataclass, fieldpos[4]), out point.wifilock);
+			int.TryParse(getfieldstr(recvrecorddataclass, fieldpos[4]), out point.gpslock);
+			int.TryParse(getfieldstr(recvrecorddataclass, fieldpos[5]), out point.wifilock);
 			point.gpslen = maxgpslen;
-			point.storename = getfieldstr(recvrecorddataclass, fieldpos[5]);
 		}
 		if (allcompnydacarpoint.Count > 0) {
 			GPSLockCanDaCar0 = allcompnydacarpoint[0].gpslock > 0 ? 1 : 0;

@@ -27,6 +27,7 @@ public class WorkdacarReportTests : IDisposable
         workdacar.get103companyusername = "";
         workdacar.addsales110url = "";
         workdacar.bossaccountid = "7";
+        workdacar.bosscompanyid = "ACME01";
         workdacar.bossmode = 0;
         workdacar.monthreporttype = 0;
         workdacar.todayreportframepos = workdacar.monthreportframepos = workdacar.bossnotemenuframepos = 0;
@@ -41,7 +42,7 @@ public class WorkdacarReportTests : IDisposable
         gamedata2.allrecordname.Clear();
         for (int i = 0; i < 100; i++) workdacar.gamemenuobj[i] = null;
         workdacar.languagestr[58] = workdacar.languagestr[59] = null;
-        workdacar.get103userid = workdacar.get103companyusername = workdacar.addsales110url = workdacar.bossaccountid = "";
+        workdacar.get103userid = workdacar.get103companyusername = workdacar.addsales110url = workdacar.bossaccountid = workdacar.bosscompanyid = "";
         workdacar.selfcreatecompanyconfirmemail = "";
         workdacar.bossmode = workdacar.VIPType = workdacar.DoAddVacation = workdacar.Beacons = workdacar.Wifis = workdacar.Specs = 0;
         workdacar.companyusers = 10;
@@ -64,7 +65,12 @@ public class WorkdacarReportTests : IDisposable
 
     static string Punch(int type, int id, string user, string name, string date, string time, string kind, string lon = "121.5", string lat = "25.0", string leave = "")
     {
-        return Rec(type, id, "ACME01", user, "E" + id, name, date, time, kind, lon, lat, "", "", leave);
+        return Rec(type, id, "ACME01", user, "E" + id, name, date, time, kind, lon, lat, "", leave);
+    }
+
+    static string Visit(int id, string time, string kind, string lon, string lat)
+    {
+        return Rec(109, id, "ACME01", "KB0001", "Alice", day, time, kind, "", lon, lat, "");
     }
 
     static string[] Labels(int menu) { return workdacar.gamemenuobj[menu].labelstr; }
@@ -137,9 +143,8 @@ public class WorkdacarReportTests : IDisposable
     [Fact]
     public void SalesReportsPairArrivalsWithTheFollowingLeave()
     {
-        gamedata2.recvrecord(string.Join(",", Punch(109, 1, "KB0001", "Alice", day, "09:00:00", "到達", "121.50", "25.01"),
-            Punch(109, 2, "KB0001", "Alice", day, "10:00:00", "離開", "121.51", "25.02"),
-            Punch(109, 3, "KB0001", "Alice", day, "11:00:00", "到達", "121.52", "25.03")));
+        gamedata2.recvrecord(string.Join(",", Visit(1, "09:00:00", "到達", "121.50", "25.01"),
+            Visit(2, "10:00:00", "離開", "121.51", "25.02"), Visit(3, "11:00:00", "到達", "121.52", "25.03")));
         workdacar.setusersalesreport();
         Assert.Equal(2, workdacar.allsalesdacardata.Count);
         Assert.Equal(new[] { "09:00:00", "10:00:00" }, workdacar.allsalesdacardata[0].datatime);
@@ -158,7 +163,7 @@ public class WorkdacarReportTests : IDisposable
     [Fact]
     public void SalesPointsListEditDeleteAndAdd()
     {
-        gamedata2.recvrecord(string.Join(",", Rec(110, 1, "1", "Shop A", "121.5x25.03xx"), Rec(110, 2, "2", "Shop B", "121.6x25.1xx")));
+        gamedata2.recvrecord(string.Join(",", Rec(110, 1, "ACME01", "Shop A", "121.5x25.03xx"), Rec(110, 2, "ACME01", "Shop B", "121.6x25.1xx")));
         workdacar.setsalesdacarpoint();
         string[] l = Labels(37);
         Assert.Equal(new[] { "25.03,121.5", "Shop A", "25.1,121.6", "Shop B" }, new[] { l[101], l[102], l[106], l[107] });
@@ -175,14 +180,14 @@ public class WorkdacarReportTests : IDisposable
         Assert.Equal(0, workdacar.addsalesdacarpoint("121.5003x25.0301xx"));
         Assert.Equal(0, workdacar.addsalesdacarpoint("x"));
         Assert.Equal(1, workdacar.addsalesdacarpoint("121.7x25.2xxa:1b:2c:3d:4e:5f"));
-        Assert.EndsWith("?7&110&-1&0&3&7&110&-1&1&Alice&7&110&-1&2&121.7x25.2xxa:1b:2c:3d:4e:5f", workdacar.addsales110url);
+        Assert.EndsWith("?7&110&-1&0&ACME01&7&110&-1&1&Alice&7&110&-1&2&121.7x25.2xxa:1b:2c:3d:4e:5f", workdacar.addsales110url);
         Assert.Equal(0, workdacar.addsalesdacarpoint("121.9x25.9xx"));
     }
 
     [Fact]
     public void NearestSalesPointWithinTheRadius()
     {
-        gamedata2.recvrecord(string.Join(",", Rec(110, 1, "1", "Shop A", "121.5x25.03xx"), Rec(110, 2, "2", "Shop B", "121.5005x25.03xx")));
+        gamedata2.recvrecord(string.Join(",", Rec(110, 1, "ACME01", "Shop A", "121.5x25.03xx"), Rec(110, 2, "ACME01", "Shop B", "121.5005x25.03xx")));
         Input.location.Start();
         Engine.Frame();
         Device.latitude = 25.03f; Device.longitude = 121.5004f;
@@ -217,7 +222,7 @@ public class WorkdacarReportTests : IDisposable
         gamedata2.recvrecordname(string.Join(",", names));
         f[0] = "ACME01"; f[1] = "Acme"; f[7] = "121.5"; f[8] = "25.0"; f[9] = "00-1B-2C-3D-4E-5F"; f[10] = "1";
         f[12] = "50:300"; f[26] = "20"; f[27] = day; f[28] = "600"; f[29] = "boss@mail.example";
-        f[31] = "10"; f[32] = "2003001"; f[33] = "1:0"; f[35] = "Head"; f[36] = "121.6"; f[37] = "25.1"; f[41] = "Branch";
+        f[31] = "10"; f[32] = "2003001"; f[33] = "1:0"; f[35] = "Head"; f[36] = "Branch"; f[37] = "121.6"; f[38] = "25.1";
         gamedata2.recvrecord(Rec(102, 1, f.ToArray()));
         workdacar.bossmode = 1;
         workdacar.renewcompanymenu();
