@@ -76,7 +76,7 @@ public class GameMenuObj {
 		}
 		int listbegin = GameMenuObj_MaxLabels;
 		int listend = GameMenuObj_MaxLabels;
-		if (menutype == 1 || labarallrect.height > 0) {
+		if ((menutype == 1 || labarallrect.height > 0) && labarviewrect.height > 0) {
 			listbegin = Math.Min(Math.Max(labarbegindatapos, 0), GameMenuObj_MaxLabels);
 			if (labarbegindatas > 0) {
 				listend = Math.Min(listbegin + labarbegindatas, GameMenuObj_MaxLabels);

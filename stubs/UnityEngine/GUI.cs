@@ -105,7 +105,7 @@ namespace UnityEngine
             frames.Clear();
             offset = Vector2.zero;
             clip = new Rect(-100000, -100000, 200000, 200000);
-            Event.current.type = tap.HasValue && !probe ? EventType.MouseUp : EventType.Repaint;
+            Event.current.type = tap.HasValue && !probe && !tapUsed ? EventType.MouseUp : EventType.Repaint;
             Event.current.mousePosition = tap.HasValue ? Local(tap.Value) : Vector2.zero;
         }
 
@@ -172,6 +172,7 @@ namespace UnityEngine
             Rect c = Record("button", position, text);
             if (!Hit(c)) return false;
             tapUsed = true;
+            Event.current.Use();
             focus = null;
             return true;
         }
@@ -192,6 +193,7 @@ namespace UnityEngine
             if (Hit(c))
             {
                 tapUsed = true;
+                Event.current.Use();
                 focus = c;
             }
             if (typed != null && focus.HasValue && focus.Value == c)
