@@ -37,7 +37,8 @@ public class GameServer
         return ((IPEndPoint)listener.LocalEndpoint).Port;
     }
 
-    /// <summary>Stops listening and closes every connection, which the client sees as the peer going away.</summary>
+    /// <summary>Stops listening and shuts the sending side of every connection, which the client sees as the peer
+    /// going away; each connection closes once the client has closed its end.</summary>
     public void Stop()
     {
         listener.Stop();
@@ -45,8 +46,7 @@ public class GameServer
         {
             foreach (TcpClient c in clients)
             {
-                try { c.Client.Shutdown(SocketShutdown.Both); } catch (Exception) { }
-                c.Close();
+                try { c.Client.Shutdown(SocketShutdown.Send); } catch (Exception) { }
             }
             clients.Clear();
         }
