@@ -1,10 +1,8 @@
-using UnityEngine;
-
 /// <summary>
-/// Start-up switches read by the other classes. showdebug above 0 makes ShowFruit label each cell
-/// with its index and answer.
+/// Start-up settings of the earlier games that ShowFruit came from. showdebug above 0 shows the debug text of the
+/// slot reels; it is off unless a caller turns it on.
 /// </summary>
 public class preload
 {
-	public static int showdebug = 0;
+    public static int showdebug = 0;
 }
