@@ -64,7 +64,7 @@ public class GameServer
             }
         }
         catch (SocketException) { }
-        catch (ObjectDisposedException) { }
+        catch (InvalidOperationException) { }
     }
 
     void Serve(TcpClient c)

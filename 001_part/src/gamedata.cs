@@ -249,7 +249,7 @@ public class gamedata2
                     int charvalue = (int)recordnamestr[i][0];
                     if (charvalue > 255)
                     {
-                        recordnamestr[i] = "" + recordnamestr[i][1];
+                        recordnamestr[i] = recordnamestr[i].Substring(1);
                         charvalue = (int)recordnamestr[i][0];
 
                     }

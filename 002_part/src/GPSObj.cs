@@ -204,9 +204,8 @@ public class GPSObj {
 			// point leaves the flag at 1, so later calls time out on it.
 			nowrun2050update[0] = 1;
 			needlatlon = new Vector2(0,0);
-			// The requested address is replaced with a fixed one before the URL is built. The
-			// field stays non-empty, so this branch runs again on every call.
-			needlatlonaddress = "範例市示範區測試路";
+			// The field stays non-empty, so this branch runs again on every call until the caller
+			// clears it.
 			astring = "http://maps.google.com/maps/api/geocode/json?sensor=true&address="+needlatlonaddress;
 			Debug.Log("2050 url:"+astring);
 			www = new WWW(astring);

@@ -242,8 +242,6 @@ public class UnitySocketHttp
 		if(!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(client, null))
 			client.Close ();
 		
-		// Cleared so that a later Start without setting a new path requests only "/".
-		httpsendstr = "";
 	}
 	
 	

@@ -948,8 +948,7 @@ public class gamedata : MonoBehaviour
 
         for (k = 0;k< rettext.Length;k++)
         {
-            // The cut keeps everything up to and including the first NUL character, because sptpos
-            // is counted before the break. For example "ab\0cd" gives "ab\0" (length 3), and a
+            // The cut ends before the first NUL character. For example "ab\0cd" gives "ab", and a
             // string with no NUL comes back whole.
             inv = (int)rettext[k];
             if(inv != 0)
@@ -958,7 +957,6 @@ public class gamedata : MonoBehaviour
             }
             else
             {
-                sptpos = sptpos + 1;
                 break;
             }
         }

@@ -35,7 +35,7 @@ public class FrameworkNetTests
             {
                 try { for (;;) { TcpClient c = listener.AcceptTcpClient(); new Thread(() => Serve(c)) { IsBackground = true }.Start(); } }
                 catch (SocketException) { }
-                catch (ObjectDisposedException) { }
+                catch (InvalidOperationException) { }
             }) { IsBackground = true }.Start();
         }
 

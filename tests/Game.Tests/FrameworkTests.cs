@@ -86,7 +86,7 @@ public class FrameworkTests
 
         Assert.Equal("getdata&id=5", StringCode.decodestr("z2zzzzg0zzEzHwIzzEzg4ABwG"));
         Assert.Equal(7, StringCode.decodesendid);
-        Assert.Equal("", StringCode.decodestr("z2zzzzg0zzEzHwIzzEzg4ABwR"));
+        Assert.Equal("", StringCode.decodestr("z2zzzzg0zzEzHwIzzEzg4ABwH"));
         Assert.Equal(4037, StringCode.decodesafecode[1]);
         Assert.Equal("error:no parser", StringCode.decodestr(""));
     }
