@@ -21,7 +21,7 @@ using System.IO;
     {
 
         byte[]   buf = new  byte[stream.Length];   //Declare a byte array with a length equal to the length of the stream
-        // Moves the stream back to the start. Any later writeByte then overwrites from offset 0.
+        // Moves the stream back to the start; the read leaves it at the end, so later writeByte calls append.
         stream.Position=0;//Set the current position of the stream to 0      
         stream.Read(buf, 0, buf.Length);    //Read all bytes of the stream into the byte array     
         return buf;   //Return the byte array

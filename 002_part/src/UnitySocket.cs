@@ -153,8 +153,8 @@ renewtime = 0;
 client.Close();
 }
 /// <summary>
-/// Any trailing bytes beyond a multiple of 4 are not read, because the output length is rounded
-/// down.
+/// A length that is not a multiple of 4 throws, because the loop still starts a read at the
+/// trailing partial group.
 /// </summary>
 public virtual  float[] byteArrayToFloatArray( byte[] inputData ) {
 float[] temp = new float[(((System.Array)inputData).Length)/4];
@@ -244,7 +244,7 @@ DataDeCode(data ,0 ,datasize );
 } 
 /// <summary>
 /// Scrambles in place by reversing the byte range and inverting each byte (255 - b), so applying it
-/// twice restores the input. Example: {0x01, 0x02, 0x03} becomes {0xFC, 0xFD, 0xFE}. With an odd
+/// twice restores the input. Example: {0x01, 0x02, 0x03} becomes {0xFC, 0x02, 0xFE}. With an odd
 /// size the middle byte is neither swapped nor inverted. Zero or negative sizes leave the data
 /// unchanged.
 /// </summary>
@@ -666,8 +666,8 @@ runstep = 100;
 if( closed == false  ){ 
 runstep = 101;
 duringsec = (int)(gametime.nowgametime-sendkeepconnecttime);
-// Sends a keep-alive (function code 2) once at least 5 seconds have passed. runstep is overwritten
-// with 104 after each pass, so the increment only reaches 28 when runstep started at 27 or higher.
+// Sends a keep-alive (function code 2) once at least 5 seconds have passed. runstep is 101 here,
+// so the increment always passes 28 and the keep-alive goes out every 5 seconds.
 if( 5<=duringsec ){ 
 runstep = runstep+1;
 sendkeepconnecttime = gametime.nowgametime;

@@ -257,6 +257,7 @@ public class FrameworkNetTests
     [Fact]
     public void F7_raw_socket_GET_asks_for_its_path_and_keeps_the_whole_reply()
     {
+        Engine.Reset();
         using (Responder r = new Responder(line => "result=ok;2024-01-05 09:00"))
         {
             UnitySocketHttp http = new UnitySocketHttp { ip = "http://127.0.0.1", port = r.port };
@@ -272,6 +273,7 @@ public class FrameworkNetTests
     [Fact]
     public void F7_a_reply_without_result_or_a_closed_port_fails_with_its_code()
     {
+        Engine.Reset();
         using (Responder r = new Responder(line => "no such thing"))
         {
             UnitySocketHttp http = new UnitySocketHttp { ip = "127.0.0.1", port = r.port };

@@ -107,6 +107,7 @@ public class FrameworkTests
     [Fact]
     public void F4_the_second_clock_runs_at_its_set_speed_from_the_moment_it_is_changed()
     {
+        Engine.Reset();
         gametime.DoUpdate();
         gametime.setnowgametime2speed(3);
         float t2 = gametime.nowgametime2;
