@@ -202,8 +202,8 @@ public class UnitySocketHttp
 	
 	/// <summary>
 	/// Waits up to 20 × 50 ms, about one second, for the worker to reach runstep 0. After that it
-	/// aborts the thread. Field resets come after the wait so the worker does not see them
-	/// mid-loop.
+	/// waits up to one more second for the thread to end (.NET cannot abort a thread). Field resets
+	/// come after the wait so the worker does not see them mid-loop.
 	/// </summary>
 	public virtual void Stop ()
 	{
@@ -221,7 +221,7 @@ public class UnitySocketHttp
 				ii ++; 
 			}
 			if(runstep!=0)
-				WorkerThread.Abort ();
+				WorkerThread.Join (1000);
 			WorkerThread = null;
 		}
 		theWriter = null;

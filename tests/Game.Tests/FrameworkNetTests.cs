@@ -205,15 +205,16 @@ public class FrameworkNetTests
         Engine.Reset();
         GameServer server = new GameServer();
         UnitySocket sock = new UnitySocket { ip = "127.0.0.1", port = server.Start(0) };
-        OpHandler acks = new OpHandler();
+        OpHandler acks = new OpHandler(), alive = new OpHandler();
         sock.AddOpFunction(2001, acks);
+        sock.AddOpFunction(2, alive);
         Func<int, int> Count = code => { lock (server.received) return server.received.Count(p => p.code == code); };
         try
         {
             gametime.DoUpdate();
             sock.Start();
-            Assert.True(Pump(() => Count(2) == 1, 0.02f));
-            Assert.Equal((1, 20120706), (server.handshakes, server.received[0].counter));
+            Assert.True(Pump(() => alive.calls.Count == 1, 0.02f));
+            Assert.Equal((1, 1, 20120706), (server.handshakes, Count(2), server.received[0].counter));
 
             sock.JoinMjTable(7, 1, 2, 0, 0, 4, 8, 15, 100, 20, 0, 0, 1);
             Assert.True(Pump(() => acks.calls.Count == 1, 0.02f));
@@ -271,15 +272,19 @@ public class FrameworkNetTests
     }
 
     [Fact]
-    public void F7_a_reply_without_result_or_a_closed_port_fails_with_its_code()
+    public void F7_a_reply_without_result_or_a_closed_port_fails_with_its_code_and_a_retry_works()
     {
         Engine.Reset();
-        using (Responder r = new Responder(line => "no such thing"))
+        using (Responder r = new Responder(line => line.Contains("again") ? "result=ok" : "no such thing"))
         {
             UnitySocketHttp http = new UnitySocketHttp { ip = "127.0.0.1", port = r.port };
             http.Start();
             Assert.True(Pump(() => http.httprecvlen == 6));
             Assert.Equal((9999994, ""), (http.runstep, http.httpretstr));
+            http.httpsendstr = "again";
+            http.Start();
+            Assert.True(Pump(() => http.runstep == 0 && http.httprecvlen == 6));
+            Assert.EndsWith("result=ok", http.httpretstr);
         }
         TcpListener l = new TcpListener(IPAddress.Loopback, 0);
         l.Start();
