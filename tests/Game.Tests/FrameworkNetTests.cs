@@ -218,7 +218,8 @@ public class FrameworkNetTests
 
             sock.JoinMjTable(7, 1, 2, 0, 0, 4, 8, 15, 100, 20, 0, 0, 1);
             Assert.True(Pump(() => acks.calls.Count == 1, 0.02f));
-            GameServer.Packet join = server.received.Single(p => p.code == 2001);
+            GameServer.Packet join;
+            lock (server.received) join = server.received.Single(p => p.code == 2001);
             Assert.Equal((52, 7, 15), (join.data.Length, BitConverter.ToInt32(join.data, 0), BitConverter.ToInt32(join.data, 28)));
             object[] ack = acks.calls[0];
             Assert.Equal(((uint)join.counter, 2001u, 0u, 1u, 52u), ((uint)ack[0], (uint)ack[1], (uint)ack[2], (uint)ack[3], (uint)ack[4]));
@@ -227,7 +228,7 @@ public class FrameworkNetTests
             sock.SendMjNextStep(3);
             sock.LeaveMjTable();
             Assert.True(Pump(() => Count(2002) == 1 && Count(2) >= 2));
-            Assert.Equal(3, BitConverter.ToInt32(server.received.Single(p => p.code == 4001).data, 0));
+            lock (server.received) Assert.Equal(3, BitConverter.ToInt32(server.received.Single(p => p.code == 4001).data, 0));
         }
         finally
         {
