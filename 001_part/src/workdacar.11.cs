@@ -609,14 +609,17 @@ public partial class workdacar : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Date and time of the last punch in record 103 (the punch just stored), or "".
+	/// Date and time of the last punch stored (the one just made), or "": record 109 for a sales
+	/// visit (arrive / leave), record 103 otherwise.
 	/// </summary>
 	public static string GetLastDaCarTime() {
-		List<recorddataclass> rows = getreportrows(103, string.Empty, string.Empty, 0, 0);
+		int recordtype = (dacarshowmsg.IndexOf("到達") >= 0 || dacarshowmsg.IndexOf("離開") >= 0) ? 109 : 103;
+		int datefield = recordtype == 109 ? 3 : 4;
+		List<recorddataclass> rows = getreportrows(recordtype, string.Empty, string.Empty, 0, 0);
 		if (rows.Count == 0) {
 			return string.Empty;
 		}
-		return (getfieldstr(rows[rows.Count - 1], 4) + " " + getfieldstr(rows[rows.Count - 1], 5)).Trim();
+		return (getfieldstr(rows[rows.Count - 1], datefield) + " " + getfieldstr(rows[rows.Count - 1], datefield + 1)).Trim();
 	}
 
 	/// <summary>

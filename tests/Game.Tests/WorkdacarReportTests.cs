@@ -245,6 +245,10 @@ public class WorkdacarReportTests : IDisposable
         Assert.Equal("", workdacar.GetLastDaCarTime());
         gamedata2.recvrecord(string.Join(",", Punch(103, 1, "KB0001", "Alice", "2017-5-2", "08:59:30", "上班A"), Punch(103, 2, "KB0001", "Alice", "2017-5-2", "18:00:01", "下班A")));
         Assert.Equal("2017-5-2 18:00:01", workdacar.GetLastDaCarTime());
+        gamedata2.recvrecord(Visit(1, "10:00:00", "到達", "121.5", "25.0"));
+        workdacar.dacarshowmsg = "到達";
+        Assert.Equal(day + " 10:00:00", workdacar.GetLastDaCarTime());
+        workdacar.dacarshowmsg = "";
     }
 
     [Theory]
