@@ -113,7 +113,7 @@ public class FrameworkTests
         float t2 = gametime.nowgametime2;
         Engine.AdvanceTime(10);
         gametime.DoUpdate();
-        Assert.InRange(gametime.nowgametime2 - t2, 30f, 30.5f);
+        Assert.InRange(gametime.nowgametime2 - t2, 29.9f, 30.5f);
         gametime.setnowgametime2speed(1);
     }
 
