@@ -209,6 +209,8 @@ namespace UnityEngine
             {
                 n++;
                 if (!all && (it.kind == "texture" || it.kind == "line" || (it.kind == "label" && it.text.Trim().Length == 0))) continue;
+                // A label under a button of the same place and text is that button's caption.
+                if (!all && it.kind == "label" && screen.Exists(b => b.kind == "button" && b.rect == it.rect && b.text == it.text)) continue;
                 sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "#{0,-3} {1,-8} [{2,4:0},{3,5:0},{4,4:0},{5,4:0}] {6}",
                     n, it.kind, it.rect.x, it.rect.y, it.rect.width, it.rect.height, it.text.Replace("\n", "\\n")));
             }

@@ -80,7 +80,7 @@ namespace UnityEngine
         struct Frame { public Vector2 offset; public Rect clip; }
         static readonly Stack<Frame> frames = new Stack<Frame>();
         static Vector2 offset;
-        static Rect clip = new Rect(-100000, -100000, 200000, 200000);
+        static Rect clip;
 
         internal static List<GUIItem> drawn = new List<GUIItem>();
         // The pending tap (canvas units). A frame with a tap runs a probe pass first, which finds the topmost
@@ -104,7 +104,8 @@ namespace UnityEngine
             matrix = Matrix4x4.identity;
             frames.Clear();
             offset = Vector2.zero;
-            clip = new Rect(-100000, -100000, 200000, 200000);
+            // Only what lies on the screen is seen and can be tapped.
+            clip = new Rect(0, 0, Screen.width, Screen.height);
             Event.current.type = tap.HasValue && !probe && !tapUsed ? EventType.MouseUp : EventType.Repaint;
             Event.current.mousePosition = tap.HasValue ? Local(tap.Value) : Vector2.zero;
         }
