@@ -77,15 +77,11 @@ public partial class workdacar : MonoBehaviour
         lab(c, 20, y, 200, 50, t);
         fld(v, 230, y, 390, 50, mode);
     }
-    // six punch buttons ids 2-7 (pictures 35-40) in two columns from y
-    static void punch(float y, int names)
+    // six punch buttons ids 2-7 (pictures 35-40, captions 1-6) in two columns from y
+    static void punch(float y)
     {
         int k;
-        for (k = 0; k < 6; k++)
-        {
-            pic(2 + k, 20 + 310 * (k % 2), y + 130 * (k / 2), 290, 100, 35 + k);
-            if (names > 0) cm.btnstr[1 + k] = punchname[k];
-        }
+        for (k = 0; k < 6; k++) pic(2 + k, 20 + 310 * (k % 2), y + 130 * (k / 2), 290, 100, 35 + k);
     }
     static string[] punchname = { "上班A", "下班A", "上班B", "下班B", "上班C", "下班C" };
 
@@ -99,6 +95,7 @@ public partial class workdacar : MonoBehaviour
 
         newmenu(1, "公司設定");                  // company settings form (boss)
         home(1); back(2);
+        for (k = 31; k < 62; k++) cm.labelrect[k] = new Rect(10000, 0, 100, 50);   // record 102 fields not shown
         row(11, 31, 110, "", 0);                // company id (read-only)
         row(12, 32, 165, "", 32);               // company name
         row(13, 33, 220, "登入帳號", 32);        // login e-mail / phone id
@@ -127,7 +124,7 @@ public partial class workdacar : MonoBehaviour
         cm.labarbegindatapos = 10;
 
         newmenu(3, "");                         // employee main / punch screen
-        punch(120, 1);
+        punch(120);
         for (k = 0; k < 6; k++) lab(20 + k, 20 + 310 * (k % 2), 222 + 130 * (k / 2), 290, 26, "");
         lab(10, 20, 510, 600, 40, "");          // location text (DrawInfo)
         pic(10, 20, 570, 290, 80, 0);           // sales punch, caption 9
@@ -149,6 +146,7 @@ public partial class workdacar : MonoBehaviour
         btn(2, 20, 110, 190, 60, "出勤");
         btn(3, 225, 110, 190, 60, "請假");
         btn(4, 430, 110, 190, 60, "全部");
+        lab(17, 20, 190, 600, 50, "");           // month and employee (rows from slot 20 by setusermonthreport)
         btn(5, 170, 830, 300, 60, "儲存報表");
         pager(8, 9, 19, 900);
 
@@ -190,7 +188,7 @@ public partial class workdacar : MonoBehaviour
         row(12, 13, 165, "", 0);
         row(14, 15, 220, "", 0);
         lab(16, 20, 275, 600, 44, "");          // location text (DrawInfo)
-        punch(330, 1);
+        punch(330);
         btn(13, 20, 730, 290, 70, "選擇員工");
         btn(17, 330, 730, 290, 70, "更換員工");
         cm.labarbegindatapos = 20;
@@ -232,15 +230,17 @@ public partial class workdacar : MonoBehaviour
 
         newmenu(13, "當日報表");                 // today's attendance report
         home(1); btn(8, 474, 30, 156, 55, "匯出");
+        int[] colx = { 10, 110, 210, 320, 420, 550 };   // columns of settodayreport
+        int[] colw = { 100, 100, 110, 100, 130, 80 };
         for (k = 0; k < 6; k++)
         {
-            btn(2 + k, 10 + 105 * k, 110, 100, 60, punchname[k]);
-            lab(3 + k, 10 + 105 * k, 172, 100, 26, "");
-            lab(10 + k, 10 + 105 * k, 260, 100, 40, "");
+            btn(2 + k, 10 + 105 * k, 100, 100, 50, punchname[k]);
+            lab(3 + k, 10 + 105 * k, 150, 100, 24, "");
+            lab(10 + k, colx[k], 215, colw[k], 34, "");
         }
-        btn(11, 10, 205, 120, 44, "前一天");
-        lab(9, 140, 205, 360, 44, "");
-        btn(12, 510, 205, 120, 44, "後一天");
+        btn(11, 10, 174, 120, 40, "前一天");
+        lab(9, 140, 174, 360, 40, "");
+        btn(12, 510, 174, 120, 40, "後一天");
         btn(13, 20, 900, 140, 60, "上一頁");
         lab(16, 170, 900, 300, 60, "1");
         btn(14, 480, 900, 140, 60, "下一頁");
@@ -436,16 +436,16 @@ public partial class workdacar : MonoBehaviour
         lab(18, 170, 170, 300, 50, "");
         btn(19, 480, 170, 140, 50, "後一天");
         fld(20, 20, 240, 180, 50, 2); fld(21, 230, 240, 180, 50, 2); fld(22, 440, 240, 180, 50, 2);
-        punch(320, 0);
+        punch(320);
 
         newmenu(37, "業務打卡點設定");           // sales checkpoints, 5 a page
         home(1); back(2);
         for (k = 0; k < 5; k++)
         {
-            lab(101 + 5 * k, 20, 180 + 120 * k, 440, 44, "");
-            lab(102 + 5 * k, 20, 228 + 120 * k, 440, 44, "");
-            btn(102 + 5 * k, 470, 180 + 120 * k, 150, 44, "地圖");
-            btn(103 + 5 * k, 470, 228 + 120 * k, 150, 44, "刪除");
+            lab(101 + 5 * k, 20, 300 + 100 * k, 380, 44, "");
+            lab(102 + 5 * k, 20, 348 + 100 * k, 380, 44, "");
+            btn(102 + 5 * k, 420, 300 + 100 * k, 100, 44, "");     // map / delete, captions by setsalesdacarpoint
+            btn(103 + 5 * k, 420, 348 + 100 * k, 100, 44, "");
         }
         pic(3, 120, 110, 400, 60, 0);           // confirm changes, caption 2
         pager(13, 14, 16, 900);
@@ -518,7 +518,7 @@ public partial class workdacar : MonoBehaviour
 
         newmenu(45, "儲值");                     // top-up items, 5 a page
         home(1); back(2);
-        for (k = 0; k < 5; k++) btn(6 + k, 120, 150 + 120 * k, 400, 90, "儲值項目" + (k + 1));
+        for (k = 0; k < 5; k++) btn(6 + k, 70, 250 + 110 * k, 500, 100, "");   // items, shown by setvipmenu
         pager(18, 19, 19, 900);
 
         newmenu(46, "新增公司");                 // wizard 1: name, password, time zone

@@ -13,7 +13,12 @@ public class MenuTests
     static void Start()
     {
         Engine.Reset();
-        PlayerPrefs.path = Path.GetTempFileName();
+        PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "menus" + System.Guid.NewGuid().ToString("N") + ".json");
+        // the build copies 001_part/Resources beside the tests under its own path
+        string f = Path.Combine(System.AppContext.BaseDirectory, "Resources");
+        Resources.folder = Directory.Exists(f) ? f : Path.Combine(System.AppContext.BaseDirectory, "001_part", "Resources");
+        workdacar.loadtimezonestr();
+        workdacar.loadlanguagestr();
         workdacar.createallmenu();
         while (workdacar.showhelpmenu.Count < 100) workdacar.showhelpmenu.Add(0);
         while (workdacar.showhelpmenutime.Count < 100) workdacar.showhelpmenutime.Add(0);
