@@ -39,13 +39,13 @@ public partial class workdacar : MonoBehaviour
         cm.btnrect[id - 1] = new Rect(x, y, w, h);
         cm.btnstr[id - 1] = cap;
     }
-    // picture button pushbtnid id; its caption is label slot id - 1 on the button
+    // picture button pushbtnid id; the button shows label slot id - 1 as its caption, so the
+    // label itself is parked off screen
     static void pic(int id, float x, float y, float w, float h, int p)
     {
         cm.btnrect[id - 1] = new Rect(x, y, w, h);
         cm.btnpic[(id - 1) * 3] = gamedata.gamedatapic[p];
-        cm.labelrect[id - 1] = cm.btnrect[id - 1];
-        cm.labelcenter[id - 1] = 1;
+        cm.labelrect[id - 1] = new Rect(10000, y, w, h);
     }
     static void home(int id) { btn(id, 10, 30, 56, 55, "首頁"); }
     static void back(int id) { btn(id, 574, 30, 56, 55, "返回"); }
@@ -77,11 +77,15 @@ public partial class workdacar : MonoBehaviour
         lab(c, 20, y, 200, 50, t);
         fld(v, 230, y, 390, 50, mode);
     }
-    // six punch buttons ids 2-7 (pictures 35-40, captions 1-6) in two columns from y
+    // six punch buttons ids 2-7 (pictures 35-40, captions 1-6; SetmenuLanguage renames 3 and 36)
     static void punch(float y)
     {
         int k;
-        for (k = 0; k < 6; k++) pic(2 + k, 20 + 310 * (k % 2), y + 130 * (k / 2), 290, 100, 35 + k);
+        for (k = 0; k < 6; k++)
+        {
+            pic(2 + k, 20 + 310 * (k % 2), y + 130 * (k / 2), 290, 100, 35 + k);
+            cm.labelstr[1 + k] = punchname[k];
+        }
     }
     static string[] punchname = { "上班A", "下班A", "上班B", "下班B", "上班C", "下班C" };
 
@@ -112,7 +116,6 @@ public partial class workdacar : MonoBehaviour
         btn(41, 330, 775, 290, 55, "取得目前WiFi");
         lab(75, 20, 840, 200, 50, "");           // L25 time zone caption
         pic(77, 230, 840, 390, 50, 0);          // caption 76 = current time zone -> picker 26
-        cm.labelcenter[76] = 0;
         lab(77, 20, 890, 600, 30, "");
         lab(79, 20, 920, 600, 30, "");
         flags(82, 960);
@@ -178,7 +181,7 @@ public partial class workdacar : MonoBehaviour
         pic(9, 20, 280, 290, 140, 212);         // caption 8
         pic(12, 330, 280, 290, 140, 213);       // caption 11
         pic(5, 20, 440, 290, 140, 224);         // caption 4
-        btn(8, 330, 440, 290, 140, "其他功能");
+        btn(8, 330, 440, 290, 140, "意見回饋");
         btn(11, 20, 600, 600, 70, "公司登入");
         pager(18, 19, 19, 900);
 
@@ -202,7 +205,7 @@ public partial class workdacar : MonoBehaviour
         pic(17, 20, 420, 290, 130, 195);        // caption 16
         btn(8, 330, 420, 290, 60, "當日報表");
         btn(10, 330, 490, 290, 60, "當月報表");
-        btn(13, 20, 580, 190, 60, "其他功能");
+        btn(13, 20, 580, 190, 60, "意見回饋");
         btn(14, 225, 580, 190, 60, "商店");
         btn(15, 430, 580, 190, 60, "購物車");
         btn(2, 20, 660, 600, 60, "登出");
@@ -322,29 +325,30 @@ public partial class workdacar : MonoBehaviour
         }
 
         newmenu(24, "");                        // not-logged-in start screen
+        lab(6, 20, 250, 600, 40, "");           // L1 company login
         btn(1, 120, 300, 400, 90, "登入公司");
-        pic(2, 120, 420, 400, 90, 0);           // caption 1
-        lab(6, 20, 530, 600, 40, "");
-        lab(7, 20, 580, 600, 40, "");
+        pic(2, 120, 420, 400, 90, 0);           // create company, caption 1
+        lab(7, 20, 640, 600, 40, "");           // L2 language
         flags(2, 700);
 
         newmenu(25, "");                        // account e-mail verification
-        lab(8, 20, 150, 600, 40, "");
-        fld(9, 20, 200, 600, 60, 40);           // e-mail
-        btn(1, 120, 290, 400, 80, "認證");
-        lab(10, 20, 390, 600, 40, "");
+        lab(7, 20, 140, 600, 40, "");
+        fld(9, 20, 190, 600, 60, 40);           // e-mail
         cm.btnrect[9] = cm.labelrect[9];         // id 10: hotspot once the field is read-only
+        lab(10, 20, 255, 600, 40, "");
+        btn(1, 120, 300, 400, 80, "認證");
+        lab(5, 20, 390, 600, 40, "");
         pic(2, 120, 440, 400, 80, 66);          // resend confirmation, caption 1
-        lab(5, 20, 540, 600, 40, "");
-        lab(7, 20, 590, 600, 40, "");
-        pic(7, 120, 640, 400, 80, 0);           // user-code verification 41, caption 6
-        flags(2, 800);
+        pic(7, 120, 540, 400, 80, 0);           // user-code verification 41, caption 6
+        lab(8, 20, 740, 600, 40, "");           // L168 language
+        flags(2, 790);
 
         newmenu(26, "時區");                     // time-zone picker (list by settimezonemenu)
         home(1); back(2);
-        fld(3, 20, 120, 440, 60, 40);           // search text
-        btn(4, 470, 120, 150, 60, "搜尋");
-        pic(3, 120, 830, 400, 80, 0);           // confirm, caption 2
+        lab(2, 20, 100, 600, 30, "");           // L28 search caption
+        fld(3, 20, 130, 440, 60, 40);           // search text
+        btn(4, 470, 130, 150, 60, "搜尋");
+        btn(3, 120, 830, 400, 80, "確定");
 
         newmenu(27, "公司據點");                 // company punch sites
         home(1); back(2);
@@ -479,13 +483,13 @@ public partial class workdacar : MonoBehaviour
 
         newmenu(41, "");                        // user-code verification / new user
         btn(12, 574, 30, 56, 55, "返回");
-        lab(8, 20, 150, 600, 40, "");
-        fld(9, 20, 200, 600, 60, 20);           // user code
+        lab(4, 20, 140, 600, 40, "");
+        fld(9, 20, 190, 600, 60, 20);           // user code
         btn(1, 120, 290, 400, 80, "認證");
         btn(2, 120, 390, 400, 80, "補寄認證信");
         btn(7, 120, 490, 400, 80, "Email認證");
-        lab(4, 20, 600, 600, 40, "");
-        flags(2, 800);
+        lab(8, 20, 740, 600, 40, "");           // L168 language
+        flags(2, 790);
 
         newmenu(42, "業務打卡");                 // sales visit punch
         btn(12, 10, 30, 56, 55, "返回");
@@ -511,10 +515,12 @@ public partial class workdacar : MonoBehaviour
         lab(41, 20, 160, 250, 44, ""); lab(42, 280, 160, 340, 44, "");
         lab(37, 20, 220, 600, 40, ""); lab(38, 20, 260, 600, 40, "");
         lab(43, 20, 310, 600, 40, ""); lab(44, 20, 350, 600, 40, "");
-        lab(29, 20, 410, 600, 40, ""); lab(32, 20, 450, 600, 40, "");
-        pic(29, 20, 495, 290, 50, 0);           // map of slot 32, caption 28
-        lab(31, 20, 560, 600, 40, ""); lab(34, 20, 600, 600, 40, "");
-        pic(31, 20, 645, 290, 50, 0);           // map of slot 34, caption 30
+        lab(32, 20, 410, 600, 40, "");          // company "lat,lon"
+        pic(29, 20, 455, 290, 50, 0);           // its map, caption 28
+        lab(29, 320, 455, 300, 50, "");
+        lab(34, 20, 530, 600, 40, "");          // current "lat,lon"
+        pic(31, 20, 575, 290, 50, 0);           // its map, caption 30
+        lab(31, 320, 575, 300, 50, "");
 
         newmenu(45, "儲值");                     // top-up items, 5 a page
         home(1); back(2);
@@ -550,8 +556,8 @@ public partial class workdacar : MonoBehaviour
         pic(10, 20, 450, 290, 80, 0); pic(11, 330, 450, 290, 80, 0);
 
         newmenu(50, "新增公司");                 // wizard 5: summary
-        lab(1, 20, 150, 600, 40, ""); lab(2, 20, 200, 600, 40, "");
-        lab(3, 20, 260, 600, 40, ""); lab(4, 20, 300, 600, 40, "");
+        lab(1, 20, 130, 600, 90, ""); lab(2, 20, 230, 600, 40, "");
+        lab(3, 20, 290, 600, 40, ""); lab(4, 20, 330, 600, 40, "");
         pic(10, 120, 450, 400, 80, 0);          // finish, caption 9
         btn(11, 120, 560, 400, 80, "Google Play");
 
