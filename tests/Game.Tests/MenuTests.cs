@@ -14,9 +14,6 @@ public class MenuTests
     {
         Engine.Reset();
         PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "menus" + System.Guid.NewGuid().ToString("N") + ".json");
-        // the build copies 001_part/Resources beside the tests under its own path
-        string f = Path.Combine(System.AppContext.BaseDirectory, "Resources");
-        Resources.folder = Directory.Exists(f) ? f : Path.Combine(System.AppContext.BaseDirectory, "001_part", "Resources");
         workdacar.loadtimezonestr();
         workdacar.loadlanguagestr();
         workdacar.createallmenu();
