@@ -228,7 +228,7 @@ public partial class workdacar : MonoBehaviour
         pic(6, 20, 450, 600, 80, 58);           // login, caption 5
         pic(8, 20, 550, 290, 60, 0);            // forgot password, caption 7
         btn(9, 330, 550, 290, 60, "新增公司");
-        pic(7, 20, 630, 600, 60, 69);           // btnpic[18]
+        cm.btnrect[6] = new Rect(20, 630, 600, 60);   // id 7 (btnpic[18]) only stands for 6: no picture
         lab(2, 20, 960, 600, 40, "");           // server time difference
 
         newmenu(13, "當日報表");                 // today's attendance report
