@@ -168,7 +168,7 @@ public partial class workdacar : MonoBehaviour
         lab(40, 110, 256, 460, 36, ""); fld(41, 70, 292, 500, 44, 0);  // e-mail
         lab(42, 1440, 470, 460, 36, ""); fld(43, 1430, 505, 500, 40, 0); // web password
         lab(27, 20, 670, 600, 40, "");
-        btn(14, 220, 730, 200, 80, " ");        // join (picture 238 set by renewplayermenu)
+        btn(14, 220, 730, 200, 80, "");         // join: " " and picture 238 set by renewplayermenu
         btn(87, 218, 624, 200, 200, "");        // second action, caption 86 (set by renewplayermenu)
         lab(86, 70, 830, 500, 80, "");
         flags(82, 611);
