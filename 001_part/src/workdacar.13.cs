@@ -90,6 +90,7 @@ public partial class workdacar : MonoBehaviour {
 			sendopwww(8, workurl);
 			return;
 		}
+		if (sendpunchwww(workurl)) return;
 		// Account creation and the resend of its confirmation mail (op 14).
 		if (MapScreen.creatememberfirsttime == 1 && MapScreen.phoneid.Length > 0) {
 			MapScreen.creatememberfirsttime = 0;
@@ -256,5 +257,161 @@ public partial class workdacar : MonoBehaviour {
 			IEnumerator run = accwwwobj.runwww(workurl + "accountlogin.php?" + wwwarg(MapScreen.phoneid) + "&" + wwwarg(wwwmobileid()));
 			run.MoveNext();
 		}
+	}
+	// Punches, leave and binding (op 9, op 29, op 8 of menu 15). punchcamstep 1: the photo of a punch is being taken.
+	static int punchcamstep = 0;
+
+	/// The presses that DoOnGUI leaves pending for a punch and the leave writes: the leave request / decision
+	/// (addvacationstr, op 29), menu 15 button 8 (bind this device, op 8), menu 3 buttons 2-7 (own punch), menu 9
+	/// buttons 2-9 (proxy punch), the missed punch confirmed in box 2200+n of menu 36, menu 42 arrive / leave
+	/// (sales visit) and menu 18 button 2 / 101+10n (attendance note and its deletion). True when a request started.
+	static bool sendpunchwww(string workurl) {
+		if (gamemenuobj == null || gamemenuobj.Length < 43 || gamemenuobj[42] == null) return false;
+		if (Input.location.status == LocationServiceStatus.Stopped || Input.location.status == LocationServiceStatus.Failed) Input.location.Start();
+		string usercode = gamemenuobj[7].labelstr[11].ToUpper();
+		string companyid = bossmode == 0 ? gamemenuobj[7].labelstr[13] : bosscompanyid;
+		if (addvacationstr.Length > 0) {
+			string url = addvacationstr;
+			addvacationstr = string.Empty;
+			sendwww(29, url);
+			return true;
+		}
+		if (gamemenuobj[15].closetype == 1 && gamemenuobj[15].pushbtnid == 8) {
+			gamemenuobj[15].pushbtnid = 0;
+			docompanybind = 2;
+			sendwww(8, workurl + "bindcompany.php?" + wwwarg(gamemenuobj[12].labelstr[31].ToUpper()) + "&" + wwwarg(wwwmobileid()) + "&" + wwwarg(usercode));
+			return true;
+		}
+		int menu = gamemenuobj[3].closetype == 1 ? 3 : gamemenuobj[9].closetype == 1 ? 9 : 0;
+		if (menu > 0 && gamemenuobj[menu].pushbtnid >= 2 && gamemenuobj[menu].pushbtnid <= 9) {
+			int k = gamemenuobj[menu].pushbtnid - 2;
+			if (k > 5 || (menu == 9 && gamemenuobj[9].labelstr[11].Length == 0) || !punchphoto(menu)) {
+				if (k > 5 || menu == 9 && gamemenuobj[9].labelstr[11].Length == 0 || punchcamstep == 0) gamemenuobj[menu].pushbtnid = 0;
+				return false;
+			}
+			gamemenuobj[menu].pushbtnid = 0;
+			string place = punchplace();
+			if (place == null) return false;
+			dacarshowmsg = getbtnshowstr2(k);
+			string who = menu == 9 ? gamemenuobj[9].labelstr[11] : usercode;
+			WebCam.messagestr = WebCam.Screenshot != null ? who + " " + dacarshowmsg + " " + place + "\r\n" : string.Empty;
+			WebCam.messagestr2 = who + ".jpg";
+			sendpunch(workurl, menu == 9 ? 4 : 0, who, companyid, dacarshowmsg, string.Empty, string.Empty, place, string.Empty);
+			return true;
+		}
+		int n = MapScreen.systeminfopushbtnmode - 2202;
+		if (n >= 0 && n <= 5 && gamemenuobj[36].labelstr[11].Length > 0) {
+			MapScreen.systeminfopushbtnmode = 0;
+			string day = gamemenuobj[36].labelstr[18].Length > 0 ? gamemenuobj[36].labelstr[18] : string.Empty + ReDaCarDateTime.Year + "-" + ReDaCarDateTime.Month + "-" + ReDaCarDateTime.Day;
+			dacarshowmsg = getbtnshowstr2(n);
+			sendpunch(workurl, 3, gamemenuobj[36].labelstr[11], companyid, dacarshowmsg, day,
+				gamemenuobj[36].labelstr[20] + ":" + gamemenuobj[36].labelstr[21] + ":" + gamemenuobj[36].labelstr[22], string.Empty, string.Empty);
+			return true;
+		}
+		if (need109data == 1 && absdacar42btnid > 0) {
+			need109data = 0;
+			string place = punchplace();
+			string point = getsalesdacarpoint(salesmaxgpslen).Length > 0 ? getsalesdacarpointlastname : string.Empty;
+			dacarshowmsg = (absdacar42btnid == 7 ? "到達" : "離開") + " " + DateTime.Now.ToString("HH:mm");
+			sendpunch(workurl, 2, usercode, companyid, absdacar42btnid == 7 ? "到達" : "離開", string.Empty, string.Empty, place, point);
+			return true;
+		}
+		GameMenuObj m18 = gamemenuobj[18];
+		if (m18.pushbtnid == 2) {
+			m18.pushbtnid = 0;
+			doaddvacation = 1;
+			dacarshowmsg = m18.labelstr[45] + ":" + m18.labelstr[47];
+			sendpunch(workurl, 1, m18.labelstr[9], companyid, m18.labelstr[45], m18.labelstr[43], string.Empty, string.Empty, m18.labelstr[47]);
+			return true;
+		}
+		if (m18.pushbtnid > 100) {
+			int entry = (m18.pushbtnid - 101) / 10;
+			m18.pushbtnid = 0;
+			if (entry >= vacationlistrecordid.Length || vacationlistrecordid[entry].Length == 0) return false;
+			doaddvacation = 2;
+			dacarshowmsg = string.Empty;
+			sendwww(9, workurl + "delrecord.php?" + wwwarg(bossaccountid) + "&103&" + wwwarg(vacationlistrecordid[entry]));
+			return true;
+		}
+		return false;
+	}
+
+	/// Op 9: punch.php?kind&usercode&companyid&type&date&time&lon&lat&place&note&mobileid&bossmode, kind 0 own punch,
+	/// 1 attendance note / leave, 2 sales visit, 3 missed punch, 4 proxy punch (date and time empty = the server's now).
+	static void sendpunch(string workurl, int kind, string usercode, string companyid, string type, string date, string time, string place, string note) {
+		LocationInfo loc = Input.location.lastData;
+		sendwww(9, workurl + "punch.php?" + kind + "&" + wwwarg(usercode.ToUpper()) + "&" + wwwarg(companyid.ToUpper()) + "&" + wwwarg(type) + "&" +
+			wwwarg(date) + "&" + wwwarg(time) + "&" + loc.longitude + "&" + loc.latitude + "&" + wwwarg(place) + "&" + wwwarg(note) + "&" +
+			wwwarg(wwwmobileid()) + "&" + bossmode);
+	}
+
+	/// Where this phone is: sets nowingps / nowinwifi (a punch site of record 102, nowinareapos), nowinwifi3,
+	/// nowinbeacon, nowinspec (the checkpoints 112, 111, 113) and returns the Wi-Fi, else the checkpoint or site
+	/// found. When a site locks punches to its GPS range or Wi-Fi and no site or checkpoint lets this place
+	/// punch, it shows why and returns null.
+	static string punchplace() {
+		int j;
+		NetWorkInfo.GetMacAddress();
+		string wifi = GetWifiCode();
+		LocationInfo loc = Input.location.lastData;
+		bool hasgps = loc.latitude != 0 || loc.longitude != 0;
+		bool locked = false;
+		bool allowed = false;
+		nowingps = nowinwifi = nowinwifi3 = nowinbeacon = nowinspec = false;
+		string place = string.Empty;
+		for (j = 0; j < allcompnydacarpoint.Count; j++) {
+			compnydacarpoint p = allcompnydacarpoint[j];
+			if (p == null) continue;
+			bool gps = hasgps && (p.gpslat != 0 || p.gpslon != 0) && GetGPSLenM(loc.latitude, loc.longitude, p.gpslat, p.gpslon) <= maxgpslen;
+			bool wf = CheckWifiCode(fixwifistr(p.wifi));
+			locked = locked || p.gpslock > 0 || p.wifilock > 0;
+			if ((gps || wf) && !nowingps && !nowinwifi) {
+				nowingps = gps;
+				nowinwifi = wf;
+				nowinareapos = j;
+				place = p.storename.Length > 0 ? p.storename : getlanguagestr(40) + ":" + (j + 1);
+			}
+			allowed = allowed || ((gps || wf) && (p.gpslock == 0 || gps) && (p.wifilock == 0 || wf));
+		}
+		for (j = 0; j < allwifipoint.Count; j++) {
+			if (allwifipoint[j] != null && CheckWifiCode(fixwifistr(allwifipoint[j].wificode)) && !nowinwifi3) { nowinwifi3 = true; nowinwifi3pos = j; place = "W" + (101 + j); }
+		}
+		for (j = 0; j < allbeaconpoint.Count; j++) {
+			if (allbeaconpoint[j] != null && CheckBeaconCode(allbeaconpoint[j].beaconcode) && !nowinbeacon) { nowinbeacon = true; nowinbeaconpos = j; place = "B" + string.Format("{0:000}", j + 1); }
+		}
+		for (j = 0; j < allspecpoint.Count; j++) {
+			if (allspecpoint[j] != null && CheckSpecCode(allspecpoint[j].speccode) && !nowinspec) { nowinspec = true; nowinspecpos = j; place = "L" + (j + 1); }
+		}
+		if (locked && !allowed && !nowinwifi3 && !nowinbeacon && !nowinspec) {
+			MapScreen.systeminfoclosetime = gametime.nowgametime + 3;
+			MapScreen.systeminfostr = getlanguagestr(hasgps || wifi.Length > 0 ? 171 : 175);
+			MapScreen.systeminfomode = 1000;
+			return null;
+		}
+		return wifi.Length > 0 ? wifi : place;
+	}
+
+	/// A punch of a company that takes photos (DoCameryDaCar, a verified company e-mail) waits for WebCam: its camera
+	/// starts at the press, and the punch goes when the picture is taken or skipped; the camera's time-out drops
+	/// the press. True when the punch may be sent.
+	static bool punchphoto(int menu) {
+		if (DoCameryDaCar == 0 || selfcreatecompanyconfirmemail.Length == 0 || WebCam.nowwebcam == null || WebCam.CamTexture == null) {
+			WebCam.Screenshot = null;
+			return true;
+		}
+		if (punchcamstep == 0) {
+			punchcamstep = 1;
+			WebCam.Screenshot = null;
+			WebCam.startgetpic = 0;
+			WebCam.StartCam();
+			return false;
+		}
+		if (WebCam.startgetpic == 2) {
+			punchcamstep = 0;
+			WebCam.startgetpic = 0;
+			return true;
+		}
+		if (WebCam.camview == 0 && WebCam.startgetpic == 0) punchcamstep = 0;
+		return false;
 	}
 }

@@ -133,6 +133,9 @@ public class ServerStore
 		case "verifyusercode.php": return VerifyUserCode(At(t, 0), At(t, 1));
 		case "suggest.php": Mail("service@worksite.example", "問題或建議", string.Join("&", t)); return "已收到:" + string.Join("&", t);
 		case "delrecord.php": return DelRecord(At(t, 0), At(t, 1), At(t, 2));
+		case "punch.php": return Punch(t);
+		case "bindcompany.php": return BindCompany(At(t, 0), At(t, 1), At(t, 2));
+		case "addrecord.php" when At(t, 1) == "108": return AddLeave(t);
 		case "sendpostemail.php":
 			if (form == null) return "nodata";
 			form.TryGetValue("emailto", out string to);
@@ -301,7 +304,7 @@ public class ServerStore
 		p.Set(11, c.Get(9));
 		if (mobileid.Length > 0) p.Set(12, c.Get(30) == mobileid ? c.Get(0) : "");
 		string dist = c.Get(12).Length > 0 ? c.Get(12) : "100";
-		p.f[16] = "0;0;0;0;" + c.Get(29) + ";" + c.acc + ";" + dist;
+		p.f[16] = c.Get(10) + ";" + c.Get(11) + ";" + c.Get(32) + ";" + c.Get(31) + ";" + c.Get(29) + ";" + c.acc + ";" + dist;
 	}
 
 	string UserAll(string usercode)
@@ -480,4 +483,62 @@ public class ServerStore
 	}
 
 	public void Setting(string key, string value) { lock (this) { data.settings[key] = value; Save(); } }
+	// ---- punches (op 9), leave (record 108, op 29), the company punch device (menu 15) ----
+	static DateTime Day(string date) { DateTime.TryParse(date, out DateTime d); return d.Date; }
+
+	/// punch.php?kind&usercode&companyid&type&date&time&lon&lat&place&note&mobileid&bossmode (op 9): kind 0 own punch,
+	/// 1 attendance note / leave entry, 2 sales visit, 3 missed punch, 4 proxy punch. Writes record 103 (109 for a
+	/// visit) of a staff member; a proxy punch needs this device bound to the company ("nolock"). Daily limits:
+	/// a punch type three times a day, and an own punch once ("nodata32"); three notes a day; settings "salesdaylimit"
+	/// visits a day ("nodata3"). Replies "nodata;date time".
+	string Punch(string[] t)
+	{
+		string kind = At(t, 0), user = At(t, 1).ToUpper(), type = At(t, 3), date = At(t, 4), time = At(t, 5);
+		Rec c = Company(At(t, 2));
+		Rec s = c == null ? null : Rows(c.acc, 104).FirstOrDefault(r => r.Get(1) == user);
+		if (s == null || type.Length == 0 || (kind == "1" && (At(t, 9).Length == 0 || Day(date) == DateTime.MinValue))) return "nodata";
+		if (kind == "4" && (At(t, 10).Length == 0 || c.Get(30) != At(t, 10))) return "nolock";
+		if (kind == "3" && (Day(date) == DateTime.MinValue || !TimeSpan.TryParse(time, out TimeSpan _))) return "nodata";
+		if (kind != "1" && kind != "3") date = DateTime.Now.ToString("yyyy-M-d");
+		if (kind != "3") time = DateTime.Now.ToString("HH:mm:ss");
+		int rt = kind == "2" ? 109 : 103, df = kind == "2" ? 3 : 4;
+		var today = Rows(c.acc, rt).Where(r => r.Get(1) == user && Day(r.Get(df)) == Day(date)).ToList();
+		int.TryParse(data.settings.TryGetValue("salesdaylimit", out string limit) ? limit : "30", out int salesday);
+		int same = today.Count(r => r.Get(10).Length == 0 && r.Get(6) == type);
+		if (kind == "2" ? today.Count >= salesday : kind == "1" ? today.Count(r => r.Get(10).Length > 0) >= 3 : same >= 3) return "nodata3";
+		if (kind == "0" && same > 0) return "nodata32";
+		var p = new Rec { acc = c.acc, type = rt, id = NextId(c.acc, rt) };
+		string[] f = rt == 109
+			? new[] { c.Get(0), user, s.Get(3), date, time, type, At(t, 9), At(t, 6), At(t, 7), "", At(t, 8), "" }
+			: new[] { c.Get(0), user, s.Get(2), s.Get(3), date, time, type, At(t, 6), At(t, 7), At(t, 8), kind == "1" ? At(t, 9) : "" };
+		for (int i = 0; i < f.Length; i++) p.Set(i, f[i]);
+		data.records.Add(p);
+		Save();
+		return "nodata;" + date + " " + time;
+	}
+
+	/// bindcompany.php?companyid&mobileid&usercode (menu 15, op 8): this device becomes the company's punch device;
+	/// the reply is the profile row (101) whose field 12 names the company it is bound to.
+	string BindCompany(string companyid, string mobileid, string usercode)
+	{
+		Rec c = Company(companyid);
+		if (c == null || mobileid.Length == 0) return "nodata";
+		c.Set(30, mobileid);
+		Save();
+		var p = new Rec { acc = "", type = 101, id = 1 };
+		p.Set(0, usercode); p.Set(1, c.Get(0)); p.Set(2, c.Get(1)); p.Set(12, c.Get(0));
+		return Env(Tuples(new[] { p }));
+	}
+
+	/// addrecord.php of record 108 (op 29): a new leave request needs its user code, date and leave type (fields
+	/// 1, 5, 7); a decision (field 11: 1 approved, 2 rejected) needs the request to exist.
+	string AddLeave(string[] t)
+	{
+		if (At(t, 2) == "-1") {
+			for (int i = 0; i + 4 < t.Length; i += 5)
+				if ((t[i + 3] == "1" || t[i + 3] == "5" || t[i + 3] == "7") && t[i + 4].Trim().Length == 0) return "nodata";
+		}
+		else if (!data.records.Any(r => r.acc == At(t, 0) && r.type == 108 && r.id.ToString() == At(t, 2))) return "nodata";
+		return AddRecord(t);
+	}
 }
