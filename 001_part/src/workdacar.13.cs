@@ -353,6 +353,7 @@ public partial class workdacar : MonoBehaviour {
 		int j;
 		NetWorkInfo.GetMacAddress();
 		string wifi = GetWifiCode();
+		if (fixwifistr(wifi) == "0:0:0:0:0:0") wifi = string.Empty;
 		LocationInfo loc = Input.location.lastData;
 		bool hasgps = loc.latitude != 0 || loc.longitude != 0;
 		bool locked = false;

@@ -312,6 +312,7 @@ public class ServerStore
 		Rec p = data.records.FirstOrDefault(r => r.type == 101 && r.acc == usercode);
 		if (p == null) return "nodata";
 		Rec c = Company(p.Get(1));
+		if (c != null) ProfileFromCompany(p, c, "");
 		var segs = new List<string> { "userall" };
 		for (int type = 101; type <= 113; type++) {
 			IEnumerable<Rec> rows;
