@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections;
+using System.Collections.Generic;
 
 public partial class workdacar : MonoBehaviour {
 
@@ -74,6 +75,7 @@ public partial class workdacar : MonoBehaviour {
 		}
 		sentwwwopid = 0;
 		if (RunWwwOpId == 1000) return;
+		if (sendcompanywww(workurl)) return;
 		if (RunWwwOpId != 0) {
 			sendopwww(RunWwwOpId, workurl);
 			return;
@@ -256,5 +258,198 @@ public partial class workdacar : MonoBehaviour {
 			IEnumerator run = accwwwobj.runwww(workurl + "accountlogin.php?" + wwwarg(MapScreen.phoneid) + "&" + wwwarg(wwwmobileid()));
 			run.MoveNext();
 		}
+	}
+
+	// ---- company setup (issue 8): company form, punch sites, checkpoints, staff ----
+	static int companysavestep = 0;
+	static int companycreatedone = 0;
+	static int pointsaveop = 0;
+	static int staffsavestep = 0;
+	static int staffeditrow = -1;
+	static int staffeditid = -1;
+
+	/// The company jobs' requests and the steps after their replies: a new company's id (op 33), the
+	/// wizard's finish (menu 50) to the login, the checkpoint uploads (ops 35, 36, 37, 30) and the staff
+	/// writes (op 10) followed by a fresh download of their record; menu 1's pending presses 40 (position),
+	/// 41 (Wi-Fi), 42 (GPS lock), 121 (save) and menu 11's staff presses. True when it acted this frame.
+	static bool sendcompanywww(string workurl) {
+		if (RunWwwOpId != 0 || bossmode != 1 || gamemenuobj == null) return false;
+		if (companysavestep == 1) {
+			companysavestep = 0;
+			companycreated(WwwObject.wwwretstr);
+			return true;
+		}
+		if (pointsaveop != 0 || staffsavestep != 0) {
+			int recordtype = pointsaveop == 35 ? 111 : pointsaveop == 36 ? 112 : pointsaveop == 37 ? 113 : pointsaveop == 30 ? 110 : 104;
+			pointsaveop = 0;
+			staffsavestep = 0;
+			gamedata2.delrecord(recordtype);
+			needrecordtypedata = recordtype;
+			return false;
+		}
+		if (needrecordtypedata == 104 && pushcreatecompany >= 10 && gamemenuobj[50].closetype == 1) companycreatedone = 1;
+		else if (companycreatedone == 1 && needrecordtypedata == 0) {
+			companycreatedone = 0;
+			if (gamemenuobj[50].closetype == 1) {
+				gamemenuobj[50].closetype = 2;
+				RunWwwOpId = 1;
+				return true;
+			}
+		}
+		string[] urls = { addbeaconurl, addwifiurl, addspecurl, addsales110url };
+		int[] ops = { 35, 36, 37, 30 };
+		for (int j = 0; j < urls.Length; j++) {
+			if (urls[j].Length > 0) {
+				if (j == 0) addbeaconurl = string.Empty;
+				if (j == 1) addwifiurl = string.Empty;
+				if (j == 2) addspecurl = string.Empty;
+				if (j == 3) addsales110url = string.Empty;
+				pointsaveop = ops[j];
+				sendwww(ops[j], urls[j]);
+				return true;
+			}
+		}
+		if (sendcompanyform(workurl)) return true;
+		return sendstaffwww(workurl);
+	}
+
+	/// The reply to a new company's form: ENV(record 102) names the company id, which the login takes
+	/// next; "nodata" means the login e-mail already has a company.
+	static void companycreated(string reply) {
+		string[] fields = (reply.Length > 0 && reply.IndexOf("nodata") < 0 ? StringCode.decodebase64str(reply) : "nodata").Split(","[0]);
+		pushcreatecompany = 10;
+		if (fields.Length < 4 || fields[3].Length == 0 || fields[0] != "102") {
+			MapScreen.emailexist = 1;
+			MapScreen.systeminfostr = getlanguagestr(231);
+			MapScreen.systeminfomode = 1000;
+			needrecordtypedata = 0;
+			gamemenuobj[50].closetype = 2;
+			RunWwwOpId = 1;
+			return;
+		}
+		selfcreatecompanyid = fields[3];
+		bosscompanyid = fields[3];
+		gamemenuobj[12].labelstr[31] = fields[3];
+		PlayerPrefs.SetString("bosslogincompanyid", fields[3]);
+		PlayerPrefs.Save();
+		Debug.Log("公司建立完成:" + fields[3]);
+	}
+
+	/// Menu 1's pending presses. 121 saves the form and the punch sites (record 102 fields: slot 31+f of
+	/// menu 1, 16 the time zone, 33 the sales radius flags, site 0 in 35 and 7-11, site k in 36+6(k-1)),
+	/// after CheckCanSaveCompany when menu 1 itself is open; without a login it creates the company.
+	static bool sendcompanyform(string workurl) {
+		int i = 1;
+		int b = gamemenuobj[i].pushbtnid;
+		if (b == 40) {
+			if (Input.location.lastData.longitude != 0) {
+				gamemenuobj[i].labelstr[38] = string.Empty + Input.location.lastData.longitude;
+				gamemenuobj[i].labelstr[39] = string.Empty + Input.location.lastData.latitude;
+			} else {
+				MapScreen.systeminfostr = getlanguagestr(174);
+				MapScreen.systeminfomode = 1000;
+			}
+		}
+		if (b == 41) {
+			gamemenuobj[i].labelstr[40] = fixwifistr(NetWorkInfo.wifiinfo[0]);
+			if (gamemenuobj[i].labelstr[40].Length == 0) {
+				MapScreen.systeminfostr = getlanguagestr(177);
+				MapScreen.systeminfomode = 1000;
+			}
+		}
+		if (b == 42) {
+			GPSLockCanDaCar0 = 1 - GPSLockCanDaCar0;
+			gamemenuobj[i].btnpic[123] = gamedata.gamedatapic[124 + GPSLockCanDaCar0];
+		}
+		if (b != 121) {
+			if (b == 40 || b == 41 || b == 42) gamemenuobj[i].pushbtnid = 0;
+			return false;
+		}
+		gamemenuobj[i].pushbtnid = 0;
+		string acc = bossaccountid.Length > 0 ? bossaccountid : "-1";
+		if (acc == "-1" && (pushcreatecompany == 0 || pushcreatecompany >= 10)) return false;
+		if (gamemenuobj[i].closetype == 1) {
+			if (CheckCanSaveCompany() == 0) return false;
+			if (allcompnydacarpoint.Count == 0) allcompnydacarpoint.Add(new compnydacarpoint());
+			float.TryParse(gamemenuobj[i].labelstr[38], out allcompnydacarpoint[0].gpslon);
+			float.TryParse(gamemenuobj[i].labelstr[39], out allcompnydacarpoint[0].gpslat);
+			allcompnydacarpoint[0].wifi = gamemenuobj[i].labelstr[40];
+			allcompnydacarpoint[0].gpslock = GPSLockCanDaCar0;
+		}
+		string head = wwwarg(acc) + "&102&1&";
+		string url = workurl + "addrecord102.php?" + head + "1&" + wwwarg(gamemenuobj[i].labelstr[32]);
+		int[] formfields = { 2, 3, 4, 5, 6, 12, 13, 15 };
+		foreach (int f in formfields) url = url + "&" + head + f + "&" + wwwarg(gamemenuobj[i].labelstr[31 + f]);
+		url = url + "&" + head + "16&" + wwwarg(gamemenuobj[i].labelstr[76]) + "&" + head + "33&" + wwwarg(gamemenuobj[14].labelstr[40]);
+		for (int j = 0; j < allcompnydacarpoint.Count; j++) {
+			compnydacarpoint point = allcompnydacarpoint[j];
+			int[] fieldpos = j == 0 ? new int[] { 35, 7, 8, 9, 10, 11 } : new int[] { 36 + (j - 1) * 6, 37 + (j - 1) * 6, 38 + (j - 1) * 6, 39 + (j - 1) * 6, 40 + (j - 1) * 6, 41 + (j - 1) * 6 };
+			string[] values = { point.storename, string.Empty + point.gpslon, string.Empty + point.gpslat, point.wifi, string.Empty + point.gpslock, string.Empty + point.wifilock };
+			for (int k = 0; k < 6; k++) url = url + "&" + head + fieldpos[k] + "&" + wwwarg(values[k]);
+		}
+		if (acc == "-1") {
+			pushcreatecompany = 6;
+			companysavestep = 1;
+		}
+		sendwww(33, url);
+		return true;
+	}
+
+	/// Menu 11 as staff settings (userreporttype 0): button 4 adds a row (user code, staff no., name) within
+	/// the seats, a row's button makes its staff no. and name editable and, pressed again, saves them
+	/// (addrecord104.php, op 10) or, with the name cleared, deletes the employee (delrecord104.php).
+	static bool sendstaffwww(string workurl) {
+		int i = 11;
+		int b = gamemenuobj[i].pushbtnid;
+		if (gamemenuobj[i].closetype != 1 || userreporttype != 0 || b <= 1 || b == 10) return false;
+		gamemenuobj[i].pushbtnid = 0;
+		int r = b == 4 ? companyrealusers % 10 : (b - 21) / 10;
+		if (b != 4 && (b < 21 || r > 9)) return false;
+		int pos = 20 + r * 10;
+		if (b == 4) {
+			if (companyrealusers >= companyusers) {
+				MapScreen.systeminfostr = getlanguagestr(131);
+				MapScreen.systeminfomode = 1000;
+				return false;
+			}
+			companyuserframepos = companyrealusers / 10;
+			setcompanyuserreport(0);
+			staffeditid = -1;
+			staffeditrow = -1;
+			gamemenuobj[i].labelmode[pos] = 8;
+			gamemenuobj[i].dontcheckbtn[pos] = 0;
+			for (int k = 0; k < 3; k++) {
+				gamemenuobj[i].labelstr[pos + k] = string.Empty;
+				gamemenuobj[i].labelrect[pos + k] = new Rect(k == 0 ? 70 : 70 + 120 * k, 252 + r * 51, k == 2 ? 210 : 120, 52);
+			}
+		} else if (staffeditrow != r) {
+			List<recorddataclass> rows = getreportrows(104, string.Empty, string.Empty, 0, 0);
+			if (companyuserframepos * 10 + r >= rows.Count) return false;
+			staffeditid = rows[companyuserframepos * 10 + r].recordid;
+		}
+		if (staffeditrow != r) {
+			staffeditrow = r;
+			gamemenuobj[i].labelmode[pos + 1] = 8;
+			gamemenuobj[i].labelmode[pos + 2] = 20;
+			gamemenuobj[i].btnrect[pos] = new Rect(520, 252 + r * 51, 100, 52);
+			gamemenuobj[i].btnstr[pos] = getlanguagestr(112);
+			gamemenuobj[i].btncolor[pos] = Color.white;
+			gamemenuobj[i].btnpic[(pos + 1) * 3] = null;
+			return false;
+		}
+		staffeditrow = -1;
+		for (int k = 0; k < 3; k++) gamemenuobj[i].labelmode[pos + k] = 0;
+		string head = wwwarg(bossaccountid) + "&104&" + staffeditid + "&";
+		string url = workurl + "addrecord104.php?" + head + "2&" + wwwarg(gamemenuobj[i].labelstr[pos + 1]) + "&" + head + "3&" + wwwarg(gamemenuobj[i].labelstr[pos + 2]);
+		do104str = gamemenuobj[i].labelstr[pos + 2];
+		if (staffeditid < 0) {
+			url = url + "&" + head + "1&" + wwwarg(gamemenuobj[i].labelstr[pos].ToUpper());
+			do104str = gamemenuobj[i].labelstr[pos].ToUpper();
+		} else if (gamemenuobj[i].labelstr[pos + 2].Length == 0) {
+			url = workurl + "delrecord104.php?" + wwwarg(bossaccountid) + "&" + staffeditid;
+		}
+		staffsavestep = 1;
+		sendwww(10, url);
+		return true;
 	}
 }

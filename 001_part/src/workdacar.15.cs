@@ -114,6 +114,7 @@ public partial class workdacar : MonoBehaviour
         pic(42, 20, 715, 100, 50, 125);         // GPS-lock switch (btnpic[123], pictures 124/125)
         btn(40, 20, 775, 290, 55, "取得目前位置");
         btn(41, 330, 775, 290, 55, "取得目前WiFi");
+        btn(121, 330, 715, 290, 50, "儲存");     // save (press 121, sent by dosendwww)
         lab(75, 20, 840, 200, 50, "");           // L25 time zone caption
         pic(77, 230, 840, 390, 50, 0);          // caption 76 = current time zone -> picker 26
         lab(77, 20, 890, 600, 30, "");

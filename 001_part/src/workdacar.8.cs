@@ -896,7 +896,7 @@ public partial class workdacar : MonoBehaviour {
 								// CheckCanSaveCompany returns 1.
 								if (rootmenupos == 50) {
 									gamemenuobj [1].labelstr [33] = string.Empty + MapScreen.phoneid;
-									gamemenuobj [1].labelstr [12] = gamemenuobj [46].labelstr [11];
+									gamemenuobj [1].labelstr [32] = gamemenuobj [46].labelstr [11];
 									gamemenuobj [1].labelstr [44] = gamemenuobj [46].labelstr [12];
 									gamemenuobj [1].labelstr [76] = gamemenuobj [46].labelstr [13];
 

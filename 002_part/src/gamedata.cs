@@ -440,6 +440,10 @@ public class gamedata : MonoBehaviour
             gamedatapic[402] = ((Texture2D)(Resources.Load("gamedatapic/art/bc3",typeof(Texture2D))));
             gamedatapic[403] = ((Texture2D)(Resources.Load("gamedatapic/art/bc4",typeof(Texture2D))));
             gamedatapic[404] = ((Texture2D)(Resources.Load("gamedatapic/art/bc5",typeof(Texture2D))));
+            gamedatapic[405] = ((Texture2D)(Resources.Load("gamedatapic/art/bc6",typeof(Texture2D))));
+            gamedatapic[407] = ((Texture2D)(Resources.Load("gamedatapic/art/bc8",typeof(Texture2D))));
+            gamedatapic[408] = ((Texture2D)(Resources.Load("gamedatapic/art/bc9",typeof(Texture2D))));
+            gamedatapic[409] = ((Texture2D)(Resources.Load("gamedatapic/art/bc10",typeof(Texture2D))));
             gamedatapic[410] = ((Texture2D)(Resources.Load("gamedatapic/art/b",typeof(Texture2D))));
             gamedatapic[411] = ((Texture2D)(Resources.Load("gamedatapic/art/off",typeof(Texture2D))));
             gamedatapic[412] = ((Texture2D)(Resources.Load("gamedatapic/art/basemask",typeof(Texture2D))));

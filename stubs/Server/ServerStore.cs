@@ -142,7 +142,12 @@ public class ServerStore
 			string mailfile = Mail(to, subject, m1 + "\r\n" + m2);
 			if (jpg != null) File.WriteAllBytes(Path.ChangeExtension(mailfile, ".jpg"), jpg);
 			return "ok";
+		case "addrecord102.php": return SaveCompany(t);
+		case "addrecord104.php": return SaveStaff(t);
+		case "delrecord104.php": return DelStaff(At(t, 0), At(t, 1));
+		case "verifycompanyemail.php": return VerifyCompanyEmail(At(t, 0), At(t, 1));
 		}
+		if (name == "addrecord.php" && At(t, 1) == "110") return SaveSalesPoints(t);
 		if (name.StartsWith("addrecord")) return AddRecord(t);
 		return "nodata";
 	}
@@ -480,4 +485,115 @@ public class ServerStore
 	}
 
 	public void Setting(string key, string value) { lock (this) { data.settings[key] = value; Save(); } }
+
+	// ---- company setup (issue 8): the company form, staff, sales points ----
+
+	/// The field/value pairs of the groups acc&amp;type&amp;id&amp;field&amp;value written for one account and type.
+	static Dictionary<int, string> Fields(string[] t, string acc, string type)
+	{
+		var values = new Dictionary<int, string>();
+		for (int i = 0; i + 4 < t.Length; i += 5)
+			if (t[i] == acc && t[i + 1] == type && int.TryParse(t[i + 3], out int f) && f >= 0) values[f] = t[i + 4];
+		return values;
+	}
+
+	/// addrecord102.php?acc&amp;102&amp;1&amp;field&amp;value... (menu 1 press 121): the company form and its punch sites.
+	/// Account -1 creates the company (new company id, owner account and the free seats); a login e-mail that
+	/// already has a company is refused. Fields 0 and 25-32 (id, lock, seats, top-up, points, verified
+	/// e-mail, bound device, VIP type, point counts) are the server's own. A confirmation e-mail that is
+	/// not verified yet gets a link by mail; the staff profiles take the new values.
+	string SaveCompany(string[] t)
+	{
+		string acc = At(t, 0);
+		var values = Fields(t, acc, "102");
+		Rec c = data.records.FirstOrDefault(r => r.type == 102 && r.acc == acc);
+		if (c == null) {
+			values.TryGetValue(2, out string login);
+			if (acc != "-1" || login == null || login.IndexOf('@') < 0
+				|| data.records.Any(r => r.type == 102 && string.Equals(r.Get(2), login, StringComparison.OrdinalIgnoreCase))) return "nodata";
+			int n = data.records.Count(r => r.type == 102) + 1;
+			while (Company("CA" + n.ToString("0000")) != null) n++;
+			c = new Rec { acc = "" + (++data.nextid), type = 102, id = 1 };
+			c.Set(0, "CA" + n.ToString("0000"));
+			c.Set(26, data.settings["freeseats"]);
+			data.records.Add(c);
+		}
+		foreach (var kv in values)
+			if (kv.Key > 0 && (kv.Key < 25 || kv.Key > 32)) c.Set(kv.Key, kv.Value);
+		string mail = c.Get(6);
+		if (mail.Length > 0 && !string.Equals(mail, c.Get(29), StringComparison.OrdinalIgnoreCase)) {
+			Account a = FindAccount(mail, "");
+			if (a != null && a.type == 1) c.Set(29, mail);
+			else {
+				string token = new Random().Next(100000, 999999).ToString();
+				data.settings["companymail:" + c.Get(0)] = token + ";" + mail;
+				Mail(mail, "公司認證Email", "請點選連結完成認證:\r\nhttp://www.worksite.example/workdacar/verifycompanyemail.php?" + c.Get(0) + "&" + token);
+			}
+		}
+		foreach (Rec p in data.records.Where(r => r.type == 101 && r.Get(1) == c.Get(0)).ToList()) ProfileFromCompany(p, c, "");
+		Save();
+		return Env(Tuples(new[] { c }));
+	}
+
+	string VerifyCompanyEmail(string companyid, string token)
+	{
+		Rec c = Company(companyid);
+		if (c == null || !data.settings.TryGetValue("companymail:" + c.Get(0), out string v) || v.Split(';')[0] != token) return "nodata";
+		c.Set(29, v.Substring(v.IndexOf(';') + 1));
+		data.settings.Remove("companymail:" + c.Get(0));
+		Save();
+		return "認證完成 " + c.Get(29);
+	}
+
+	/// addrecord104.php?acc&amp;104&amp;id&amp;field&amp;value... (menu 11, op 10): record id -1 adds the employee of the
+	/// user code in field 1 (an existing one, not yet staff, within the seats); otherwise staff no. (2) and
+	/// name (3) of the row change. The employee's profile joins the company.
+	string SaveStaff(string[] t)
+	{
+		string acc = At(t, 0);
+		Rec c = data.records.FirstOrDefault(r => r.type == 102 && r.acc == acc);
+		if (c == null) return "nodata";
+		var values = Fields(t, acc, "104");
+		int.TryParse(At(t, 2), out int id);
+		var staff = Rows(acc, 104).ToList();
+		Rec s = staff.FirstOrDefault(r => r.id == id);
+		if (s == null) {
+			string code = values.TryGetValue(1, out string v) ? v.ToUpper() : "";
+			Rec p = data.records.FirstOrDefault(r => r.type == 101 && r.acc == code);
+			if (p == null || staff.Any(r => r.Get(1) == code)) return "nodata";
+			if (staff.Count >= Seats(c)) return "nodata;companyusersfull";
+			s = new Rec { acc = acc, type = 104, id = NextId(acc, 104) };
+			s.Set(0, c.Get(0)); s.Set(1, code); s.Set(2, p.Get(7)); s.Set(3, p.Get(8)); s.Set(4, p.Get(17)); s.Set(5, p.Get(18));
+			data.records.Add(s);
+		}
+		foreach (int f in new[] { 2, 3 })
+			if (values.TryGetValue(f, out string v)) s.Set(f, v);
+		Rec prof = Profile(s.Get(1));
+		prof.Set(7, s.Get(2)); prof.Set(8, s.Get(3));
+		ProfileFromCompany(prof, c, "");
+		Save();
+		return Env(Tuples(new[] { s }));
+	}
+
+	/// delrecord104.php?acc&amp;id: the employee leaves the company (the row and the profile's company).
+	string DelStaff(string acc, string id)
+	{
+		Rec s = data.records.FirstOrDefault(r => r.type == 104 && r.acc == acc && r.id.ToString() == id);
+		if (s == null) return "nodata";
+		data.records.Remove(s);
+		Rec p = data.records.FirstOrDefault(r => r.type == 101 && r.acc == s.Get(1));
+		if (p != null && p.Get(1) == s.Get(0)) { p.Set(1, ""); p.Set(2, ""); }
+		Save();
+		return "nodata";
+	}
+
+	/// addrecord.php groups of record 110 (sales points): written as any record; a point whose position
+	/// (field 2) is written empty is deleted.
+	string SaveSalesPoints(string[] t)
+	{
+		string reply = AddRecord(t);
+		data.records.RemoveAll(r => r.type == 110 && r.acc == At(t, 0) && r.Get(2).Length == 0);
+		Save();
+		return reply;
+	}
 }
