@@ -274,6 +274,8 @@ public partial class workdacar : MonoBehaviour {
 	/// 41 (Wi-Fi), 42 (GPS lock), 121 (save) and menu 11's staff presses. True when it acted this frame.
 	static bool sendcompanywww(string workurl) {
 		if (RunWwwOpId != 0 || bossmode != 1 || gamemenuobj == null) return false;
+		// A boss logged in to the company owns it: menu 1's checks treat it as created (CheckCanSaveCompany).
+		if (selfcreatecompanyid.Length == 0 && bossaccountid.Length > 0 && isroot == 0) selfcreatecompanyid = bosscompanyid;
 		if (companysavestep == 1) {
 			companysavestep = 0;
 			companycreated(WwwObject.wwwretstr);
