@@ -30,7 +30,7 @@ public class LanguageTests
     public void EveryIdTheCodeAsksForHasTextInAllThree()
     {
         string dir = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "001_part"))) dir = Path.GetDirectoryName(dir);
+        while (!Directory.Exists(Path.Combine(dir, "001_part/src"))) dir = Path.GetDirectoryName(dir);
         string code = string.Concat(Directory.GetFiles(Path.Combine(dir, "001_part/src"), "*.cs").Select(File.ReadAllText));
         var ids = Regex.Matches(code, @"getlanguagestr\s*\(\s*(\d+)").Select(m => int.Parse(m.Groups[1].Value))
             .Concat(Regex.Matches(code, @"languagestr\[languagepos \* maxlanguagestrs\s*(?:\+\s*(\d+))?\]")
