@@ -594,6 +594,7 @@ public partial class workdacar : MonoBehaviour {
 			gamemenuobj[i].btnpic[123] = gamedata.gamedatapic[124 + GPSLockCanDaCar0];
 		}
 		backallcompnydacarpoint();
+		setgpspointinfo();
 		setmenu1status();
 	}
 

@@ -195,6 +195,7 @@ public class CompanyJobTests : IDisposable
 		string id = LoggedIn();
 		Press(10, 17);
 		Assert.Equal(1, workdacar.gamemenuobj[27].closetype);
+		Assert.Equal(("Head office", "25.03,121.56"), (Menu(27)[18], Menu(27)[16]));
 		Wifi("66:77:88:99:aa:bb");
 		Press(27, 5);
 		Press(27, 7);
@@ -209,6 +210,33 @@ public class CompanyJobTests : IDisposable
 		Login(id, "pw123");
 		var site = workdacar.allcompnydacarpoint[0];
 		Assert.Equal(("Main door", 25.05f, 1, 0), (site.storename, site.gpslat, site.gpslock, site.wifilock));
+	}
+
+	[Fact]
+	public void SiteGpsLockNeedsAWifiOrAPosition()
+	{
+		string id = LoggedIn();
+		Press(10, 17);
+		Press(27, 23);
+		Press(27, 6);
+		Assert.StartsWith(workdacar.getlanguagestr(174), MapScreen.systeminfostr);
+		Assert.Equal(0, workdacar.allcompnydacarpoint[0].gpslock);
+		Press(27, 7);
+		Assert.Equal(0, workdacar.allcompnydacarpoint[0].wifilock);
+	}
+
+	[Fact]
+	public void CustomCheckpointUploadRefreshesRecord113()
+	{
+		string id = LoggedIn("", "2002003");
+		workdacar.gamemenuobj[10].closetype = 2;
+		workdacar.gamemenuobj[53].closetype = 1;
+		Menu(53)[16] = "SPOT-7";
+		Menu(53)[18] = "Gate";
+		Press(53, 10);
+		Assert.Equal(new[] { "Gate", "SPOT-7" }, Rows(113, id).First().f.Skip(1));
+		Assert.Equal("SPOT-7", workdacar.allspecpoint[0].speccode);
+		Assert.NotEmpty(gamedata2.allrecord[113].recorddata);
 	}
 
 	[Fact]
