@@ -316,9 +316,13 @@ public partial class workdacar : MonoBehaviour {
 	}
 
 	/// The reply to a new company's form: ENV(record 102) names the company id, which the login takes
-	/// next; "nodata" means the login e-mail already has a company.
+	/// next; "nodata" means the login e-mail already has a company; none (a failed request) ends the try.
 	static void companycreated(string reply) {
-		string[] fields = (reply.Length > 0 && reply.IndexOf("nodata") < 0 ? StringCode.decodebase64str(reply) : "nodata").Split(","[0]);
+		if (reply.Length == 0) {
+			pushcreatecompany = 0;
+			return;
+		}
+		string[] fields = (reply.IndexOf("nodata") < 0 ? StringCode.decodebase64str(reply) : "nodata").Split(","[0]);
 		pushcreatecompany = 10;
 		if (fields.Length < 4 || fields[3].Length == 0 || fields[0] != "102") {
 			MapScreen.emailexist = 1;
