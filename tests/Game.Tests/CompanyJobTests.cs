@@ -104,7 +104,8 @@ public class CompanyJobTests : IDisposable
 	{
 		PlayerPrefs.SetString("phoneid", email);
 		Boot();
-		Press(24, 2);
+		Assert.Equal(1, workdacar.gamemenuobj[12].closetype);
+		Press(12, 9);
 		Assert.Equal(1, workdacar.gamemenuobj[46].closetype);
 		Menu(46)[11] = "Acme";
 		Menu(46)[12] = "pw123";
@@ -183,10 +184,14 @@ public class CompanyJobTests : IDisposable
 	public void ALoginEmailCreatesOneCompanyOnly()
 	{
 		string id = Created();
+		Created();
+		Assert.Equal(workdacar.getlanguagestr(231), MapScreen.systeminfostr);
+		Assert.Equal(1, workdacar.gamemenuobj[12].closetype);
+		Assert.Equal("", workdacar.selfcreatecompanyid);
 		Assert.Equal("nodata", Answer("addrecord102.php", "-1&102&1&2&boss%40mail.example&-1&102&1&1&Other"));
 		Assert.Equal("nodata", Answer("addrecord102.php", "-1&102&1&1&NoLogin"));
 		Assert.Single(srv.store.data.records.Where(r => r.type == 102));
-		Assert.Equal(id, workdacar.selfcreatecompanyid);
+		Assert.Equal(id, PlayerPrefs.GetString("bosslogincompanyid"));
 	}
 
 	[Fact]
