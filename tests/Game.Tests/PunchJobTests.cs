@@ -32,7 +32,20 @@ public class PunchJobTests : IDisposable
 		Device.latitude = 25.0f; Device.longitude = 121.5f; Device.locationEnabled = true; Device.wifiBSSID = "";
 	}
 
-	public void Dispose() { Engine.Reset(); srv.Stop(); Directory.Delete(folder, true); }
+	readonly string proxy = Environment.GetEnvironmentVariable("http_proxy"), resources = Resources.folder, prefs = PlayerPrefs.path;
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		Fresh(typeof(workdacar), typeof(MapScreen), typeof(gamedata2), typeof(gamedata), typeof(WebCam), typeof(NetWorkInfo));
+		Device.latitude = Device.longitude = 0;
+		Device.wifiBSSID = "";
+		srv.Stop();
+		Environment.SetEnvironmentVariable("http_proxy", proxy);
+		Resources.folder = resources;
+		PlayerPrefs.path = prefs;
+		Directory.Delete(folder, true);
+	}
 
 	string Ask(string php, string query) { return srv.store.Answer("GET", "/workdacar/" + php, query, null, null); }
 
