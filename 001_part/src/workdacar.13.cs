@@ -73,6 +73,7 @@ public partial class workdacar : MonoBehaviour {
 			RunWwwOpId = 0;
 		}
 		sentwwwopid = 0;
+		if (sendexportwww()) return;
 		if (RunWwwOpId == 1000) return;
 		if (RunWwwOpId != 0) {
 			sendopwww(RunWwwOpId, workurl);
@@ -256,5 +257,22 @@ public partial class workdacar : MonoBehaviour {
 			IEnumerator run = accwwwobj.runwww(workurl + "accountlogin.php?" + wwwarg(MapScreen.phoneid) + "&" + wwwarg(wwwmobileid()));
 			run.MoveNext();
 		}
+	}
+
+	/// The month export (menus 16, 39): a queued monthexportrunurl (monthexportop 1) is downloaded by
+	/// StreamLargeFileTest as op 13, whose callback ends it and leaves op 23 with the mail request in
+	/// monthexportfilename; op 23 sends it and its reply is op 24. True while the export holds the sender.
+	static bool sendexportwww() {
+		if (RunWwwOpId == 13) return true;
+		if (RunWwwOpId == 23) {
+			sendwww(24, monthexportfilename);
+			return true;
+		}
+		if (RunWwwOpId != 0 || monthexportop != 1 || monthexportrunurl.Length == 0) return false;
+		GameObject obj = GameObject.Find("workdacar");
+		if (obj == null) return false;
+		RunWwwOpId = 13;
+		obj.GetComponent<workdacar>().StreamLargeFileTest();
+		return true;
 	}
 }

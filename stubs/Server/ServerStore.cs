@@ -142,7 +142,13 @@ public class ServerStore
 			string mailfile = Mail(to, subject, m1 + "\r\n" + m2);
 			if (jpg != null) File.WriteAllBytes(Path.ChangeExtension(mailfile, ".jpg"), jpg);
 			return "ok";
+		case "saverecordfile3.php": return SaveReport(103, At(t, 0), At(t, 1), At(t, 2));
+		case "saverecordfile4.php": return SaveReport(103, At(t, 0), At(t, 1), "");
+		case "saverecordfile5.php": return SaveReport(109, At(t, 0), At(t, 1), "");
+		case "sendreportemail.php": return SendReport(false, At(t, 0), At(t, 1), At(t, 2));
+		case "sendreportemail2.php": return SendReport(true, At(t, 0), At(t, 1), At(t, 2));
 		}
+		if (name.EndsWith(".csv")) return ReportFile(path.Contains("/sales/"), name);
 		if (name.StartsWith("addrecord")) return AddRecord(t);
 		return "nodata";
 	}
@@ -480,4 +486,73 @@ public class ServerStore
 	}
 
 	public void Setting(string key, string value) { lock (this) { data.settings[key] = value; Save(); } }
+
+	// ---- report files: saverecordfile3/4/5.php, sendreportemail(2).php, GET of a report's .csv ----
+	string ReportPath(bool sales, string file) { return Path.Combine(folder, "reports", sales ? "sales" : "old", file); }
+
+	static bool SafeFile(string file) { return file.EndsWith(".csv") && file.IndexOfAny(new[] { '/', '\\' }) < 0 && !file.StartsWith("."); }
+
+	/// "Y-M-D" (or "Y-M-D H:M:S") as yyyymmdd, 0 when it is no date.
+	static int DayNum(string date)
+	{
+		string[] p = date.Trim().Split(' ')[0].Split('-');
+		if (p.Length < 3 || !int.TryParse(p[0], out int y) || !int.TryParse(p[1], out int m) || !int.TryParse(p[2], out int d)) return 0;
+		return y * 10000 + m * 100 + d;
+	}
+
+	static string SortKey(Rec r, int datefield)
+	{
+		string[] t = r.Get(datefield + 1).Split(':');
+		int secs = 0;
+		for (int i = 0; i < 3; i++) secs = secs * 60 + (i < t.Length && int.TryParse(t[i], out int v) ? v : 0);
+		return DayNum(r.Get(datefield)).ToString("00000000") + secs.ToString("000000");
+	}
+
+	/// saverecordfile3/4/5.php?ENV(companyid&COMPANY[_USER]_PERIOD.csv[&usercode]): writes the CSV of the
+	/// company's punches (103) or sales visits (109) of the day (yyyymmdd) or month (yyyymm) that ends the file
+	/// name, of one employee when a user code is given; the reply names the file and its rows.
+	string SaveReport(int type, string companyid, string file, string usercode)
+	{
+		Rec c = Company(companyid);
+		string period = Path.GetFileNameWithoutExtension(file);
+		period = period.Substring(period.LastIndexOf('_') + 1);
+		if (c == null || !SafeFile(file) || !file.StartsWith(c.Get(0) + "_", StringComparison.OrdinalIgnoreCase)
+			|| (period.Length != 6 && period.Length != 8) || !int.TryParse(period, out int when)) return "nodata";
+		int datefield = type == 109 ? 3 : 4;
+		var rows = Rows(c.acc, type).Where(r => usercode.Length == 0 || string.Equals(r.Get(1), usercode, StringComparison.OrdinalIgnoreCase))
+			.Where(r => (period.Length == 8 ? DayNum(r.Get(datefield)) : DayNum(r.Get(datefield)) / 100) == when)
+			.OrderBy(r => SortKey(r, datefield)).ToList();
+		var lines = new List<string>();
+		if (type == 109) {
+			lines.Add("日期,時間,使用者代碼,姓名,類別,地點,經度,緯度,備註");
+			foreach (Rec r in rows) lines.Add(string.Join(",", r.Get(3), r.Get(4), r.Get(1), r.Get(2), r.Get(5), r.Get(6), r.Get(7), r.Get(8), r.Get(9)));
+		}
+		else {
+			lines.Add("日期,時間,使用者代碼,員工編號,姓名,類別,經度,緯度,Wi-Fi,備註");
+			foreach (Rec r in rows) lines.Add(string.Join(",", r.Get(4), r.Get(5), r.Get(1), r.Get(2), r.Get(3), r.Get(6), r.Get(7), r.Get(8), r.Get(9), r.Get(10)));
+		}
+		string path = ReportPath(type == 109, file);
+		Directory.CreateDirectory(Path.GetDirectoryName(path));
+		File.WriteAllText(path, string.Join("\r\n", lines) + "\r\n");
+		return file + "," + rows.Count;
+	}
+
+	/// sendreportemail(2).php?file&link&email: mails the link of a written report to the company's verified e-mail.
+	string SendReport(bool sales, string file, string link, string email)
+	{
+		Rec c = SafeFile(file) && file.IndexOf('_') > 0 ? Company(file.Substring(0, file.IndexOf('_'))) : null;
+		string path = c == null ? "" : ReportPath(sales, file);
+		if (c == null || c.Get(29).Length == 0 || !string.Equals(c.Get(29), email, StringComparison.OrdinalIgnoreCase)
+			|| !File.Exists(path) || !link.EndsWith("/" + file)) return "nodata";
+		int rows = File.ReadAllLines(path).Length - 1;
+		Mail(email, (sales ? "業務報表 " : "出勤報表 ") + file, c.Get(1) + " " + file + " (" + rows + ")\r\n" + (link.Contains("://") ? "" : "http://") + link);
+		return "ok";
+	}
+
+	/// GET of a report's path: the CSV text.
+	string ReportFile(bool sales, string file)
+	{
+		string path = ReportPath(sales, file);
+		return SafeFile(file) && File.Exists(path) ? File.ReadAllText(path) : "nodata";
+	}
 }
