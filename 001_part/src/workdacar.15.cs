@@ -128,6 +128,7 @@ public partial class workdacar : MonoBehaviour
 
         newmenu(3, "");                         // employee main / punch screen
         punch(120);
+        for (k = 0; k < 6; k++) cm.btnstr[1 + k] = punchname[k];   // the punch types the reports ask for (get103userid)
         for (k = 0; k < 6; k++) lab(20 + k, 20 + 310 * (k % 2), 222 + 130 * (k / 2), 290, 26, "");
         lab(10, 20, 510, 600, 40, "");          // location text (DrawInfo)
         pic(10, 20, 570, 290, 80, 0);           // sales punch, caption 9

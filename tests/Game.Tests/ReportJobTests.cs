@@ -1,0 +1,178 @@
+extern alias server;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+using WorkServer = server::WorkServer;
+using Rec = server::Rec;
+
+/// Jobs 10, 14, 24, 25 and 30 (reports and exports), through the start, the sender, decodewww() and the
+/// server; punches and visits are put into the server's store in the layout workdacar.11.cs reads.
+[Collection("engine")]
+public class ReportJobTests : IDisposable
+{
+	readonly WorkServer srv = new WorkServer();
+	readonly string folder = Path.Combine(Path.GetTempPath(), "rptjob" + Guid.NewGuid().ToString("N"));
+	readonly HttpClient http;
+	readonly Rec company;
+	const string W = "http://www.worksite.example/workdacar/";
+	static readonly DateTime today = DateTime.Now;
+	static readonly string day = today.Year + "-" + today.Month + "-" + today.Day;
+	static readonly string month = today.ToString("yyyyMM");
+
+	public ReportJobTests()
+	{
+		StringCode.initcharrndtable();
+		int port = srv.Start(0, folder);
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
+		http = new HttpClient(new HttpClientHandler { Proxy = new WebProxy("http://127.0.0.1:" + port), UseProxy = true });
+		company = srv.store.AddCompany("ACME01", "pw123", "Acme", "boss@mail.example");
+		PlayerPrefs.path = Path.Combine(folder, "prefs.json");
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		AppState.Restore();
+		Environment.SetEnvironmentVariable("http_proxy", null);
+		srv.Stop();
+		Directory.Delete(folder, true);
+	}
+
+	string Get(string url) { return http.GetStringAsync(url).Result; }
+	string[] Outbox() { return Directory.Exists(srv.store.OutboxFolder) ? Directory.GetFiles(srv.store.OutboxFolder).OrderBy(f => f).Select(File.ReadAllText).ToArray() : new string[0]; }
+
+	/// A record as its job stores it (the test's own write into the server's store).
+	void Put(int type, params string[] f)
+	{
+		lock (srv.store) {
+			var r = new Rec { acc = company.acc, type = type, id = srv.store.data.records.Count(x => x.acc == company.acc && x.type == type) + 1 };
+			for (int i = 0; i < f.Length; i++) r.Set(i, f[i]);
+			srv.store.data.records.Add(r);
+		}
+	}
+
+	void Punch(string code, string name, string date, string time, string type) { Put(103, "ACME01", code, "E-" + code, name, date, time, type, "121.5", "25.04", "", ""); }
+	void Visit(string code, string name, string date, string time, string kind) { Put(109, "ACME01", code, name, date, time, kind, "Shop", "121.5", "25.04", ""); }
+
+	/// The company's VIP (record 102: 31 type, 27 paid from, 28 points), set by the test: no code grants it.
+	void Vip(string type)
+	{
+		lock (srv.store) { company.Set(31, type); company.Set(27, today.AddDays(-1).ToString("yyyy-M-d")); company.Set(28, "1000"); }
+	}
+
+	/// A verified employee account joined to the company; returns its user code.
+	string Employee(string email, string name)
+	{
+		Get(W + "createmember.php?" + Uri.EscapeDataString(email) + "&dev0");
+		Get(Outbox().Last().Split('\n').Single(l => l.StartsWith("http://")).Trim());
+		string code = StringCode.decodebase64str(Get(W + "getuserid.php?" + Uri.EscapeDataString(email) + "&dev0"));
+		Get(W + "saveuser.php?" + code + "&ACME01&E-" + code + "&" + Uri.EscapeDataString(name) + "&&1&0&dev0");
+		return code;
+	}
+
+	/// A fresh start of one build, as the scene of example/ holds it.
+	static void Boot(int bossmode, params string[] prefs)
+	{
+		Engine.Reset();
+		AppState.Restore();
+		PlayerPrefs.SetString("userrulestr", "accepted");
+		for (int i = 0; i + 1 < prefs.Length; i += 2) PlayerPrefs.SetString(prefs[i], prefs[i + 1]);
+		workdacar.bossmode = bossmode;
+		new GameObject("gamedata").AddComponent<gamedata>();
+		new GameObject("NetWorkInfo").AddComponent<NetWorkInfo>();
+		new GameObject("workdacar").AddComponent<workdacar>();
+		new GameObject("ExeCamPlane").AddComponent<WebCam>();
+		new GameObject("MapScreen").AddComponent<MapScreen>();
+	}
+
+	static bool Until(Func<bool> cond) { return Engine.RunUntil(cond, 15); }
+	static bool Idle() { return workdacar.RunWwwOpId == 0 && workdacar.WwwObject.nowwww == 0 && workdacar.needrecordtypedata == 0 && workdacar.userallrecvstr.Length == 0; }
+	static string[] Row(int menu, int slot, int n) { return Enumerable.Range(slot, n).Select(k => workdacar.gamemenuobj[menu].labelstr[k]).ToArray(); }
+
+	/// Presses one button of an open menu, after the message box is closed (DoOnGUI drops presses under it
+	/// and in the first second after the start).
+	static void Press(int menu, int btn)
+	{
+		MapScreen.systeminfomode = 0;
+		Engine.AdvanceTime(1.5f);
+		workdacar.gamemenuobj[menu].closetype = 1;
+		workdacar.gamemenuobj[menu].pushbtnid = btn;
+		Engine.RunFrames(2);
+	}
+
+	static void BossLogin()
+	{
+		Boot(1);
+		Assert.True(Until(() => workdacar.gamemenuobj[12].closetype == 1 && Idle() && workdacar.getrecordstep > 102));
+		workdacar.gamemenuobj[12].labelstr[31] = "ACME01";
+		workdacar.gamemenuobj[12].labelstr[33] = "pw123";
+		Press(12, 6);
+		Assert.True(Until(() => workdacar.gamemenuobj[10].closetype == 1 && workdacar.bosscompanyid == "ACME01" && Idle()));
+	}
+
+	static void UserStart(string code)
+	{
+		Boot(0, "phoneid", code.ToLower() + "@mail.example");
+		Assert.True(Until(() => workdacar.userid == code && Idle() && gamedata2.allrecord.Count > 109));
+	}
+
+	[Fact]
+	public void Job24_TodaysAttendanceAndItsCsv()
+	{
+		BossLogin();
+		string type = workdacar.getbtnshowstr2(0);
+		Punch("UC0002", "Bob", day, "8:59:10", type);
+		Punch("UC0001", "Amy", day, "8:30:00", type);
+		Punch("UC0001", "Amy", today.AddDays(-1).ToString("yyyy-M-d"), "8:00:00", type);
+		Press(10, 8);
+		Assert.True(Until(() => workdacar.gamemenuobj[13].closetype == 1 && Idle() && workdacar.gamemenuobj[13].labelstr[30] != ""));
+		Assert.Equal(new[] { "UC0002", "E-UC0002", "Bob", "8:59:10", "25.04,121.5" }, Row(13, 20, 5));
+		Assert.Equal("UC0001", workdacar.gamemenuobj[13].labelstr[30]);
+		Assert.Equal("", workdacar.gamemenuobj[13].labelstr[40]);
+
+		Press(13, 8);
+		string link = W + "ACME01_" + today.ToString("yyyyMMdd") + ".csv";
+		Assert.True(Until(() => Application.openedURLs.Contains(link)));
+		string[] csv = Get(link).TrimEnd().Split("\r\n");
+		Assert.Equal(3, csv.Length);
+		Assert.StartsWith(day + ",8:30:00,UC0001,E-UC0001,Amy," + type, csv[1]);
+		Assert.StartsWith(day + ",8:59:10,UC0002", csv[2]);
+	}
+}
+
+/// The app's static state as it was when the test assembly loaded, put back before each fresh start.
+static class AppState
+{
+	static readonly List<(FieldInfo f, object v)> saved = new List<(FieldInfo, object)>();
+
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void Snapshot()
+	{
+		foreach (Type t in new[] { typeof(workdacar), typeof(MapScreen), typeof(gamedata2), typeof(gamedata) }) {
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly) saved.Add((f, Copy(f.GetValue(null))));
+		}
+	}
+
+	static object Copy(object v)
+	{
+		if (v is Array a) return a.Clone();
+		if (v is IList l && v.GetType().IsGenericType) return Activator.CreateInstance(v.GetType(), l);
+		if (v != null && !(v is string) && !v.GetType().IsValueType && v.GetType().GetConstructor(Type.EmptyTypes) != null)
+			return Activator.CreateInstance(v.GetType());
+		return v;
+	}
+
+	public static void Restore()
+	{
+		foreach (var (f, v) in saved) f.SetValue(null, Copy(v));
+	}
+}
