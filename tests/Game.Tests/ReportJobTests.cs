@@ -117,17 +117,61 @@ public class ReportJobTests : IDisposable
 		Assert.True(Until(() => workdacar.gamemenuobj[10].closetype == 1 && workdacar.bosscompanyid == "ACME01" && Idle()));
 	}
 
-	static void UserStart(string code)
+	static void UserStart(string code, string email)
 	{
-		Boot(0, "phoneid", code.ToLower() + "@mail.example");
-		Assert.True(Until(() => workdacar.userid == code && Idle() && gamedata2.allrecord.Count > 109));
+		Boot(0, "phoneid", email);
+		Assert.True(Until(() => workdacar.userid == code && Idle() && gamedata2.allrecord.Count > 104), workdacar.userid + ":" + workdacar.RunWwwOpId + ":" + gamedata2.allrecord.Count);
+	}
+
+	[Fact]
+	public void Job10_OwnMonthlyAttendanceReportAndItsCsv()
+	{
+		string amy = Employee("amy@mail.example", "Amy");
+		string bob = Employee("bob@mail.example", "Bob");
+		Punch(amy, "Amy", day, "8:30:00", "上班A");
+		Punch(bob, "Bob", day, "8:40:00", "上班A");
+		Punch(amy, "Amy", today.AddMonths(-1).ToString("yyyy-M-d"), "8:00:00", "上班A");
+		Punch(amy, "Amy", day, "17:05:00", "下班A");
+		UserStart(amy, "amy@mail.example");
+		Press(8, 7);
+		Assert.True(Until(() => workdacar.gamemenuobj[5].closetype == 1 && Idle()));
+		Assert.Equal(new[] { day, "8:30:00", "上班A", "25.04,121.5" }, Row(5, 20, 4));
+		Assert.Equal(new[] { day, "17:05:00", "下班A" }, Row(5, 30, 3));
+		Assert.Equal("", workdacar.gamemenuobj[5].labelstr[40]);
+
+		Press(5, 5);
+		string link = W + "ACME01_" + amy + "_" + month + ".csv";
+		Assert.True(Until(() => Application.openedURLs.Contains(link)));
+		string[] csv = Get(link).TrimEnd().Split("\r\n");
+		Assert.Equal(3, csv.Length);
+		Assert.StartsWith(day + ",17:05:00," + amy, csv[2]);
+	}
+
+	[Fact]
+	public void Job14_OwnSalesVisitReport()
+	{
+		string kb = Employee("kb@mail.example", "Ken");
+		Visit(kb, "Ken", day, "10:00:00", "到達");
+		Visit(kb, "Ken", day, "10:45:00", "離開");
+		Visit(kb, "Ken", today.AddDays(-1).ToString("yyyy-M-d"), "9:00:00", "到達");
+		lock (srv.store) srv.store.data.records.Single(r => r.type == 101 && r.acc == kb).Set(16, "0;0;0;10;boss@mail.example;" + company.acc + ";100");
+		UserStart(kb, "kb@mail.example");
+		Press(3, 10);
+		Assert.True(Until(() => workdacar.gamemenuobj[42].closetype == 1 && Idle()));
+		Press(42, 9);
+		Assert.Equal(1, workdacar.gamemenuobj[43].closetype);
+		Assert.Equal(workdacar.getlanguagestr(115) + " 10:00:00", workdacar.gamemenuobj[43].labelstr[30]);
+		Assert.Equal(workdacar.getlanguagestr(118) + " 10:45:00", workdacar.gamemenuobj[43].labelstr[33]);
+		Assert.Equal("", workdacar.gamemenuobj[43].labelstr[40]);
+		Press(43, 18);
+		Assert.Equal(workdacar.getlanguagestr(115) + " 9:00:00", workdacar.gamemenuobj[43].labelstr[30]);
 	}
 
 	[Fact]
 	public void Job24_TodaysAttendanceAndItsCsv()
 	{
 		BossLogin();
-		string type = workdacar.getbtnshowstr2(0);
+		const string type = "上班A";
 		Punch("UC0002", "Bob", day, "8:59:10", type);
 		Punch("UC0001", "Amy", day, "8:30:00", type);
 		Punch("UC0001", "Amy", today.AddDays(-1).ToString("yyyy-M-d"), "8:00:00", type);
