@@ -21,6 +21,7 @@ public class ReportJobTests : IDisposable
 	readonly string folder = Path.Combine(Path.GetTempPath(), "rptjob" + Guid.NewGuid().ToString("N"));
 	readonly HttpClient http;
 	readonly Rec company;
+	const string type = "上班A";
 	const string W = "http://www.worksite.example/workdacar/";
 	static readonly DateTime today = DateTime.Now;
 	static readonly string day = today.Year + "-" + today.Month + "-" + today.Day;
@@ -167,11 +168,121 @@ public class ReportJobTests : IDisposable
 		Assert.Equal(workdacar.getlanguagestr(115) + " 9:00:00", workdacar.gamemenuobj[43].labelstr[30]);
 	}
 
+	/// The link in the newest mail, after the mail has arrived.
+	string MailedLink(int mails)
+	{
+		Assert.True(Until(() => Outbox().Length == mails && MapScreen.systeminfostr == "Email已送出"));
+		return Outbox().Last().Split('\n').Single(l => l.StartsWith("http://")).Trim();
+	}
+
+	[Fact]
+	public void Job25_EmployeesMonthlyReportAndTheMonthCsvByMail()
+	{
+		string amy = Employee("amy@mail.example", "Amy");
+		Punch(amy, "Amy", day, "8:30:00", type);
+		Punch("UC0009", "Zed", day, "9:10:00", type);
+		BossLogin();
+		Press(10, 11);
+		Assert.True(workdacar.gamemenuobj[16].closetype == 1);
+		Press(16, 20);
+		Assert.True(Until(() => workdacar.gamemenuobj[17].closetype == 1 && Idle() && workdacar.gamemenuobj[17].labelstr[20] == amy));
+		Press(17, 21);
+		Assert.True(Until(() => workdacar.gamemenuobj[5].closetype == 1 && Idle() && workdacar.gamemenuobj[5].labelstr[20] != ""));
+		Assert.Equal(new[] { day, "8:30:00", type }, Row(5, 20, 3));
+		Assert.Equal("", workdacar.gamemenuobj[5].labelstr[30]);
+
+		int mails = Outbox().Length;
+		Press(16, 7);
+		string link = MailedLink(mails + 1);
+		Assert.Equal("http://reports.example/workdacar/old/ACME01_" + month + ".csv", link);
+		Assert.StartsWith("To: boss@mail.example", Outbox().Last());
+		string[] csv = Get(link).TrimEnd().Split("\r\n");
+		Assert.Equal(3, csv.Length);
+		Assert.StartsWith(day + ",8:30:00," + amy + ",E-" + amy + ",Amy," + type, csv[1]);
+		Assert.StartsWith(day + ",9:10:00,UC0009", csv[2]);
+	}
+
+	[Fact]
+	public void Job25_TheChosenMonthNeedsVipAndAnEmptyMonthIsMailedEmpty()
+	{
+		BossLogin();
+		Press(16, 8);
+		Assert.Equal(workdacar.getlanguagestr(133), MapScreen.systeminfostr);
+		Engine.RunFrames(5);
+		Assert.Equal(0, workdacar.monthexportop);
+		Assert.Empty(Outbox());
+
+		Vip("1");
+		BossLogin();
+		DateTime before = today.AddMonths(-2);
+		workdacar.gamemenuobj[16].labelstr[7] = "" + before.Year;
+		workdacar.gamemenuobj[16].labelstr[8] = "" + before.Month;
+		Press(16, 8);
+		string link = MailedLink(1);
+		Assert.EndsWith("ACME01_" + before.ToString("yyyyMM") + ".csv", link);
+		Assert.Contains("(0)", Outbox().Last());
+		Assert.Single(Get(link).TrimEnd().Split("\r\n"));
+		workdacar.gamemenuobj[16].labelstr[8] = "13";
+		Press(16, 8);
+		Assert.Equal("年月輸入錯誤", MapScreen.systeminfostr);
+	}
+
+	[Fact]
+	public void Job25_NoExportWithoutAVerifiedCompanyEmail()
+	{
+		lock (srv.store) company.Set(29, "");
+		BossLogin();
+		Press(16, 6);
+		Assert.True(Until(() => MapScreen.systeminfostr == "無認證email,無法輸出" && Idle()));
+		Assert.Equal("", workdacar.monthexportfilename);
+		Assert.Empty(Outbox());
+		Assert.Equal("nodata", Get("http://www.gamesite.example/workdacar/sendreportemail.php?ACME01_" + month + ".csv&reports.example/workdacar/old/ACME01_" + month + ".csv&x%40mail.example"));
+	}
+
+	[Fact]
+	public void Job30_SalespeoplesVisitReportsAndTheirExport()
+	{
+		Put(104, "ACME01", "KB0001", "S-1", "Ken", "", "");
+		Visit("KB0001", "Ken", day, "10:00:00", "到達");
+		Visit("KB0001", "Ken", day, "10:45:00", "離開");
+		Visit("KB0002", "Kim", today.AddMonths(-1).ToString("yyyy-M-d"), "9:00:00", "到達");
+		Vip("10");
+		BossLogin();
+		Press(10, 19);
+		Press(10, 6);
+		Assert.True(Until(() => workdacar.gamemenuobj[39].closetype == 1 && Idle()));
+		workdacar.gamemenuobj[39].labelstr[7] = "" + today.Year;
+		workdacar.gamemenuobj[39].labelstr[8] = "" + today.Month;
+		Press(39, 8);
+		string link = MailedLink(1);
+		Assert.Equal("http://reports.example/workdacar/sales/ACME01_" + month + ".csv", link);
+		string[] csv = Get(link).TrimEnd().Split("\r\n");
+		Assert.Equal(new[] { day + ",10:00:00,KB0001,Ken,到達,Shop,121.5,25.04,", day + ",10:45:00,KB0001,Ken,離開,Shop,121.5,25.04," }, csv.Skip(1));
+
+		Press(39, 18);
+		Assert.True(Until(() => workdacar.gamemenuobj[17].closetype == 1 && Idle() && workdacar.gamemenuobj[17].labelstr[20] == "KB0001"));
+		Press(17, 21);
+		Assert.True(Until(() => workdacar.gamemenuobj[40].closetype == 1 && Idle() && workdacar.gamemenuobj[40].labelstr[30] != ""));
+		Assert.Equal(workdacar.getlanguagestr(115) + " 10:00:00", workdacar.gamemenuobj[40].labelstr[30]);
+		Assert.Equal(workdacar.getlanguagestr(118) + " 10:45:00", workdacar.gamemenuobj[40].labelstr[33]);
+		Assert.Equal("", workdacar.gamemenuobj[40].labelstr[40]);
+	}
+
+	[Fact]
+	public void Job30_SalesReportsNeedVipTen()
+	{
+		Vip("5");
+		BossLogin();
+		Press(10, 19);
+		Press(10, 6);
+		Assert.Equal(workdacar.getlanguagestr(133), MapScreen.systeminfostr);
+		Assert.NotEqual(1, workdacar.gamemenuobj[39].closetype);
+	}
+
 	[Fact]
 	public void Job24_TodaysAttendanceAndItsCsv()
 	{
 		BossLogin();
-		const string type = "上班A";
 		Punch("UC0002", "Bob", day, "8:59:10", type);
 		Punch("UC0001", "Amy", day, "8:30:00", type);
 		Punch("UC0001", "Amy", today.AddDays(-1).ToString("yyyy-M-d"), "8:00:00", type);
