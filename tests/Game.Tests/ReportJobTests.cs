@@ -83,6 +83,7 @@ public class ReportJobTests : IDisposable
 	{
 		Engine.Reset();
 		AppState.Restore();
+		Application.openedURLs.Clear();
 		PlayerPrefs.SetString("userrulestr", "accepted");
 		for (int i = 0; i + 1 < prefs.Length; i += 2) PlayerPrefs.SetString(prefs[i], prefs[i + 1]);
 		workdacar.bossmode = bossmode;
@@ -155,6 +156,7 @@ public class ReportJobTests : IDisposable
 		Visit(kb, "Ken", day, "10:00:00", "到達");
 		Visit(kb, "Ken", day, "10:45:00", "離開");
 		Visit(kb, "Ken", today.AddDays(-1).ToString("yyyy-M-d"), "9:00:00", "到達");
+		Vip("10");   // the employee's VIP is record 101 field 16 slot 3 (the server copies the company's where it does)
 		lock (srv.store) srv.store.data.records.Single(r => r.type == 101 && r.acc == kb).Set(16, "0;0;0;10;boss@mail.example;" + company.acc + ";100");
 		UserStart(kb, "kb@mail.example");
 		Press(3, 10);
@@ -299,6 +301,20 @@ public class ReportJobTests : IDisposable
 		Assert.Equal(3, csv.Length);
 		Assert.StartsWith(day + ",8:30:00,UC0001,E-UC0001,Amy," + type, csv[1]);
 		Assert.StartsWith(day + ",8:59:10,UC0002", csv[2]);
+	}
+
+	[Fact]
+	public void Job24_ADayWithoutPunchesShowsNoRowsAndAnEmptyCsv()
+	{
+		Punch("UC0001", "Amy", today.AddDays(-1).ToString("yyyy-M-d"), "8:00:00", type);
+		BossLogin();
+		Press(10, 8);
+		Assert.True(Until(() => workdacar.gamemenuobj[13].closetype == 1 && Idle()));
+		Assert.Equal("", workdacar.gamemenuobj[13].labelstr[20]);
+		Press(13, 8);
+		string link = W + "ACME01_" + today.ToString("yyyyMMdd") + ".csv";
+		Assert.True(Until(() => Application.openedURLs.Contains(link)));
+		Assert.StartsWith("日期,時間,使用者代碼", Assert.Single(Get(link).TrimEnd().Split("\r\n")));
 	}
 }
 
