@@ -239,6 +239,9 @@ public class ReportJobTests : IDisposable
 		Assert.Equal("", workdacar.monthexportfilename);
 		Assert.Empty(Outbox());
 		Assert.Equal("nodata", Get("http://www.gamesite.example/workdacar/sendreportemail.php?ACME01_" + month + ".csv&reports.example/workdacar/old/ACME01_" + month + ".csv&x%40mail.example"));
+		Func<string, string> save4 = q => Get(W + "saverecordfile4.php?" + Uri.EscapeDataString(StringCode.encodebase64str(q)));
+		Assert.Equal("ACME01_20260101.csv,0", save4("ACME01&ACME01_20260101.csv"));
+		Assert.Equal("nodata", save4("ACME01&OTHER_20260101.csv"));
 	}
 
 	[Fact]
