@@ -28,6 +28,8 @@ public partial class workdacar : MonoBehaviour {
 			SetmenuLanguage(i);
 		}
 		loadpasswordsave(1);
+		// The punch and site screens read Input.location.lastData, so the location service runs from the start.
+		Input.location.Start();
 		loadingtime = gametime.nowgametime;
 		RunWwwOpId = 1;
 	}

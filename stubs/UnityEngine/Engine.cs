@@ -50,6 +50,10 @@ namespace UnityEngine
             GUI.scrollAt = null;
             Input.keysUp.Clear();
             Application.openedURLs.Clear();
+            Input.location.Stop();
+            Device.locationEnabled = true;
+            Device.latitude = Device.longitude = 0;
+            Device.wifiBSSID = Device.wifiSSID = Device.wifiMac = "";
             quit = false;
         }
 

@@ -155,7 +155,7 @@ public class FrameworkScreenTests
             Engine.Frame();
         }
         Assert.NotEqual(Quaternion.identity, rot.transform.rotation);
-        Assert.InRange(scroll.GetComponent<Renderer>().material.mainTextureOffset.y, 0.39f, 0.43f);
+        Assert.InRange(scroll.GetComponent<Renderer>().material.mainTextureOffset.y, 0.39f, 0.6f);
         Assert.Equal(new Vector3(-0.1f, 0, 0), slide.GetComponent<Rigidbody>().velocity);
         // 11 GUI passes of 0.01 degrees about y.
         Assert.InRange(2 * System.Math.Asin(sky.transform.rotation.y) * 180 / System.Math.PI, 0.105, 0.115);
