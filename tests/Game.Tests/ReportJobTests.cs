@@ -1,0 +1,352 @@
+extern alias server;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+using WorkServer = server::WorkServer;
+using Rec = server::Rec;
+
+/// Jobs 10, 14, 24, 25 and 30 (reports and exports), through the start, the sender, decodewww() and the
+/// server; punches and visits are put into the server's store in the layout workdacar.11.cs reads.
+[Collection("engine")]
+public class ReportJobTests : IDisposable
+{
+	readonly WorkServer srv = new WorkServer();
+	readonly string folder = Path.Combine(Path.GetTempPath(), "rptjob" + Guid.NewGuid().ToString("N"));
+	readonly HttpClient http;
+	readonly Rec company;
+	const string type = "上班A";
+	const string W = "http://www.worksite.example/workdacar/";
+	static readonly DateTime today = DateTime.Now;
+	static readonly string day = today.Year + "-" + today.Month + "-" + today.Day;
+	static readonly string month = today.ToString("yyyyMM");
+
+	public ReportJobTests()
+	{
+		StringCode.initcharrndtable();
+		int port = srv.Start(0, folder);
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
+		http = new HttpClient(new HttpClientHandler { Proxy = new WebProxy("http://127.0.0.1:" + port), UseProxy = true });
+		company = srv.store.AddCompany("ACME01", "pw123", "Acme", "boss@mail.example");
+		PlayerPrefs.path = Path.Combine(folder, "prefs.json");
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		AppState.Restore();
+		Environment.SetEnvironmentVariable("http_proxy", null);
+		srv.Stop();
+		Directory.Delete(folder, true);
+	}
+
+	string Get(string url) { return http.GetStringAsync(url).Result; }
+	string[] Outbox() { return Directory.Exists(srv.store.OutboxFolder) ? Directory.GetFiles(srv.store.OutboxFolder).OrderBy(f => f).Select(File.ReadAllText).ToArray() : new string[0]; }
+
+	/// A record as its job stores it (the test's own write into the server's store).
+	void Put(int type, params string[] f)
+	{
+		lock (srv.store) {
+			var r = new Rec { acc = company.acc, type = type, id = srv.store.data.records.Count(x => x.acc == company.acc && x.type == type) + 1 };
+			for (int i = 0; i < f.Length; i++) r.Set(i, f[i]);
+			srv.store.data.records.Add(r);
+		}
+	}
+
+	void Punch(string code, string name, string date, string time, string type) { Put(103, "ACME01", code, "E-" + code, name, date, time, type, "121.5", "25.04", "", ""); }
+	void Visit(string code, string name, string date, string time, string kind) { Put(109, "ACME01", code, name, date, time, kind, "Shop", "121.5", "25.04", ""); }
+
+	/// The company's VIP (record 102: 31 type, 27 paid from, 28 points), set by the test: no code grants it.
+	void Vip(string type)
+	{
+		lock (srv.store) { company.Set(31, type); company.Set(27, today.AddDays(-1).ToString("yyyy-M-d")); company.Set(28, "1000"); }
+	}
+
+	/// A verified employee account joined to the company; returns its user code.
+	string Employee(string email, string name)
+	{
+		Get(W + "createmember.php?" + Uri.EscapeDataString(email) + "&dev0");
+		Get(Outbox().Last().Split('\n').Single(l => l.StartsWith("http://")).Trim());
+		string code = StringCode.decodebase64str(Get(W + "getuserid.php?" + Uri.EscapeDataString(email) + "&dev0"));
+		Get(W + "saveuser.php?" + code + "&ACME01&E-" + code + "&" + Uri.EscapeDataString(name) + "&&1&0&dev0");
+		return code;
+	}
+
+	/// A fresh start of one build, as the scene of example/ holds it.
+	static void Boot(int bossmode, params string[] prefs)
+	{
+		Engine.Reset();
+		AppState.Restore();
+		Application.openedURLs.Clear();
+		PlayerPrefs.SetString("userrulestr", "accepted");
+		for (int i = 0; i + 1 < prefs.Length; i += 2) PlayerPrefs.SetString(prefs[i], prefs[i + 1]);
+		workdacar.bossmode = bossmode;
+		new GameObject("gamedata").AddComponent<gamedata>();
+		new GameObject("NetWorkInfo").AddComponent<NetWorkInfo>();
+		new GameObject("workdacar").AddComponent<workdacar>();
+		new GameObject("ExeCamPlane").AddComponent<WebCam>();
+		new GameObject("MapScreen").AddComponent<MapScreen>();
+	}
+
+	static bool Until(Func<bool> cond) { return Engine.RunUntil(cond, 15); }
+	static bool Idle() { return workdacar.RunWwwOpId == 0 && workdacar.WwwObject.nowwww == 0 && workdacar.needrecordtypedata == 0 && workdacar.userallrecvstr.Length == 0; }
+	static string[] Row(int menu, int slot, int n) { return Enumerable.Range(slot, n).Select(k => workdacar.gamemenuobj[menu].labelstr[k]).ToArray(); }
+
+	/// Presses one button of an open menu, after the message box is closed (DoOnGUI drops presses under it
+	/// and in the first second after the start).
+	static void Press(int menu, int btn)
+	{
+		MapScreen.systeminfomode = 0;
+		Engine.AdvanceTime(1.5f);
+		workdacar.gamemenuobj[menu].closetype = 1;
+		workdacar.gamemenuobj[menu].pushbtnid = btn;
+		Engine.RunFrames(2);
+	}
+
+	static void BossLogin()
+	{
+		Boot(1);
+		Assert.True(Until(() => workdacar.gamemenuobj[12].closetype == 1 && Idle() && workdacar.getrecordstep > 102));
+		workdacar.gamemenuobj[12].labelstr[31] = "ACME01";
+		workdacar.gamemenuobj[12].labelstr[33] = "pw123";
+		Press(12, 6);
+		Assert.True(Until(() => workdacar.gamemenuobj[10].closetype == 1 && workdacar.bosscompanyid == "ACME01" && Idle()));
+	}
+
+	static void UserStart(string code, string email)
+	{
+		Boot(0, "phoneid", email);
+		Assert.True(Until(() => workdacar.userid == code && Idle() && gamedata2.allrecord.Count > 104), workdacar.userid + ":" + workdacar.RunWwwOpId + ":" + gamedata2.allrecord.Count);
+	}
+
+	[Fact]
+	public void Job10_OwnMonthlyAttendanceReportAndItsCsv()
+	{
+		string amy = Employee("amy@mail.example", "Amy");
+		string bob = Employee("bob@mail.example", "Bob");
+		Punch(amy, "Amy", day, "8:30:00", "上班A");
+		Punch(bob, "Bob", day, "8:40:00", "上班A");
+		Punch(amy, "Amy", today.AddMonths(-1).ToString("yyyy-M-d"), "8:00:00", "上班A");
+		Punch(amy, "Amy", day, "17:05:00", "下班A");
+		UserStart(amy, "amy@mail.example");
+		Press(8, 7);
+		Assert.True(Until(() => workdacar.gamemenuobj[5].closetype == 1 && Idle()));
+		Assert.Equal(new[] { day, "8:30:00", "上班A", "25.04,121.5" }, Row(5, 20, 4));
+		Assert.Equal(new[] { day, "17:05:00", "下班A" }, Row(5, 30, 3));
+		Assert.Equal("", workdacar.gamemenuobj[5].labelstr[40]);
+
+		Press(5, 5);
+		string link = W + "ACME01_" + amy + "_" + month + ".csv";
+		Assert.True(Until(() => Application.openedURLs.Contains(link)));
+		string[] csv = Get(link).TrimEnd().Split("\r\n");
+		Assert.Equal(3, csv.Length);
+		Assert.StartsWith(day + ",17:05:00," + amy, csv[2]);
+	}
+
+	[Fact]
+	public void Job14_OwnSalesVisitReport()
+	{
+		string kb = Employee("kb@mail.example", "Ken");
+		Visit(kb, "Ken", day, "10:00:00", "到達");
+		Visit(kb, "Ken", day, "10:45:00", "離開");
+		Visit(kb, "Ken", today.AddDays(-1).ToString("yyyy-M-d"), "9:00:00", "到達");
+		Vip("10");   // the employee's VIP is record 101 field 16 slot 3 (the server copies the company's where it does)
+		lock (srv.store) srv.store.data.records.Single(r => r.type == 101 && r.acc == kb).Set(16, "0;0;0;10;boss@mail.example;" + company.acc + ";100");
+		UserStart(kb, "kb@mail.example");
+		Press(3, 10);
+		Assert.True(Until(() => workdacar.gamemenuobj[42].closetype == 1 && Idle()));
+		Press(42, 9);
+		Assert.Equal(1, workdacar.gamemenuobj[43].closetype);
+		Assert.Equal(workdacar.getlanguagestr(115) + " 10:00:00", workdacar.gamemenuobj[43].labelstr[30]);
+		Assert.Equal(workdacar.getlanguagestr(118) + " 10:45:00", workdacar.gamemenuobj[43].labelstr[33]);
+		Assert.Equal("", workdacar.gamemenuobj[43].labelstr[40]);
+		Press(43, 18);
+		Assert.Equal(workdacar.getlanguagestr(115) + " 9:00:00", workdacar.gamemenuobj[43].labelstr[30]);
+	}
+
+	/// The link in the newest mail, after the mail has arrived.
+	string MailedLink(int mails)
+	{
+		Assert.True(Until(() => Outbox().Length == mails && MapScreen.systeminfostr == "Email已送出"));
+		return Outbox().Last().Split('\n').Single(l => l.StartsWith("http://")).Trim();
+	}
+
+	[Fact]
+	public void Job25_EmployeesMonthlyReportAndTheMonthCsvByMail()
+	{
+		string amy = Employee("amy@mail.example", "Amy");
+		Punch(amy, "Amy", day, "8:30:00", type);
+		Punch("UC0009", "Zed", day, "9:10:00", type);
+		BossLogin();
+		Press(10, 11);
+		Assert.True(workdacar.gamemenuobj[16].closetype == 1);
+		Press(16, 20);
+		Assert.True(Until(() => workdacar.gamemenuobj[17].closetype == 1 && Idle() && workdacar.gamemenuobj[17].labelstr[20] == amy));
+		Press(17, 21);
+		Assert.True(Until(() => workdacar.gamemenuobj[5].closetype == 1 && Idle() && workdacar.gamemenuobj[5].labelstr[20] != ""));
+		Assert.Equal(new[] { day, "8:30:00", type }, Row(5, 20, 3));
+		Assert.Equal("", workdacar.gamemenuobj[5].labelstr[30]);
+
+		int mails = Outbox().Length;
+		Press(16, 7);
+		string link = MailedLink(mails + 1);
+		Assert.Equal("http://reports.example/workdacar/old/ACME01_" + month + ".csv", link);
+		Assert.StartsWith("To: boss@mail.example", Outbox().Last());
+		string[] csv = Get(link).TrimEnd().Split("\r\n");
+		Assert.Equal(3, csv.Length);
+		Assert.StartsWith(day + ",8:30:00," + amy + ",E-" + amy + ",Amy," + type, csv[1]);
+		Assert.StartsWith(day + ",9:10:00,UC0009", csv[2]);
+	}
+
+	[Fact]
+	public void Job25_TheChosenMonthNeedsVipAndAnEmptyMonthIsMailedEmpty()
+	{
+		BossLogin();
+		Press(16, 8);
+		Assert.Equal(workdacar.getlanguagestr(133), MapScreen.systeminfostr);
+		Engine.RunFrames(5);
+		Assert.Equal(0, workdacar.monthexportop);
+		Assert.Empty(Outbox());
+
+		Vip("1");
+		BossLogin();
+		DateTime before = today.AddMonths(-2);
+		workdacar.gamemenuobj[16].labelstr[7] = "" + before.Year;
+		workdacar.gamemenuobj[16].labelstr[8] = "" + before.Month;
+		Press(16, 8);
+		string link = MailedLink(1);
+		Assert.EndsWith("ACME01_" + before.ToString("yyyyMM") + ".csv", link);
+		Assert.Contains("(0)", Outbox().Last());
+		Assert.Single(Get(link).TrimEnd().Split("\r\n"));
+		workdacar.gamemenuobj[16].labelstr[8] = "13";
+		Press(16, 8);
+		Assert.Equal("年月輸入錯誤", MapScreen.systeminfostr);
+	}
+
+	[Fact]
+	public void Job25_NoExportWithoutAVerifiedCompanyEmail()
+	{
+		lock (srv.store) company.Set(29, "");
+		BossLogin();
+		Press(16, 6);
+		Assert.True(Until(() => MapScreen.systeminfostr == "無認證email,無法輸出" && Idle()));
+		Assert.Equal("", workdacar.monthexportfilename);
+		Assert.Empty(Outbox());
+		Assert.Equal("nodata", Get("http://www.gamesite.example/workdacar/sendreportemail.php?ACME01_" + month + ".csv&reports.example/workdacar/old/ACME01_" + month + ".csv&x%40mail.example"));
+		Func<string, string> save4 = q => Get(W + "saverecordfile4.php?" + Uri.EscapeDataString(StringCode.encodebase64str(q)));
+		Assert.Equal("ACME01_20260101.csv,0", save4("ACME01&ACME01_20260101.csv"));
+		Assert.Equal("nodata", save4("ACME01&OTHER_20260101.csv"));
+	}
+
+	[Fact]
+	public void Job30_SalespeoplesVisitReportsAndTheirExport()
+	{
+		Put(104, "ACME01", "KB0001", "S-1", "Ken", "", "");
+		Visit("KB0001", "Ken", day, "10:00:00", "到達");
+		Visit("KB0001", "Ken", day, "10:45:00", "離開");
+		Visit("KB0002", "Kim", today.AddMonths(-1).ToString("yyyy-M-d"), "9:00:00", "到達");
+		Vip("10");
+		BossLogin();
+		Press(10, 19);
+		Press(10, 6);
+		Assert.True(Until(() => workdacar.gamemenuobj[39].closetype == 1 && Idle()));
+		workdacar.gamemenuobj[39].labelstr[7] = "" + today.Year;
+		workdacar.gamemenuobj[39].labelstr[8] = "" + today.Month;
+		Press(39, 8);
+		string link = MailedLink(1);
+		Assert.Equal("http://reports.example/workdacar/sales/ACME01_" + month + ".csv", link);
+		string[] csv = Get(link).TrimEnd().Split("\r\n");
+		Assert.Equal(new[] { day + ",10:00:00,KB0001,Ken,到達,Shop,121.5,25.04,", day + ",10:45:00,KB0001,Ken,離開,Shop,121.5,25.04," }, csv.Skip(1));
+
+		Press(39, 18);
+		Assert.True(Until(() => workdacar.gamemenuobj[17].closetype == 1 && Idle() && workdacar.gamemenuobj[17].labelstr[20] == "KB0001"));
+		Press(17, 21);
+		Assert.True(Until(() => workdacar.gamemenuobj[40].closetype == 1 && Idle() && workdacar.gamemenuobj[40].labelstr[30] != ""));
+		Assert.Equal(workdacar.getlanguagestr(115) + " 10:00:00", workdacar.gamemenuobj[40].labelstr[30]);
+		Assert.Equal(workdacar.getlanguagestr(118) + " 10:45:00", workdacar.gamemenuobj[40].labelstr[33]);
+		Assert.Equal("", workdacar.gamemenuobj[40].labelstr[40]);
+	}
+
+	[Fact]
+	public void Job30_SalesReportsNeedVipTen()
+	{
+		Vip("5");
+		BossLogin();
+		Press(10, 19);
+		Press(10, 6);
+		Assert.Equal(workdacar.getlanguagestr(133), MapScreen.systeminfostr);
+		Assert.NotEqual(1, workdacar.gamemenuobj[39].closetype);
+	}
+
+	[Fact]
+	public void Job24_TodaysAttendanceAndItsCsv()
+	{
+		BossLogin();
+		Punch("UC0002", "Bob", day, "8:59:10", type);
+		Punch("UC0001", "Amy", day, "8:30:00", type);
+		Punch("UC0001", "Amy", today.AddDays(-1).ToString("yyyy-M-d"), "8:00:00", type);
+		Press(10, 8);
+		Assert.True(Until(() => workdacar.gamemenuobj[13].closetype == 1 && Idle() && workdacar.gamemenuobj[13].labelstr[30] != ""));
+		Assert.Equal(new[] { "UC0002", "E-UC0002", "Bob", "8:59:10", "25.04,121.5" }, Row(13, 20, 5));
+		Assert.Equal("UC0001", workdacar.gamemenuobj[13].labelstr[30]);
+		Assert.Equal("", workdacar.gamemenuobj[13].labelstr[40]);
+
+		Press(13, 8);
+		string link = W + "ACME01_" + today.ToString("yyyyMMdd") + ".csv";
+		Assert.True(Until(() => Application.openedURLs.Contains(link)));
+		string[] csv = Get(link).TrimEnd().Split("\r\n");
+		Assert.Equal(3, csv.Length);
+		Assert.StartsWith(day + ",8:30:00,UC0001,E-UC0001,Amy," + type, csv[1]);
+		Assert.StartsWith(day + ",8:59:10,UC0002", csv[2]);
+	}
+
+	[Fact]
+	public void Job24_ADayWithoutPunchesShowsNoRowsAndAnEmptyCsv()
+	{
+		Punch("UC0001", "Amy", today.AddDays(-1).ToString("yyyy-M-d"), "8:00:00", type);
+		BossLogin();
+		Press(10, 8);
+		Assert.True(Until(() => workdacar.gamemenuobj[13].closetype == 1 && Idle()));
+		Assert.Equal("", workdacar.gamemenuobj[13].labelstr[20]);
+		Press(13, 8);
+		string link = W + "ACME01_" + today.ToString("yyyyMMdd") + ".csv";
+		Assert.True(Until(() => Application.openedURLs.Contains(link)));
+		Assert.StartsWith("日期,時間,使用者代碼", Assert.Single(Get(link).TrimEnd().Split("\r\n")));
+	}
+}
+
+/// The app's static state as it was when the test assembly loaded, put back before each fresh start.
+static class AppState
+{
+	static readonly List<(FieldInfo f, object v)> saved = new List<(FieldInfo, object)>();
+
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void Snapshot()
+	{
+		foreach (Type t in new[] { typeof(workdacar), typeof(MapScreen), typeof(gamedata2), typeof(gamedata) }) {
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly) saved.Add((f, Copy(f.GetValue(null))));
+		}
+	}
+
+	static object Copy(object v)
+	{
+		if (v is Array a) return a.Clone();
+		if (v is IList l && v.GetType().IsGenericType) return Activator.CreateInstance(v.GetType(), l);
+		if (v != null && !(v is string) && !v.GetType().IsValueType && v.GetType().GetConstructor(Type.EmptyTypes) != null)
+			return Activator.CreateInstance(v.GetType());
+		return v;
+	}
+
+	public static void Restore()
+	{
+		foreach (var (f, v) in saved) f.SetValue(null, Copy(v));
+	}
+}
