@@ -29,7 +29,6 @@ public class PunchJobTests : IDisposable
 		PlayerPrefs.path = Path.Combine(folder, "prefs.json");
 		company = srv.store.AddCompany("ACME01", "pw123", "Acme", "boss@mail.example");
 		company.Set(7, "121.5"); company.Set(8, "25.0"); company.Set(10, "1");
-		Device.latitude = 25.0f; Device.longitude = 121.5f; Device.locationEnabled = true; Device.wifiBSSID = "";
 	}
 
 	readonly string proxy = Environment.GetEnvironmentVariable("http_proxy"), resources = Resources.folder, prefs = PlayerPrefs.path;
@@ -38,8 +37,6 @@ public class PunchJobTests : IDisposable
 	{
 		Engine.Reset();
 		Fresh(typeof(workdacar), typeof(MapScreen), typeof(gamedata2), typeof(gamedata), typeof(WebCam), typeof(NetWorkInfo));
-		Device.latitude = Device.longitude = 0;
-		Device.wifiBSSID = "";
 		srv.Stop();
 		Environment.SetEnvironmentVariable("http_proxy", proxy);
 		Resources.folder = resources;
@@ -58,12 +55,14 @@ public class PunchJobTests : IDisposable
 		return code;
 	}
 
-	/// A fresh start of one build with the scene of example/; the employee build waits for its records, the
+	/// A fresh start of one build with the scene of example/, the phone at the company's site; the employee build waits for its records, the
 	/// company build logs in with the login kind given.
 	static void Boot(int bossmode, string phoneid, string kind = "386")
 	{
 		Engine.Reset();
 		Fresh(typeof(workdacar), typeof(MapScreen), typeof(gamedata2), typeof(gamedata), typeof(WebCam), typeof(NetWorkInfo));
+		Device.latitude = 25.0f;
+		Device.longitude = 121.5f;
 		PlayerPrefs.SetString("userrulestr", "accepted");
 		for (int i = 0; i < 100; i++) PlayerPrefs.SetString("showhelpmenu" + i, "2");
 		if (phoneid != null) PlayerPrefs.SetString("phoneid", phoneid);
@@ -156,9 +155,10 @@ public class PunchJobTests : IDisposable
 		Device.latitude = 25.01f;
 		Tap(3, 3);
 		Assert.True(workdacar.getlanguagestr(171) == MapScreen.systeminfostr, State());
-		Device.wifiBSSID = "0A:1B:2C:3D:4E:5F";
 		company.Set(9, "0a-1b-2c-3d-4e-5f"); company.Set(10, "0"); company.Set(11, "1");
 		Boot(0, "amy@vendor.example");
+		Device.latitude = 25.01f;
+		Device.wifiBSSID = "0A:1B:2C:3D:4E:5F";
 		Tap(3, 3);
 		Assert.True(MapScreen.systeminfostr.StartsWith("打卡完成 下班A"), State());
 		Assert.Equal("a:1b:2c:3d:4e:5f", Records(103).Last().Get(9));
