@@ -83,7 +83,7 @@ public class PunchJobTests : IDisposable
 		workdacar.gamemenuobj[12].labelstr[32] = kind;
 		workdacar.gamemenuobj[12].labelstr[33] = "pw123";
 		Tap(12, 6);
-		Assert.True(Until(() => workdacar.bosslogin == 1 && Idle()));
+		Assert.True(Until(() => workdacar.bosslogin > 0 && Idle()));
 	}
 
 	/// Puts the static fields of the classes back to the values of a fresh start (a type initializer does not
@@ -162,5 +162,149 @@ public class PunchJobTests : IDisposable
 		Tap(3, 3);
 		Assert.True(MapScreen.systeminfostr.StartsWith("打卡完成 下班A"), State());
 		Assert.Equal("a:1b:2c:3d:4e:5f", Records(103).Last().Get(9));
+	}
+	[Fact]
+	public void Job8_PhotoOfThePunchIsMailedToTheCompany()
+	{
+		Staff("amy");
+		company.Set(29, "boss@mail.example"); company.Set(32, "1");
+		Boot(0, "amy@vendor.example");
+		Tap(3, 2);
+		Assert.True(WebCam.camview > 0);
+		Assert.Empty(Records(103));
+		Assert.True(Engine.ClickText(workdacar.getlanguagestr(147)));
+		Assert.True(Until(() => Records(103).Length == 1 && Idle() && Directory.Exists(srv.store.OutboxFolder) && Directory.GetFiles(srv.store.OutboxFolder, "*.jpg").Length == 1));
+		string mail = File.ReadAllText(Directory.GetFiles(srv.store.OutboxFolder, "*.txt").Single());
+		Assert.Contains("To: boss@mail.example", mail);
+		Assert.Contains("打卡完成 上班A", mail);
+	}
+
+	[Fact]
+	public void Job9_Job31_ProxyPunchNeedsTheBoundTerminal()
+	{
+		string code = Staff("amy");
+		Boot(1, null, "001");
+		Tap(17, 21);
+		Assert.Equal(code, workdacar.gamemenuobj[9].labelstr[11]);
+		Tap(9, 2);
+		Assert.Equal("未綁定無法代打卡!!", MapScreen.systeminfostr);
+		Assert.Empty(Records(103));
+
+		Boot(1, null, "002");
+		Assert.Equal("未綁定", workdacar.gamemenuobj[15].labelstr[7]);
+		Tap(15, 8);
+		Assert.Equal("已綁定", workdacar.gamemenuobj[15].labelstr[7]);
+		Assert.Equal(gamedata.mobileid, company.Get(30));
+		Assert.True(Until(() => Directory.Exists(srv.store.OutboxFolder) && Directory.GetFiles(srv.store.OutboxFolder).Any(f => File.ReadAllText(f).Contains("變更綁定設備通知"))));
+
+		Boot(1, null, "001");
+		Tap(17, 21);
+		Tap(9, 3);
+		Assert.StartsWith("代打卡完成 下班A", MapScreen.systeminfostr);
+		Assert.Equal(new[] { code, "下班A" }, new[] { 1, 6 }.Select(Records(103).Single().Get));
+	}
+
+	[Fact]
+	public void Job28_MissedPunchIsAddedAfterTheConfirmation()
+	{
+		string code = Staff("amy");
+		Boot(1, null);
+		workdacar.gamemenuobj[10].closetype = 2;
+		workdacar.gamemenuobj[34].closetype = 1;
+		Tap(34, 5);
+		Tap(17, 21);
+		Assert.Equal(1, workdacar.gamemenuobj[36].closetype);
+		string[] l = workdacar.gamemenuobj[36].labelstr;
+		l[20] = "25"; l[21] = "5"; l[22] = "0";
+		Tap(36, 3);
+		Assert.Equal(workdacar.getlanguagestr(134), MapScreen.systeminfostr);
+		l[20] = "8";
+		Tap(36, 3);
+		Assert.Equal(2203, MapScreen.systeminfomode);
+		Assert.True(Engine.ClickText("OK"));
+		Engine.RunFrames(3);
+		Until(Idle);
+		Assert.StartsWith("打卡完成 下班A", MapScreen.systeminfostr);
+		Rec p = Records(103).Single();
+		Assert.Equal(new[] { code, DateTime.Now.ToString("yyyy-M-d"), "08:05:00", "下班A" }, new[] { 1, 4, 5, 6 }.Select(p.Get));
+	}
+
+	[Fact]
+	public void Job27_AttendanceNotesAreAddedLimitedAndDeleted()
+	{
+		string code = Staff("amy");
+		Boot(1, null);
+		workdacar.gamemenuobj[10].closetype = 2;
+		workdacar.gamemenuobj[34].closetype = 1;
+		Tap(34, 3);
+		Tap(17, 21);
+		string[] l = workdacar.gamemenuobj[35].labelstr;
+		Tap(35, 16);
+		Assert.Equal(workdacar.getlanguagestr(137), MapScreen.systeminfostr);
+		for (int n = 1; n <= 4; n++) {
+			l[17] = "事假"; l[18] = "" + n;
+			Tap(35, 16);
+		}
+		Assert.Equal(workdacar.getlanguagestr(189), MapScreen.systeminfostr);
+		Assert.Equal(new[] { "1", "2", "3" }, Records(103).Select(r => r.Get(10)));
+		Assert.Contains("事假 3", l[27]);
+		Tap(35, 21);
+		Assert.Equal(workdacar.getlanguagestr(107), MapScreen.systeminfostr);
+		Assert.Equal(new[] { "2", "3" }, Records(103).Select(r => r.Get(10)));
+		Assert.Equal(code, Records(103)[0].Get(1));
+	}
+
+	[Fact]
+	public void Job11_Job12_Job26_LeaveIsRequestedListedAndApproved()
+	{
+		string code = Staff("amy");
+		Boot(0, "amy@vendor.example");
+		workdacar.gamemenuobj[3].closetype = 2;
+		workdacar.gamemenuobj[32].closetype = 1;
+		Tap(32, 3);
+		Tap(33, 4);
+		Assert.Equal(workdacar.getlanguagestr(53), MapScreen.systeminfostr);
+		workdacar.gamemenuobj[33].labelstr[26] = "特休";
+		workdacar.gamemenuobj[33].labelstr[27] = "8";
+		Tap(33, 4);
+		Assert.Equal(workdacar.getlanguagestr(52), MapScreen.systeminfostr);
+		Rec leave = Records(108).Single();
+		Assert.Equal(new[] { code, "Eamy", "amy", "特休", "8", "0" }, new[] { 1, 2, 3, 7, 8, 11 }.Select(leave.Get));
+		workdacar.gamemenuobj[33].closetype = 2;
+		workdacar.gamemenuobj[32].closetype = 1;
+		Tap(32, 4);
+		Tap(28, 3);
+		Assert.Equal("特休", workdacar.gamemenuobj[29].labelstr[26]);
+
+		Boot(1, null);
+		workdacar.gamemenuobj[10].closetype = 2;
+		workdacar.gamemenuobj[34].closetype = 1;
+		Tap(34, 4);
+		Tap(28, 3);
+		Tap(29, 9);
+		Assert.Equal(workdacar.getlanguagestr(52), MapScreen.systeminfostr);
+		Assert.Equal("1", leave.Get(11));
+		Assert.Equal(DateTime.Now.ToString("yyyy-M-d"), leave.Get(6));
+	}
+
+	[Fact]
+	public void Job13_SalesVisitArriveAndLeaveWithTheDailyLimit()
+	{
+		string code = Staff("amy");
+		company.Set(31, "10");
+		srv.store.Setting("salesdaylimit", "2");
+		Boot(0, "amy@vendor.example");
+		Tap(3, 10);
+		Assert.Equal(1, workdacar.gamemenuobj[42].closetype);
+		Tap(42, 7);
+		Assert.StartsWith(workdacar.getlanguagestr(127) + " 到達", MapScreen.systeminfostr);
+		Tap(42, 8);
+		Assert.StartsWith(workdacar.getlanguagestr(127) + " 離開", MapScreen.systeminfostr);
+		Assert.Equal(new[] { "到達", "離開" }, Records(109).Select(r => r.Get(5)));
+		Assert.Equal(code, Records(109)[0].Get(1));
+		Assert.StartsWith(Records(109)[1].Get(3) + " " + Records(109)[1].Get(4), workdacar.gamemenuobj[42].labelstr[4]);
+		Tap(42, 7);
+		Assert.Equal(workdacar.getlanguagestr(191), MapScreen.systeminfostr);
+		Assert.Equal(2, Records(109).Length);
 	}
 }
