@@ -37,6 +37,8 @@ public partial class workdacar : MonoBehaviour {
 	public static void dosendwww() {
 		string workurl = gamedata.workurl + "/workdacar/";
 		checkaccountwww(workurl);
+		// The first account login is answered before anything else: op 1 opens screens by the account type.
+		if (accwwwobj.nowwww != 0 && gamedata.LogInAccountID == 0) return;
 		// A stored "userall" bundle is worked through one segment per frame: segment k is record
 		// type 100 + k. The bundle is cleared after the last one so that replies are polled again.
 		if (userallrecvstr.Length > 0) {

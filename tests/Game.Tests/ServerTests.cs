@@ -115,3 +115,240 @@ public class ServerTests : IDisposable
 		Assert.Equal("nodata", Get(W + "getrecord.php?108&UC0001&ACME01&0&UC0001"));
 	}
 }
+
+/// One test per job of start-up and sign-in, through the start, the sender, decodewww() and the server.
+[Collection("engine")]
+public class ServerJobTests : IDisposable
+{
+	readonly WorkServer srv = new WorkServer();
+	readonly string folder = Path.Combine(Path.GetTempPath(), "srvjob" + Guid.NewGuid().ToString("N"));
+	readonly HttpClient http;
+	const string W = "http://www.worksite.example/workdacar/";
+
+	public ServerJobTests()
+	{
+		StringCode.initcharrndtable();
+		int port = srv.Start(0, folder);
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
+		http = new HttpClient(new HttpClientHandler { Proxy = new WebProxy("http://127.0.0.1:" + port), UseProxy = true });
+		srv.store.AddCompany("ACME01", "pw123", "Acme", "boss@mail.example");
+		string dir = AppContext.BaseDirectory;
+		while (!Directory.Exists(Path.Combine(dir, "001_part", "Resources"))) dir = Path.GetDirectoryName(dir);
+		UnityEngine.Resources.folder = Path.Combine(dir, "001_part", "Resources");
+		UnityEngine.PlayerPrefs.path = Path.Combine(folder, "prefs.json");
+	}
+
+	public void Dispose() { UnityEngine.Engine.Reset(); srv.Stop(); Directory.Delete(folder, true); }
+
+	string Get(string url) { return http.GetStringAsync(url).Result; }
+
+	/// A verified account with its user code, as a person makes it through the mail link.
+	string Account(string email)
+	{
+		Get(W + "createmember.php?" + Uri.EscapeDataString(email) + "&dev0");
+		string mail = File.ReadAllText(Directory.GetFiles(srv.store.OutboxFolder).OrderBy(f => f).Last());
+		Get(mail.Split('\n').Single(l => l.StartsWith("http://")).Trim());
+		return StringCode.decodebase64str(Get(W + "getuserid.php?" + Uri.EscapeDataString(email) + "&dev0"));
+	}
+
+	/// A fresh start of one build (the scene of example/), with the saved values given.
+	static void Boot(int bossmode, params string[] prefs)
+	{
+		UnityEngine.Engine.Reset();
+		foreach (Type t in new[] { typeof(workdacar), typeof(MapScreen), typeof(gamedata2), typeof(gamedata) }) t.TypeInitializer.Invoke(null, null);
+		for (int i = 0; i + 1 < prefs.Length; i += 2) UnityEngine.PlayerPrefs.SetString(prefs[i], prefs[i + 1]);
+		workdacar.bossmode = bossmode;
+		new UnityEngine.GameObject("gamedata").AddComponent<gamedata>();
+		new UnityEngine.GameObject("NetWorkInfo").AddComponent<NetWorkInfo>();
+		new UnityEngine.GameObject("workdacar").AddComponent<workdacar>();
+		new UnityEngine.GameObject("ExeCamPlane").AddComponent<WebCam>();
+		new UnityEngine.GameObject("MapScreen").AddComponent<MapScreen>();
+	}
+
+	static bool Until(Func<bool> cond) { return UnityEngine.Engine.RunUntil(cond, 15); }
+	static bool Idle() { return workdacar.RunWwwOpId == 0 && workdacar.WwwObject.nowwww == 0 && workdacar.needrecordtypedata == 0 && workdacar.userallrecvstr.Length == 0; }
+	static void Press(int menu, int btn) { workdacar.gamemenuobj[menu].pushbtnid = btn; }
+
+	/// Fills a field drawn last pass (n-th field from the top) by a tap and typing.
+	static void TypeInto(int n, string text)
+	{
+		var f = UnityEngine.Engine.LastScreen.Where(i => i.kind == "field" || i.kind == "password").OrderBy(i => i.rect.y).ToList()[n];
+		UnityEngine.Engine.Click(f.rect.x + f.rect.width / 2, f.rect.y + f.rect.height / 2);
+		UnityEngine.Engine.RunFrames(1);
+		UnityEngine.Engine.Type(text);
+		UnityEngine.Engine.RunFrames(2);
+	}
+
+	string Joined()
+	{
+		string code = Account("amy@mail.example");
+		Get(W + "saveuser.php?" + code + "&ACME01&E01&Amy&amy%40mail.example&654321&0&dev0");
+		return code;
+	}
+
+	[Fact]
+	public void Job1_StartUpChecksVersionAndSyncsTheRecords()
+	{
+		string code = Joined();
+		Boot(0, "phoneid", "amy@mail.example", "userrulestr", "accepted");
+		Assert.True(Until(() => workdacar.getverid == 1 && workdacar.userid == code && Idle() && gamedata2.allrecord.Count > 104));
+		Assert.Equal(113, workdacar.maxrecordtype);
+		Assert.Equal("ACME01", workdacar.gamemenuobj[7].labelstr[13]);
+		Assert.Equal("Acme", workdacar.gamemenuobj[7].labelstr[15]);
+		Assert.Equal(code, gamedata2.allrecord[104].recorddata[0].fielddata[1]);
+		Assert.Equal(1, workdacar.gamemenuobj[3].closetype);
+
+		srv.store.Setting("verUA", "ver20990101a");
+		Boot(0);
+		Assert.Equal(-5, workdacar.getverid * 100 + workdacar.userid.Length * 10 + (typeof(gamedata2).TypeInitializer == null ? 1 : 2));
+		Assert.True(Until(() => workdacar.getverid == -1));
+		Assert.Contains("ver20990101a", MapScreen.systeminfostr);
+		UnityEngine.Engine.RunFrames(20);
+		Assert.Equal(0, gamedata2.allrecordname.Count);
+	}
+
+	[Fact]
+	public void Job2_TermsOfUseAreShownUntilAccepted()
+	{
+		Boot(1);
+		Assert.True(Until(() => workdacar.gamemenuobj[2].closetype == 1 && UnityEngine.Engine.LastScreen.Any(i => i.text == "隱私權政策")));
+		Assert.True(UnityEngine.Engine.ClickText("我接受"));
+		Assert.True(Until(() => workdacar.gamemenuobj[12].closetype == 1));
+		Assert.Contains("privacy.html", UnityEngine.WWW.UnEscapeURL(UnityEngine.PlayerPrefs.GetString("userrulestr")));
+		Boot(1);
+		Assert.True(Until(() => workdacar.getverid == 1 && Idle() && workdacar.getrecordstep > 102));
+		Assert.NotEqual(1, workdacar.gamemenuobj[2].closetype);
+	}
+
+	[Fact]
+	public void Job3_AccountIsCreatedAndVerifiedByMail()
+	{
+		Boot(0, "userrulestr", "accepted");
+		Assert.True(Until(() => workdacar.getverid == 1 && Idle()));
+		workdacar.CreateMember("bob@mail.example");
+		Assert.True(Until(() => MapScreen.systeminfostr == "請收取email並點選連結完成認證" && gamedata.LogInAccountID > 0));
+		Assert.Equal(0, gamedata.LogInAccountType);
+		string mail = File.ReadAllText(Directory.GetFiles(srv.store.OutboxFolder).Single());
+		Assert.StartsWith("To: bob@mail.example", mail);
+		Get(mail.Split('\n').Single(l => l.StartsWith("http://")).Trim());
+		UnityEngine.Engine.AdvanceTime(6);
+		Assert.True(Until(() => gamedata.LogInAccountType == 1 && workdacar.userid.StartsWith("UC")));
+		Assert.Equal(workdacar.userid, UnityEngine.PlayerPrefs.GetString("userid"));
+
+		MapScreen.systeminfostr = "";
+		MapScreen.systeminfoinputstr = workdacar.userid;
+		workdacar.RunWwwOpId = 31;
+		Assert.True(Until(() => MapScreen.systeminfostr == workdacar.userid));
+		workdacar.CreateMember("bad");
+		Assert.Equal(workdacar.getlanguagestr(5), MapScreen.systeminfostr);
+	}
+
+	[Fact]
+	public void Job4_LanguageChoiceIsKept()
+	{
+		Joined();
+		Boot(0, "phoneid", "amy@mail.example", "userrulestr", "accepted");
+		Assert.True(Until(() => workdacar.userid.Length > 0 && Idle()));
+		string before = workdacar.gamemenuobj[7].labelstr[20];
+		workdacar.gamemenuobj[7].closetype = 1;
+		Press(7, 84);
+		UnityEngine.Engine.RunFrames(3);
+		Assert.Equal(1, workdacar.languagepos);
+		Assert.Equal("1", UnityEngine.PlayerPrefs.GetString("languagepos"));
+		Assert.NotEqual(before, workdacar.gamemenuobj[7].labelstr[20]);
+	}
+
+	[Fact]
+	public void Job5_HelpPageIsShownOnceThenMarkedSeen()
+	{
+		Joined();
+		Boot(0, "phoneid", "amy@mail.example", "userrulestr", "accepted");
+		Assert.True(Until(() => workdacar.gamemenuobj[3].closetype == 1 && Idle()));
+		UnityEngine.Engine.AdvanceTime(2);
+		Assert.True(Until(() => workdacar.gamemenuobj[99].closetype == 1));
+		Press(99, 1);
+		Assert.True(Until(() => UnityEngine.PlayerPrefs.GetString("showhelpmenu3") == "2"));
+	}
+
+	[Fact]
+	public void Job6_WebPortalShowsAccountAndPassword()
+	{
+		string code = Joined();
+		Boot(0, "phoneid", "amy@mail.example", "userrulestr", "accepted");
+		Assert.True(Until(() => workdacar.userid.Length > 0 && Idle()));
+		workdacar.gamemenuobj[8].closetype = 1;
+		Press(8, 5);
+		Assert.True(Until(() => workdacar.gamemenuobj[60].closetype == 1));
+		Assert.Equal(code, workdacar.gamemenuobj[60].labelstr[3]);
+		Assert.Equal("654321", workdacar.gamemenuobj[60].labelstr[5]);
+		Press(60, 7);
+		UnityEngine.Engine.RunFrames(2);
+		Assert.Contains("http://portal.example/user.html", UnityEngine.Application.openedURLs);
+	}
+
+	[Fact]
+	public void Job7_EmployeeJoinsACompany()
+	{
+		string code = Account("amy@mail.example");
+		Boot(0, "phoneid", "amy@mail.example", "userrulestr", "accepted");
+		Assert.True(Until(() => workdacar.userid == code && Idle()));
+		workdacar.gamemenuobj[7].closetype = 1;
+		workdacar.gamemenuobj[7].labelstr[13] = "NOPE01";
+		Press(7, 14);
+		Assert.True(Until(() => MapScreen.systeminfostr == "無此公司資料=>NOPE01"));
+		Assert.Equal("", workdacar.gamemenuobj[7].labelstr[13]);
+		MapScreen.systeminfomode = 0;
+		workdacar.gamemenuobj[7].labelstr[13] = "acme01";
+		workdacar.gamemenuobj[7].labelstr[19] = "Amy";
+		Press(7, 14);
+		Assert.True(Until(() => workdacar.gamemenuobj[7].labelstr[15] == "Acme" && Idle()));
+		Assert.Contains("104,1,3,Amy", StringCode.decodebase64str(Get(W + "getrecord.php?104&&ACME01&1")));
+	}
+
+	[Fact]
+	public void Job17_BossLogsInAndIsRemembered()
+	{
+		Boot(1, "userrulestr", "accepted", "passwordsave", "1");
+		Assert.True(Until(() => workdacar.gamemenuobj[12].closetype == 1 && Idle() && workdacar.getrecordstep > 102));
+		TypeInto(0, "ACME01");
+		TypeInto(1, "wrong");
+		Assert.True(UnityEngine.Engine.ClickText("登入"));
+		Assert.True(Until(() => MapScreen.systeminfostr == workdacar.getlanguagestr(9)));
+		MapScreen.systeminfomode = 0;
+		workdacar.gamemenuobj[12].labelstr[31] = "NOPE01";
+		Press(12, 6);
+		Assert.True(Until(() => MapScreen.systeminfostr == "無客戶資料"));
+		MapScreen.systeminfomode = 0;
+		workdacar.gamemenuobj[12].labelstr[31] = "ACME01";
+		workdacar.gamemenuobj[12].labelstr[33] = "pw123";
+		Press(12, 6);
+		Assert.True(Until(() => workdacar.gamemenuobj[10].closetype == 1 && Idle()));
+		Assert.Equal("ACME01", workdacar.bosscompanyid);
+		Assert.Equal("Acme", workdacar.companyname);
+		Boot(1, "userrulestr", "accepted");
+		Assert.True(Until(() => workdacar.gamemenuobj[12].closetype == 1));
+		Assert.Equal("ACME01", workdacar.gamemenuobj[12].labelstr[31]);
+		Assert.Equal("pw123", workdacar.gamemenuobj[12].labelstr[33]);
+	}
+
+	[Fact]
+	public void Job18_ForgottenPasswordIsReplacedByMail()
+	{
+		Boot(1, "userrulestr", "accepted");
+		Assert.True(Until(() => workdacar.gamemenuobj[12].closetype == 1 && Idle()));
+		workdacar.gamemenuobj[12].labelstr[31] = "acme01";
+		Press(12, 8);
+		Assert.True(Until(() => MapScreen.systeminfomode == 1008));
+		MapScreen.systeminfomode = 0;
+		workdacar.RunWwwOpId = 15;
+		Assert.True(Until(() => MapScreen.systeminfostr == "Email已送出"));
+		Assert.Equal("boss@mail.example", workdacar.forgetcreatecompanyconfirmemail);
+		string mail = File.ReadAllText(Directory.GetFiles(srv.store.OutboxFolder).Single());
+		Assert.Contains(workdacar.forgetcreatecompanynewpassword, mail);
+		Assert.Equal("nodata", Get(W + "companylogin.php?ACME01&386&pw123&dev0&x"));
+
+		workdacar.forgetcreatecompanyid = "NOPE01";
+		workdacar.RunWwwOpId = 15;
+		Assert.True(Until(() => MapScreen.systeminfostr == "請填入正確的公司代碼或公司註冊的聯絡手機號碼"));
+	}
+}
