@@ -200,6 +200,7 @@ public partial class workdacar : MonoBehaviour {
 				wwwarg(gamemenuobj[12].labelstr[33]) + "&" + wwwarg(wwwmobileid()) + "&" + wwwarg(datestr));
 			break;
 		case 15:
+			forgetcreatecompanyconfirmemail = string.Empty;
 			sendwww(15, workurl + "forgetpassword.php?" + wwwarg(forgetcreatecompanyid));
 			break;
 		case 16:

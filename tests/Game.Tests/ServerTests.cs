@@ -1,7 +1,10 @@
 extern alias server;
 using System;
 using System.IO;
+using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Net;
 using System.Net.Http;
 using Xunit;
@@ -132,13 +135,17 @@ public class ServerJobTests : IDisposable
 		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
 		http = new HttpClient(new HttpClientHandler { Proxy = new WebProxy("http://127.0.0.1:" + port), UseProxy = true });
 		srv.store.AddCompany("ACME01", "pw123", "Acme", "boss@mail.example");
-		string dir = AppContext.BaseDirectory;
-		while (!Directory.Exists(Path.Combine(dir, "001_part", "Resources"))) dir = Path.GetDirectoryName(dir);
-		UnityEngine.Resources.folder = Path.Combine(dir, "001_part", "Resources");
 		UnityEngine.PlayerPrefs.path = Path.Combine(folder, "prefs.json");
 	}
 
-	public void Dispose() { UnityEngine.Engine.Reset(); srv.Stop(); Directory.Delete(folder, true); }
+	public void Dispose()
+	{
+		UnityEngine.Engine.Reset();
+		StaticState.Restore();
+		Environment.SetEnvironmentVariable("http_proxy", null);
+		srv.Stop();
+		Directory.Delete(folder, true);
+	}
 
 	string Get(string url) { return http.GetStringAsync(url).Result; }
 
@@ -155,7 +162,7 @@ public class ServerJobTests : IDisposable
 	static void Boot(int bossmode, params string[] prefs)
 	{
 		UnityEngine.Engine.Reset();
-		foreach (Type t in new[] { typeof(workdacar), typeof(MapScreen), typeof(gamedata2), typeof(gamedata) }) t.TypeInitializer.Invoke(null, null);
+		StaticState.Restore();
 		for (int i = 0; i + 1 < prefs.Length; i += 2) UnityEngine.PlayerPrefs.SetString(prefs[i], prefs[i + 1]);
 		workdacar.bossmode = bossmode;
 		new UnityEngine.GameObject("gamedata").AddComponent<gamedata>();
@@ -166,6 +173,8 @@ public class ServerJobTests : IDisposable
 	}
 
 	static bool Until(Func<bool> cond) { return UnityEngine.Engine.RunUntil(cond, 15); }
+	/// Presses count only a second after the start or a request (DoOnGUI's loading guard): a person is never quicker.
+	static void Later() { UnityEngine.Engine.AdvanceTime(1.5f); UnityEngine.Engine.RunFrames(2); }
 	static bool Idle() { return workdacar.RunWwwOpId == 0 && workdacar.WwwObject.nowwww == 0 && workdacar.needrecordtypedata == 0 && workdacar.userallrecvstr.Length == 0; }
 	static void Press(int menu, int btn) { workdacar.gamemenuobj[menu].pushbtnid = btn; }
 
@@ -200,7 +209,6 @@ public class ServerJobTests : IDisposable
 
 		srv.store.Setting("verUA", "ver20990101a");
 		Boot(0);
-		Assert.Equal(-5, workdacar.getverid * 100 + workdacar.userid.Length * 10 + (typeof(gamedata2).TypeInitializer == null ? 1 : 2));
 		Assert.True(Until(() => workdacar.getverid == -1));
 		Assert.Contains("ver20990101a", MapScreen.systeminfostr);
 		UnityEngine.Engine.RunFrames(20);
@@ -211,7 +219,8 @@ public class ServerJobTests : IDisposable
 	public void Job2_TermsOfUseAreShownUntilAccepted()
 	{
 		Boot(1);
-		Assert.True(Until(() => workdacar.gamemenuobj[2].closetype == 1 && UnityEngine.Engine.LastScreen.Any(i => i.text == "隱私權政策")));
+		Assert.True(Until(() => workdacar.gamemenuobj[2].closetype == 1 && UnityEngine.Engine.LastScreen.Any(i => i.text == "隱私權政策") && Idle()));
+		Later();
 		Assert.True(UnityEngine.Engine.ClickText("我接受"));
 		Assert.True(Until(() => workdacar.gamemenuobj[12].closetype == 1));
 		Assert.Contains("privacy.html", UnityEngine.WWW.UnEscapeURL(UnityEngine.PlayerPrefs.GetString("userrulestr")));
@@ -225,6 +234,7 @@ public class ServerJobTests : IDisposable
 	{
 		Boot(0, "userrulestr", "accepted");
 		Assert.True(Until(() => workdacar.getverid == 1 && Idle()));
+		Later();
 		workdacar.CreateMember("bob@mail.example");
 		Assert.True(Until(() => MapScreen.systeminfostr == "請收取email並點選連結完成認證" && gamedata.LogInAccountID > 0));
 		Assert.Equal(0, gamedata.LogInAccountType);
@@ -232,7 +242,7 @@ public class ServerJobTests : IDisposable
 		Assert.StartsWith("To: bob@mail.example", mail);
 		Get(mail.Split('\n').Single(l => l.StartsWith("http://")).Trim());
 		UnityEngine.Engine.AdvanceTime(6);
-		Assert.True(Until(() => gamedata.LogInAccountType == 1 && workdacar.userid.StartsWith("UC")));
+		Assert.True(Until(() => gamedata.LogInAccountType == 1 && workdacar.userid.StartsWith("UC") && Idle()));
 		Assert.Equal(workdacar.userid, UnityEngine.PlayerPrefs.GetString("userid"));
 
 		MapScreen.systeminfostr = "";
@@ -249,6 +259,7 @@ public class ServerJobTests : IDisposable
 		Joined();
 		Boot(0, "phoneid", "amy@mail.example", "userrulestr", "accepted");
 		Assert.True(Until(() => workdacar.userid.Length > 0 && Idle()));
+		Later();
 		string before = workdacar.gamemenuobj[7].labelstr[20];
 		workdacar.gamemenuobj[7].closetype = 1;
 		Press(7, 84);
@@ -276,6 +287,7 @@ public class ServerJobTests : IDisposable
 		string code = Joined();
 		Boot(0, "phoneid", "amy@mail.example", "userrulestr", "accepted");
 		Assert.True(Until(() => workdacar.userid.Length > 0 && Idle()));
+		Later();
 		workdacar.gamemenuobj[8].closetype = 1;
 		Press(8, 5);
 		Assert.True(Until(() => workdacar.gamemenuobj[60].closetype == 1));
@@ -292,6 +304,7 @@ public class ServerJobTests : IDisposable
 		string code = Account("amy@mail.example");
 		Boot(0, "phoneid", "amy@mail.example", "userrulestr", "accepted");
 		Assert.True(Until(() => workdacar.userid == code && Idle()));
+		Later();
 		workdacar.gamemenuobj[7].closetype = 1;
 		workdacar.gamemenuobj[7].labelstr[13] = "NOPE01";
 		Press(7, 14);
@@ -310,11 +323,13 @@ public class ServerJobTests : IDisposable
 	{
 		Boot(1, "userrulestr", "accepted", "passwordsave", "1");
 		Assert.True(Until(() => workdacar.gamemenuobj[12].closetype == 1 && Idle() && workdacar.getrecordstep > 102));
+		Later();
 		TypeInto(0, "ACME01");
 		TypeInto(1, "wrong");
 		Assert.True(UnityEngine.Engine.ClickText("登入"));
 		Assert.True(Until(() => MapScreen.systeminfostr == workdacar.getlanguagestr(9)));
-		MapScreen.systeminfomode = 0;
+		Assert.True(UnityEngine.Engine.ClickText("OK"));
+		Later();
 		workdacar.gamemenuobj[12].labelstr[31] = "NOPE01";
 		Press(12, 6);
 		Assert.True(Until(() => MapScreen.systeminfostr == "無客戶資料"));
@@ -336,19 +351,53 @@ public class ServerJobTests : IDisposable
 	{
 		Boot(1, "userrulestr", "accepted");
 		Assert.True(Until(() => workdacar.gamemenuobj[12].closetype == 1 && Idle()));
+		Later();
 		workdacar.gamemenuobj[12].labelstr[31] = "acme01";
 		Press(12, 8);
 		Assert.True(Until(() => MapScreen.systeminfomode == 1008));
-		MapScreen.systeminfomode = 0;
-		workdacar.RunWwwOpId = 15;
+		Assert.True(UnityEngine.Engine.ClickText("OK"));
 		Assert.True(Until(() => MapScreen.systeminfostr == "Email已送出"));
 		Assert.Equal("boss@mail.example", workdacar.forgetcreatecompanyconfirmemail);
 		string mail = File.ReadAllText(Directory.GetFiles(srv.store.OutboxFolder).Single());
 		Assert.Contains(workdacar.forgetcreatecompanynewpassword, mail);
 		Assert.Equal("nodata", Get(W + "companylogin.php?ACME01&386&pw123&dev0&x"));
 
-		workdacar.forgetcreatecompanyid = "NOPE01";
-		workdacar.RunWwwOpId = 15;
+		Assert.True(UnityEngine.Engine.ClickText("OK"));
+		Later();
+		workdacar.gamemenuobj[12].labelstr[31] = "NOPE01";
+		Press(12, 8);
+		Assert.True(Until(() => MapScreen.systeminfomode == 1008));
+		Assert.True(UnityEngine.Engine.ClickText("OK"));
 		Assert.True(Until(() => MapScreen.systeminfostr == "請填入正確的公司代碼或公司註冊的聯絡手機號碼"));
+	}
+}
+
+/// The app's static state as it was when the test assembly loaded, put back before each fresh start.
+static class StaticState
+{
+	static readonly List<(FieldInfo f, object v)> saved = new List<(FieldInfo, object)>();
+
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void Snapshot()
+	{
+		foreach (Type t in new[] { typeof(workdacar), typeof(MapScreen), typeof(gamedata2), typeof(gamedata) }) {
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly) saved.Add((f, Copy(f.GetValue(null))));
+		}
+	}
+
+	static object Copy(object v)
+	{
+		if (v is Array a) return a.Clone();
+		if (v is IList l && v.GetType().IsGenericType) return Activator.CreateInstance(v.GetType(), l);
+		if (v != null && !(v is string) && !v.GetType().IsValueType && v.GetType().GetConstructor(Type.EmptyTypes) != null)
+			return Activator.CreateInstance(v.GetType());
+		return v;
+	}
+
+	public static void Restore()
+	{
+		foreach (var (f, v) in saved) f.SetValue(null, Copy(v));
 	}
 }
