@@ -6,18 +6,20 @@ using System.Collections.Generic;
 /// Report builders and helpers that fill the report menus from gamedata2's records.
 ///
 /// Record layouts read here (one row per record id):
-/// 103 punch / note and 109 sales visit: [0] company id, [1] user code, [2] staff no., [3] name,
-///     [4] date "Y-M-D", [5] time "H:M:S", [6] punch type (getbtnshowstr2 text, "到達"/"離開",
-///     or a leave type), [7] longitude, [8] latitude, [9] Wi-Fi, [10] beacon, [11] leave time
-///     (only notes/leave entries have it).
-/// 110 sales point: [0] number, [1] name, [2] "lon x lat x beacon x wifi". Writing an empty
+/// 103 punch / note: [0] company id, [1] user code, [2] staff no., [3] name, [4] date "Y-M-D",
+///     [5] time "H:M:S", [6] punch type (getbtnshowstr2 text, or a leave type), [7] longitude,
+///     [8] latitude, [9] Wi-Fi, [10] note (the leave time; only notes / leave entries have one).
+/// 109 sales visit: [0] company id, [1] user code, [2] name, [3] date, [4] time, [5] kind
+///     ("到達" arrive / "離開" leave), [6] point, [7] longitude, [8] latitude, [9] note,
+///     [10] Wi-Fi, [11] beacon.
+/// 110 sales point: [0] company id, [1] name, [2] "lon x lat x beacon x wifi". Writing an empty
 ///     field 2 deletes the point; recordid -1 adds one.
 /// 102 company (row 0): fields 0..30 are menu 1 slots 31..61 (0 id, 1 name, 2 login, 4 tax id,
 ///     6 e-mail, 7 lon, 8 lat, 9 Wi-Fi, 10 GPS lock, 11 Wi-Fi lock, 12 GPS distance "a" or
 ///     "a:b", 13 password, 15 code, 25 locked, 26 seats, 27 VIP date, 28 points, 29 verified
 ///     e-mail, 30 binding code), 31 VIP type, 32 packed point counts (as record 101 field 16),
 ///     33 sales radius flags "a:b" (menu 14 slot 40), 35 store name of point 0, then 6 fields
-///     per further punch site from 36: lon, lat, Wi-Fi, GPS lock, Wi-Fi lock, store name.
+///     per further punch site from 36: store name, lon, lat, Wi-Fi, GPS lock, Wi-Fi lock.
 /// </summary>
 public partial class workdacar : MonoBehaviour {
 
@@ -44,8 +46,9 @@ public partial class workdacar : MonoBehaviour {
 
 	/// <summary>
 	/// Rows of record table recordtype, in stored order, that match every filter given: user code
-	/// (case-insensitive, empty = any), punch type contained in field 6 (empty = any), day as
-	/// yyyymmdd (0 = any) and month as yyyymm (0 = any).
+	/// (case-insensitive, empty = any), punch type or kind contained in its field (empty = any),
+	/// day as yyyymmdd (0 = any) and month as yyyymm (0 = any). The date is field 4 (field 3 in
+	/// record 109), the type two fields later.
 	/// </summary>
 	private static List<recorddataclass> getreportrows(int recordtype, string userid, string typestr, int daynum, int monthnum) {
 		List<recorddataclass> rows = new List<recorddataclass>();
@@ -56,13 +59,14 @@ public partial class workdacar : MonoBehaviour {
 		if (recvrecordclass == null || recvrecordclass.recorddata == null) {
 			return rows;
 		}
+		int datefield = recordtype == 109 ? 3 : 4;
 		for (int j = 0; j < recvrecordclass.recorddata.Count; j++) {
 			recorddataclass recvrecorddataclass = recvrecordclass.recorddata[j];
-			int rowday = getdaynum(getfieldstr(recvrecorddataclass, 4));
+			int rowday = getdaynum(getfieldstr(recvrecorddataclass, datefield));
 			if (userid.Length > 0 && string.Compare(getfieldstr(recvrecorddataclass, 1).ToUpper(), userid.ToUpper()) != 0) {
 				continue;
 			}
-			if (typestr.Length > 0 && getfieldstr(recvrecorddataclass, 6).IndexOf(typestr) < 0) {
+			if (typestr.Length > 0 && getfieldstr(recvrecorddataclass, datefield + 2).IndexOf(typestr) < 0) {
 				continue;
 			}
 			if ((daynum > 0 && rowday != daynum) || (monthnum > 0 && rowday / 100 != monthnum)) {
@@ -90,16 +94,13 @@ public partial class workdacar : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Where a punch was made: the GPS position, else the Wi-Fi, else the beacon.
+	/// Where a punch was made: the GPS position, else the Wi-Fi.
 	/// </summary>
 	private static string getplacestr(recorddataclass recvrecorddataclass) {
 		if (getfieldstr(recvrecorddataclass, 8).Length > 0 && getfieldstr(recvrecorddataclass, 8) != "0") {
 			return getfieldstr(recvrecorddataclass, 8) + "," + getfieldstr(recvrecorddataclass, 7);
 		}
-		if (getfieldstr(recvrecorddataclass, 9).Length > 0) {
-			return getfieldstr(recvrecorddataclass, 9);
-		}
-		return getfieldstr(recvrecorddataclass, 10);
+		return getfieldstr(recvrecorddataclass, 9);
 	}
 
 	/// <summary>
@@ -136,23 +137,35 @@ public partial class workdacar : MonoBehaviour {
 		gamemenuobj[i].menutype = 0;
 		gamemenuobj[i].labelstr[9] = string.Empty + TodayReportDateTime.Year + "-" + TodayReportDateTime.Month + "-" + TodayReportDateTime.Day;
 		gamemenuobj[i].labelstr[16] = string.Empty + (todayreportframepos + 1);
-		int[] fieldx = { 10, 110, 210, 320, 420, 550 };
-		int[] fieldw = { 100, 100, 110, 100, 130, 80 };
 		for (int j = 0; j < 10; j++) {
 			int datapos = todayreportframepos * 10 + j;
 			recorddataclass recvrecorddataclass = datapos < rows.Count ? rows[datapos] : null;
 			string[] strs = { getfieldstr(recvrecorddataclass, 1), getfieldstr(recvrecorddataclass, 2), getfieldstr(recvrecorddataclass, 3),
-				getfieldstr(recvrecorddataclass, 5), recvrecorddataclass == null ? string.Empty : getplacestr(recvrecorddataclass), getfieldstr(recvrecorddataclass, 11) };
+				getfieldstr(recvrecorddataclass, 5), recvrecorddataclass == null ? string.Empty : getplacestr(recvrecorddataclass), getfieldstr(recvrecorddataclass, 10) };
 			for (int k = 0; k < 6; k++) {
-				setreportlabel(i, 20 + j * 10 + k, new Rect(fieldx[k], 250 + j * 50, fieldw[k], 48), strs[k]);
+				setreportlabel(i, 20 + j * 10 + k, new Rect(10 + 105 * k, 305 + j * 58, 100, 54), strs[k]);
 			}
 		}
 	}
 
 	/// <summary>
-	/// Menu 5: every record of one employee (get103userid, or the user's own code) in the month
-	/// monthreporttype months before this one, ten rows a page from slot 20: date, time, type,
-	/// place or leave time. Slot 17 names the month and the employee.
+	/// The month of the monthly report: the year and month picked in menu 16 for the boss, this
+	/// month otherwise.
+	/// </summary>
+	private static System.DateTime getreportmonth() {
+		int y = 0;
+		int m = 0;
+		if (bossmode > 0 && int.TryParse(gamemenuobj[16].labelstr[7], out y) && int.TryParse(gamemenuobj[16].labelstr[8], out m) && y > 2014 && m >= 1 && m <= 12) {
+			return new System.DateTime(y, m, 1);
+		}
+		return System.DateTime.Now;
+	}
+
+	/// <summary>
+	/// Menu 5: the records of one employee (get103userid, or the user's own code) in the report
+	/// month, by monthreporttype 0 punches (出勤), 1 leave entries (請假), 2 all (全部), ten rows a
+	/// page from slot 20: date, time, type, place or leave time. Slot 17 names the month and the
+	/// employee.
 	/// </summary>
 	public static void setusermonthreport() {
 		int i = 5;
@@ -160,9 +173,14 @@ public partial class workdacar : MonoBehaviour {
 		if (userid.Length == 0) {
 			userid = gamemenuobj[7].labelstr[11];
 		}
-		System.DateTime month = System.DateTime.Now.AddMonths(-monthreporttype);
+		System.DateTime month = getreportmonth();
 		List<recorddataclass> rows = getreportrows(103, userid, string.Empty, 0, month.Year * 100 + month.Month);
-		Debug.Log("更新月報表 user:" + userid + ",month:" + month.Year + "-" + month.Month + ",rows:" + rows.Count);
+		for (int j = rows.Count - 1; j >= 0; j--) {
+			if ((monthreporttype == 0 && getfieldstr(rows[j], 10).Length > 0) || (monthreporttype == 1 && getfieldstr(rows[j], 10).Length == 0)) {
+				rows.RemoveAt(j);
+			}
+		}
+		Debug.Log("更新月報表 user:" + userid + ",month:" + month.Year + "-" + month.Month + ",type:" + monthreporttype + ",rows:" + rows.Count);
 
 		monthreportframes = getframes(rows.Count, 10);
 		if (monthreportframepos >= monthreportframes) {
@@ -170,6 +188,7 @@ public partial class workdacar : MonoBehaviour {
 		}
 		gamemenuobj[i].labarbegindatapos = 20;
 		gamemenuobj[i].menutype = 0;
+		gamemenuobj[i].labelrect[17] = new Rect(20, 180, 600, 50);
 		gamemenuobj[i].labelstr[17] = string.Empty + month.Year + "-" + month.Month + " " + userid + (get103userid.Length > 0 ? " " + get103companyusername : string.Empty);
 		gamemenuobj[i].labelstr[19] = string.Empty + (monthreportframepos + 1);
 		int[] fieldx = { 20, 150, 260, 390 };
@@ -177,7 +196,7 @@ public partial class workdacar : MonoBehaviour {
 		for (int j = 0; j < 10; j++) {
 			int datapos = monthreportframepos * 10 + j;
 			recorddataclass recvrecorddataclass = datapos < rows.Count ? rows[datapos] : null;
-			string placestr = getfieldstr(recvrecorddataclass, 11);
+			string placestr = getfieldstr(recvrecorddataclass, 10);
 			if (placestr.Length == 0 && recvrecorddataclass != null) {
 				placestr = getplacestr(recvrecorddataclass);
 			}
@@ -189,7 +208,7 @@ public partial class workdacar : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Collects the leave / note entries (records 103 with a leave time) of get103userid into
+	/// Collects the leave / note entries (records 103 with a note) of get103userid into
 	/// vacationlisttime and vacationlistrecordid (at most 60) and shows them on menu 35.
 	/// </summary>
 	public static void setusermonthvacationreport() {
@@ -201,8 +220,8 @@ public partial class workdacar : MonoBehaviour {
 			vacationlistrecordid[j] = string.Empty;
 		}
 		for (int j = 0; j < rows.Count && datapos < vacationlisttime.Length; j++) {
-			if (getfieldstr(rows[j], 11).Length > 0) {
-				vacationlisttime[datapos] = getfieldstr(rows[j], 4) + " " + getfieldstr(rows[j], 6) + " " + getfieldstr(rows[j], 11);
+			if (getfieldstr(rows[j], 10).Length > 0) {
+				vacationlisttime[datapos] = getfieldstr(rows[j], 4) + " " + getfieldstr(rows[j], 6) + " " + getfieldstr(rows[j], 10);
 				vacationlistrecordid[datapos] = string.Empty + rows[j].recordid;
 				datapos++;
 			}
@@ -252,17 +271,17 @@ public partial class workdacar : MonoBehaviour {
 		allsalesdacardata.Clear();
 		salesdacardata nowdata = null;
 		for (int j = 0; j < rows.Count; j++) {
-			string typestr = getfieldstr(rows[j], 6);
+			string typestr = getfieldstr(rows[j], 5);
 			int pos = (typestr.IndexOf("到達") >= 0 || typestr.ToLower().IndexOf("arrive") >= 0) ? 0 : 1;
 			if (pos == 0 || nowdata == null || nowdata.datatime[1].Length > 0) {
 				nowdata = new salesdacardata();
 				allsalesdacardata.Add(nowdata);
 			}
-			nowdata.datatime[pos] = getfieldstr(rows[j], 5);
+			nowdata.datatime[pos] = getfieldstr(rows[j], 4);
 			nowdata.datalon[pos] = getfieldstr(rows[j], 7);
 			nowdata.datalat[pos] = getfieldstr(rows[j], 8);
-			nowdata.datawifi[pos] = getfieldstr(rows[j], 9);
-			nowdata.databeacon[pos] = getfieldstr(rows[j], 10);
+			nowdata.datawifi[pos] = getfieldstr(rows[j], 10);
+			nowdata.databeacon[pos] = getfieldstr(rows[j], 11);
 		}
 		int frames = getframes(allsalesdacardata.Count, 10);
 		if (framepos >= frames) {
@@ -319,14 +338,14 @@ public partial class workdacar : MonoBehaviour {
 		for (int j = 0; j < 5; j++) {
 			int datapos = salesareaframepos * 5 + j;
 			int b = (20 + j) * 5;
-			float y = 300 + j * 100;
 			string[] lonlat = (datapos < rows.Count ? getfieldstr(rows[datapos], 2) : string.Empty).Split('x');
 			string posstr = lonlat.Length >= 2 ? lonlat[1] + "," + lonlat[0] : string.Empty;
-			setreportlabel(i, b + 1, new Rect(20, y, 380, 44), posstr);
-			setreportbtn(i, b + 1, new Rect(420, y, 100, 44), posstr.Length > 0 ? "地圖" : string.Empty);
-			setreportlabel(i, b + 2, new Rect(20, y + 48, 380, 44), datapos < rows.Count ? getfieldstr(rows[datapos], 1) : string.Empty);
+			gamemenuobj[i].labelstr[b + 1] = posstr;
+			gamemenuobj[i].btnstr[b + 1] = posstr.Length > 0 ? "地圖" : string.Empty;
+			gamemenuobj[i].labelstr[b + 2] = datapos < rows.Count ? getfieldstr(rows[datapos], 1) : string.Empty;
 			gamemenuobj[i].labelmode[b + 2] = posstr.Length > 0 ? 20 : 0;
-			setreportbtn(i, b + 2, new Rect(420, y + 48, 100, 44), posstr.Length > 0 ? "刪除" : string.Empty);
+			gamemenuobj[i].labelcolor[b + 2] = gamedata.GetColor(0, 0, 0, 255);
+			gamemenuobj[i].btnstr[b + 2] = posstr.Length > 0 ? "刪除" : string.Empty;
 		}
 	}
 
@@ -397,7 +416,7 @@ public partial class workdacar : MonoBehaviour {
 			}
 		}
 		string head = bossaccountid + "&" + "110" + "&" + "-1" + "&";
-		addsales110str(head + "0" + "&" + (rows.Count + 1) + "&" + head + "1" + "&" + get103companyusername + "&" + head + "2" + "&" + lonlat);
+		addsales110str(head + "0" + "&" + bosscompanyid + "&" + head + "1" + "&" + get103companyusername + "&" + head + "2" + "&" + lonlat);
 		return 1;
 	}
 
@@ -450,8 +469,9 @@ public partial class workdacar : MonoBehaviour {
 			if (datapos < rows.Count) {
 				str = (getfieldstr(rows[datapos], 0) + " " + getfieldstr(rows[datapos], 1) + " " + getfieldstr(rows[datapos], 2)).Trim();
 			}
-			setreportlabel(i, 5 + j, new Rect(70, 250 + j * 110, 500, 100), str);
-			setreportbtn(i, 5 + j, new Rect(70, 250 + j * 110, 500, 100), datapos < rows.Count ? " " : string.Empty);
+			gamemenuobj[i].labelstr[5 + j] = str;
+			gamemenuobj[i].labelrect[5 + j] = gamemenuobj[i].btnrect[5 + j];
+			gamemenuobj[i].btnstr[5 + j] = datapos < rows.Count ? " " : string.Empty;
 		}
 	}
 
@@ -472,7 +492,7 @@ public partial class workdacar : MonoBehaviour {
 		if (userid.Length == 0) {
 			userid = gamemenuobj[7].labelstr[11];
 		}
-		System.DateTime month = System.DateTime.Now.AddMonths(-monthreporttype);
+		System.DateTime month = getreportmonth();
 		string idstr = string.Empty + companyidstr.ToUpper() + "_" + userid.ToUpper() + "_" + month.Year + string.Format("{0:00}", month.Month) + ".csv";
 		string url = gamedata.workurl + "/workdacar/saverecordfile3.php?" + companyidstr.ToUpper() + "&" + idstr + "&" + userid.ToUpper();
 		string[] urlstr = url.Split("?"[0]);
@@ -545,28 +565,28 @@ public partial class workdacar : MonoBehaviour {
 			gamemenuobj[14].labelstr[40] = getfieldstr(recvrecorddataclass, 33);
 		}
 
-		// Punch sites: site 0 from fields 7..11 and 35, site k from fields 36+6(k-1).
+		// Punch sites: site 0 from fields 35 and 7..11, site k from fields 36+6(k-1).
 		createallcompanydacarpoint();
 		for (j = 0; j < allcompnydacarpoint.Count; j++) {
 			int f = 36 + (j - 1) * 6;
 			int[] fieldpos = { f, f + 1, f + 2, f + 3, f + 4, f + 5 };
 			if (j == 0) {
-				fieldpos = new int[] { 7, 8, 9, 10, 11, 35 };
+				fieldpos = new int[] { 35, 7, 8, 9, 10, 11 };
 			}
-			if (fieldpos[0] >= recvrecorddataclass.fielddata.Count) {
+			if (fieldpos[1] >= recvrecorddataclass.fielddata.Count) {
 				continue;
 			}
 			compnydacarpoint point = allcompnydacarpoint[j];
-			float.TryParse(getfieldstr(recvrecorddataclass, fieldpos[0]), out point.gpslon);
-			float.TryParse(getfieldstr(recvrecorddataclass, fieldpos[1]), out point.gpslat);
-			point.wifi = fixwifistr(getfieldstr(recvrecorddataclass, fieldpos[2]));
+			point.storename = getfieldstr(recvrecorddataclass, fieldpos[0]);
+			float.TryParse(getfieldstr(recvrecorddataclass, fieldpos[1]), out point.gpslon);
+			float.TryParse(getfieldstr(recvrecorddataclass, fieldpos[2]), out point.gpslat);
+			point.wifi = fixwifistr(getfieldstr(recvrecorddataclass, fieldpos[3]));
 			if (point.wifi.Length == 0) {
-				point.wifi = getfieldstr(recvrecorddataclass, fieldpos[2]);
+				point.wifi = getfieldstr(recvrecorddataclass, fieldpos[3]);
 			}
-			int.TryParse(getfieldstr(recvrecorddataclass, fieldpos[3]), out point.gpslock);
-			int.TryParse(getfieldstr(recvrecorddataclass, fieldpos[4]), out point.wifilock);
+			int.TryParse(getfieldstr(recvrecorddataclass, fieldpos[4]), out point.gpslock);
+			int.TryParse(getfieldstr(recvrecorddataclass, fieldpos[5]), out point.wifilock);
 			point.gpslen = maxgpslen;
-			point.storename = getfieldstr(recvrecorddataclass, fieldpos[5]);
 		}
 		if (allcompnydacarpoint.Count > 0) {
 			GPSLockCanDaCar0 = allcompnydacarpoint[0].gpslock > 0 ? 1 : 0;
@@ -589,14 +609,17 @@ public partial class workdacar : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Date and time of the last punch in record 103 (the punch just stored), or "".
+	/// Date and time of the last punch stored (the one just made), or "": record 109 for a sales
+	/// visit (arrive / leave), record 103 otherwise.
 	/// </summary>
 	public static string GetLastDaCarTime() {
-		List<recorddataclass> rows = getreportrows(103, string.Empty, string.Empty, 0, 0);
+		int recordtype = (dacarshowmsg.IndexOf("到達") >= 0 || dacarshowmsg.IndexOf("離開") >= 0) ? 109 : 103;
+		int datefield = recordtype == 109 ? 3 : 4;
+		List<recorddataclass> rows = getreportrows(recordtype, string.Empty, string.Empty, 0, 0);
 		if (rows.Count == 0) {
 			return string.Empty;
 		}
-		return (getfieldstr(rows[rows.Count - 1], 4) + " " + getfieldstr(rows[rows.Count - 1], 5)).Trim();
+		return (getfieldstr(rows[rows.Count - 1], datefield) + " " + getfieldstr(rows[rows.Count - 1], datefield + 1)).Trim();
 	}
 
 	/// <summary>

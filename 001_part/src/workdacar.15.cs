@@ -39,13 +39,13 @@ public partial class workdacar : MonoBehaviour
         cm.btnrect[id - 1] = new Rect(x, y, w, h);
         cm.btnstr[id - 1] = cap;
     }
-    // picture button pushbtnid id; its caption is label slot id - 1 on the button
+    // picture button pushbtnid id; the button shows label slot id - 1 as its caption, so the
+    // label itself is parked off screen
     static void pic(int id, float x, float y, float w, float h, int p)
     {
         cm.btnrect[id - 1] = new Rect(x, y, w, h);
         cm.btnpic[(id - 1) * 3] = gamedata.gamedatapic[p];
-        cm.labelrect[id - 1] = cm.btnrect[id - 1];
-        cm.labelcenter[id - 1] = 1;
+        cm.labelrect[id - 1] = new Rect(10000, y, w, h);
     }
     static void home(int id) { btn(id, 10, 30, 56, 55, "首頁"); }
     static void back(int id) { btn(id, 574, 30, 56, 55, "返回"); }
@@ -77,14 +77,14 @@ public partial class workdacar : MonoBehaviour
         lab(c, 20, y, 200, 50, t);
         fld(v, 230, y, 390, 50, mode);
     }
-    // six punch buttons ids 2-7 (pictures 35-40) in two columns from y
-    static void punch(float y, int names)
+    // six punch buttons ids 2-7 (pictures 35-40, captions 1-6; SetmenuLanguage renames 3 and 36)
+    static void punch(float y)
     {
         int k;
         for (k = 0; k < 6; k++)
         {
             pic(2 + k, 20 + 310 * (k % 2), y + 130 * (k / 2), 290, 100, 35 + k);
-            if (names > 0) cm.btnstr[1 + k] = punchname[k];
+            cm.labelstr[1 + k] = punchname[k];
         }
     }
     static string[] punchname = { "上班A", "下班A", "上班B", "下班B", "上班C", "下班C" };
@@ -99,6 +99,7 @@ public partial class workdacar : MonoBehaviour
 
         newmenu(1, "公司設定");                  // company settings form (boss)
         home(1); back(2);
+        for (k = 31; k < 62; k++) cm.labelrect[k] = new Rect(10000, 0, 100, 50);   // record 102 fields not shown
         row(11, 31, 110, "", 0);                // company id (read-only)
         row(12, 32, 165, "", 32);               // company name
         row(13, 33, 220, "登入帳號", 32);        // login e-mail / phone id
@@ -115,7 +116,6 @@ public partial class workdacar : MonoBehaviour
         btn(41, 330, 775, 290, 55, "取得目前WiFi");
         lab(75, 20, 840, 200, 50, "");           // L25 time zone caption
         pic(77, 230, 840, 390, 50, 0);          // caption 76 = current time zone -> picker 26
-        cm.labelcenter[76] = 0;
         lab(77, 20, 890, 600, 30, "");
         lab(79, 20, 920, 600, 30, "");
         flags(82, 960);
@@ -127,7 +127,7 @@ public partial class workdacar : MonoBehaviour
         cm.labarbegindatapos = 10;
 
         newmenu(3, "");                         // employee main / punch screen
-        punch(120, 1);
+        punch(120);
         for (k = 0; k < 6; k++) lab(20 + k, 20 + 310 * (k % 2), 222 + 130 * (k / 2), 290, 26, "");
         lab(10, 20, 510, 600, 40, "");          // location text (DrawInfo)
         pic(10, 20, 570, 290, 80, 0);           // sales punch, caption 9
@@ -149,6 +149,7 @@ public partial class workdacar : MonoBehaviour
         btn(2, 20, 110, 190, 60, "出勤");
         btn(3, 225, 110, 190, 60, "請假");
         btn(4, 430, 110, 190, 60, "全部");
+        lab(17, 20, 190, 600, 50, "");           // month and employee (rows from slot 20 by setusermonthreport)
         btn(5, 170, 830, 300, 60, "儲存報表");
         pager(8, 9, 19, 900);
 
@@ -167,7 +168,7 @@ public partial class workdacar : MonoBehaviour
         lab(40, 110, 256, 460, 36, ""); fld(41, 70, 292, 500, 44, 0);  // e-mail
         lab(42, 1440, 470, 460, 36, ""); fld(43, 1430, 505, 500, 40, 0); // web password
         lab(27, 20, 670, 600, 40, "");
-        btn(14, 220, 730, 200, 80, " ");        // join (picture 238 set by renewplayermenu)
+        btn(14, 220, 730, 200, 80, "");         // join: " " and picture 238 set by renewplayermenu
         btn(87, 218, 624, 200, 200, "");        // second action, caption 86 (set by renewplayermenu)
         lab(86, 70, 830, 500, 80, "");
         flags(82, 611);
@@ -180,7 +181,7 @@ public partial class workdacar : MonoBehaviour
         pic(9, 20, 280, 290, 140, 212);         // caption 8
         pic(12, 330, 280, 290, 140, 213);       // caption 11
         pic(5, 20, 440, 290, 140, 224);         // caption 4
-        btn(8, 330, 440, 290, 140, "其他功能");
+        btn(8, 330, 440, 290, 140, "意見回饋");
         btn(11, 20, 600, 600, 70, "公司登入");
         pager(18, 19, 19, 900);
 
@@ -190,7 +191,7 @@ public partial class workdacar : MonoBehaviour
         row(12, 13, 165, "", 0);
         row(14, 15, 220, "", 0);
         lab(16, 20, 275, 600, 44, "");          // location text (DrawInfo)
-        punch(330, 1);
+        punch(330);
         btn(13, 20, 730, 290, 70, "選擇員工");
         btn(17, 330, 730, 290, 70, "更換員工");
         cm.labarbegindatapos = 20;
@@ -204,7 +205,7 @@ public partial class workdacar : MonoBehaviour
         pic(17, 20, 420, 290, 130, 195);        // caption 16
         btn(8, 330, 420, 290, 60, "當日報表");
         btn(10, 330, 490, 290, 60, "當月報表");
-        btn(13, 20, 580, 190, 60, "其他功能");
+        btn(13, 20, 580, 190, 60, "意見回饋");
         btn(14, 225, 580, 190, 60, "商店");
         btn(15, 430, 580, 190, 60, "購物車");
         btn(2, 20, 660, 600, 60, "登出");
@@ -227,20 +228,22 @@ public partial class workdacar : MonoBehaviour
         pic(6, 20, 450, 600, 80, 58);           // login, caption 5
         pic(8, 20, 550, 290, 60, 0);            // forgot password, caption 7
         btn(9, 330, 550, 290, 60, "新增公司");
-        pic(7, 20, 630, 600, 60, 69);           // btnpic[18]
+        cm.btnrect[6] = new Rect(20, 630, 600, 60);   // id 7 (btnpic[18]) only stands for 6: no picture
         lab(2, 20, 960, 600, 40, "");           // server time difference
 
         newmenu(13, "當日報表");                 // today's attendance report
         home(1); btn(8, 474, 30, 156, 55, "匯出");
+        int[] colx = { 10, 110, 210, 320, 420, 550 };   // columns of settodayreport
+        int[] colw = { 100, 100, 110, 100, 130, 80 };
         for (k = 0; k < 6; k++)
         {
-            btn(2 + k, 10 + 105 * k, 110, 100, 60, punchname[k]);
-            lab(3 + k, 10 + 105 * k, 172, 100, 26, "");
-            lab(10 + k, 10 + 105 * k, 260, 100, 40, "");
+            btn(2 + k, 10 + 105 * k, 100, 100, 50, punchname[k]);
+            lab(3 + k, 10 + 105 * k, 150, 100, 24, "");
+            lab(10 + k, colx[k], 215, colw[k], 34, "");
         }
-        btn(11, 10, 205, 120, 44, "前一天");
-        lab(9, 140, 205, 360, 44, "");
-        btn(12, 510, 205, 120, 44, "後一天");
+        btn(11, 10, 174, 120, 40, "前一天");
+        lab(9, 140, 174, 360, 40, "");
+        btn(12, 510, 174, 120, 40, "後一天");
         btn(13, 20, 900, 140, 60, "上一頁");
         lab(16, 170, 900, 300, 60, "1");
         btn(14, 480, 900, 140, 60, "下一頁");
@@ -322,29 +325,30 @@ public partial class workdacar : MonoBehaviour
         }
 
         newmenu(24, "");                        // not-logged-in start screen
+        lab(6, 20, 250, 600, 40, "");           // L1 company login
         btn(1, 120, 300, 400, 90, "登入公司");
-        pic(2, 120, 420, 400, 90, 0);           // caption 1
-        lab(6, 20, 530, 600, 40, "");
-        lab(7, 20, 580, 600, 40, "");
+        pic(2, 120, 420, 400, 90, 0);           // create company, caption 1
+        lab(7, 20, 640, 600, 40, "");           // L2 language
         flags(2, 700);
 
         newmenu(25, "");                        // account e-mail verification
-        lab(8, 20, 150, 600, 40, "");
-        fld(9, 20, 200, 600, 60, 40);           // e-mail
-        btn(1, 120, 290, 400, 80, "認證");
-        lab(10, 20, 390, 600, 40, "");
+        lab(7, 20, 140, 600, 40, "");
+        fld(9, 20, 190, 600, 60, 40);           // e-mail
         cm.btnrect[9] = cm.labelrect[9];         // id 10: hotspot once the field is read-only
+        lab(10, 20, 255, 600, 40, "");
+        btn(1, 120, 300, 400, 80, "認證");
+        lab(5, 20, 390, 600, 40, "");
         pic(2, 120, 440, 400, 80, 66);          // resend confirmation, caption 1
-        lab(5, 20, 540, 600, 40, "");
-        lab(7, 20, 590, 600, 40, "");
-        pic(7, 120, 640, 400, 80, 0);           // user-code verification 41, caption 6
-        flags(2, 800);
+        pic(7, 120, 540, 400, 80, 0);           // user-code verification 41, caption 6
+        lab(8, 20, 740, 600, 40, "");           // L168 language
+        flags(2, 790);
 
         newmenu(26, "時區");                     // time-zone picker (list by settimezonemenu)
         home(1); back(2);
-        fld(3, 20, 120, 440, 60, 40);           // search text
-        btn(4, 470, 120, 150, 60, "搜尋");
-        pic(3, 120, 830, 400, 80, 0);           // confirm, caption 2
+        lab(2, 20, 100, 600, 30, "");           // L28 search caption
+        fld(3, 20, 130, 440, 60, 40);           // search text
+        btn(4, 470, 130, 150, 60, "搜尋");
+        btn(3, 120, 830, 400, 80, "確定");
 
         newmenu(27, "公司據點");                 // company punch sites
         home(1); back(2);
@@ -436,16 +440,16 @@ public partial class workdacar : MonoBehaviour
         lab(18, 170, 170, 300, 50, "");
         btn(19, 480, 170, 140, 50, "後一天");
         fld(20, 20, 240, 180, 50, 2); fld(21, 230, 240, 180, 50, 2); fld(22, 440, 240, 180, 50, 2);
-        punch(320, 0);
+        punch(320);
 
         newmenu(37, "業務打卡點設定");           // sales checkpoints, 5 a page
         home(1); back(2);
         for (k = 0; k < 5; k++)
         {
-            lab(101 + 5 * k, 20, 180 + 120 * k, 440, 44, "");
-            lab(102 + 5 * k, 20, 228 + 120 * k, 440, 44, "");
-            btn(102 + 5 * k, 470, 180 + 120 * k, 150, 44, "地圖");
-            btn(103 + 5 * k, 470, 228 + 120 * k, 150, 44, "刪除");
+            lab(101 + 5 * k, 20, 300 + 100 * k, 380, 44, "");
+            lab(102 + 5 * k, 20, 348 + 100 * k, 380, 44, "");
+            btn(102 + 5 * k, 420, 300 + 100 * k, 100, 44, "");     // map / delete, captions by setsalesdacarpoint
+            btn(103 + 5 * k, 420, 348 + 100 * k, 100, 44, "");
         }
         pic(3, 120, 110, 400, 60, 0);           // confirm changes, caption 2
         pager(13, 14, 16, 900);
@@ -479,13 +483,13 @@ public partial class workdacar : MonoBehaviour
 
         newmenu(41, "");                        // user-code verification / new user
         btn(12, 574, 30, 56, 55, "返回");
-        lab(8, 20, 150, 600, 40, "");
-        fld(9, 20, 200, 600, 60, 20);           // user code
+        lab(4, 20, 140, 600, 40, "");
+        fld(9, 20, 190, 600, 60, 20);           // user code
         btn(1, 120, 290, 400, 80, "認證");
         btn(2, 120, 390, 400, 80, "補寄認證信");
         btn(7, 120, 490, 400, 80, "Email認證");
-        lab(4, 20, 600, 600, 40, "");
-        flags(2, 800);
+        lab(8, 20, 740, 600, 40, "");           // L168 language
+        flags(2, 790);
 
         newmenu(42, "業務打卡");                 // sales visit punch
         btn(12, 10, 30, 56, 55, "返回");
@@ -511,14 +515,16 @@ public partial class workdacar : MonoBehaviour
         lab(41, 20, 160, 250, 44, ""); lab(42, 280, 160, 340, 44, "");
         lab(37, 20, 220, 600, 40, ""); lab(38, 20, 260, 600, 40, "");
         lab(43, 20, 310, 600, 40, ""); lab(44, 20, 350, 600, 40, "");
-        lab(29, 20, 410, 600, 40, ""); lab(32, 20, 450, 600, 40, "");
-        pic(29, 20, 495, 290, 50, 0);           // map of slot 32, caption 28
-        lab(31, 20, 560, 600, 40, ""); lab(34, 20, 600, 600, 40, "");
-        pic(31, 20, 645, 290, 50, 0);           // map of slot 34, caption 30
+        lab(32, 20, 410, 600, 40, "");          // company "lat,lon"
+        pic(29, 20, 455, 290, 50, 0);           // its map, caption 28
+        lab(29, 320, 455, 300, 50, "");
+        lab(34, 20, 530, 600, 40, "");          // current "lat,lon"
+        pic(31, 20, 575, 290, 50, 0);           // its map, caption 30
+        lab(31, 320, 575, 300, 50, "");
 
         newmenu(45, "儲值");                     // top-up items, 5 a page
         home(1); back(2);
-        for (k = 0; k < 5; k++) btn(6 + k, 120, 150 + 120 * k, 400, 90, "儲值項目" + (k + 1));
+        for (k = 0; k < 5; k++) btn(6 + k, 70, 250 + 110 * k, 500, 100, "");   // items, shown by setvipmenu
         pager(18, 19, 19, 900);
 
         newmenu(46, "新增公司");                 // wizard 1: name, password, time zone
@@ -550,8 +556,8 @@ public partial class workdacar : MonoBehaviour
         pic(10, 20, 450, 290, 80, 0); pic(11, 330, 450, 290, 80, 0);
 
         newmenu(50, "新增公司");                 // wizard 5: summary
-        lab(1, 20, 150, 600, 40, ""); lab(2, 20, 200, 600, 40, "");
-        lab(3, 20, 260, 600, 40, ""); lab(4, 20, 300, 600, 40, "");
+        lab(1, 20, 130, 600, 90, ""); lab(2, 20, 230, 600, 40, "");
+        lab(3, 20, 290, 600, 40, ""); lab(4, 20, 330, 600, 40, "");
         pic(10, 120, 450, 400, 80, 0);          // finish, caption 9
         btn(11, 120, 560, 400, 80, "Google Play");
 
