@@ -1323,7 +1323,7 @@ public partial class workdacar : MonoBehaviour {
 							}
 							if (gamemenuobj[12].labelstr[32].IndexOf("001")>=0) {
 								Debug.Log("001-1");
-								if (gamemenuobj[12].labelstr[33].Length>=0) {
+								if (gamemenuobj[12].labelstr[33].Length>0) {
 									Debug.Log("001-2 102");
 									gamemenuobj[12].labelstr[33]=string.Empty;
 									needrecordtypedata=102;

@@ -347,6 +347,29 @@ public class ServerJobTests : IDisposable
 	}
 
 	[Fact]
+	public void Job17_EachLoginKindOpensItsScreen()
+	{
+		srv.store.Setting("rootpassword", "r00t");
+		Boot(1, "userrulestr", "accepted");
+		Assert.True(Until(() => workdacar.gamemenuobj[12].closetype == 1 && Idle() && workdacar.getrecordstep > 102));
+		Later();
+		string[] kinds = { "001", "002", "000" };
+		int[] menus = { 17, 15, 19 };
+		for (int k = 0; k < kinds.Length; k++) {
+			workdacar.gamemenuobj[12].closetype = 1;
+			workdacar.gamemenuobj[12].labelstr[31] = "ACME01";
+			workdacar.gamemenuobj[12].labelstr[32] = kinds[k];
+			workdacar.gamemenuobj[12].labelstr[33] = kinds[k] == "000" ? "r00t" : "pw123";
+			Press(12, 6);
+			Assert.True(Until(() => workdacar.gamemenuobj[menus[k]].closetype == 1 && Idle()), kinds[k]);
+			Assert.True(UnityEngine.Engine.ClickText("OK"));
+			Later();
+		}
+		Assert.Equal(1, workdacar.isroot);
+		Assert.Contains("ACME01", workdacar.allcompanyinfostr);
+	}
+
+	[Fact]
 	public void Job18_ForgottenPasswordIsReplacedByMail()
 	{
 		Boot(1, "userrulestr", "accepted");
