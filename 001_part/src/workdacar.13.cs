@@ -13,6 +13,7 @@ public partial class workdacar : MonoBehaviour {
 	static int senduseridstep = 0;
 	static int senduserallstep = 0;
 	static int accountloginstep = 0;
+	static int accountmenustep = 0;
 	static float accountlogintime = 0;
 	static WebRequestHandle accwwwobj = new WebRequestHandle();
 
@@ -126,6 +127,24 @@ public partial class workdacar : MonoBehaviour {
 				sendopwww(2, workurl);
 				return;
 			}
+		}
+		// The user build without a verified account starts on the account screen 25 (once the rules are accepted),
+		// as menu 24 does for the company login; it gives way to the main screen 3 once the account is verified.
+		if (bossmode == 0 && accountmenustep == 0 && PlayerPrefs.GetString("userrulestr").Length > 0 && gamedata.LogInAccountType <= 0 &&
+			(MapScreen.phoneid.Length == 0 || (accountloginstep > 0 && accwwwobj.nowwww == 0))) {
+			accountmenustep = 1;
+			gamemenuobj[25].labelmode[9] = 40;
+			if (gamedata.LogInAccountID != 0 && MapScreen.phoneid.IndexOf("@") >= 0) {
+				gamemenuobj[25].labelstr[9] = string.Empty + MapScreen.phoneid;
+				gamemenuobj[25].labelmode[9] = 0;
+			}
+			gamemenuobj[25].closetype = 1;
+		}
+		if (bossmode == 0 && accountmenustep == 1 && gamedata.LogInAccountType > 0) {
+			accountmenustep = 2;
+			gamemenuobj[25].closetype = 2;
+			gamemenuobj[41].closetype = 2;
+			gamemenuobj[3].closetype = 1;
 		}
 		if (needrecordtypedata > 0) {
 			sendopwww(7, workurl);

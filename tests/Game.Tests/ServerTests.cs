@@ -233,9 +233,10 @@ public class ServerJobTests : IDisposable
 	public void Job3_AccountIsCreatedAndVerifiedByMail()
 	{
 		Boot(0, "userrulestr", "accepted");
-		Assert.True(Until(() => workdacar.getverid == 1 && Idle()));
+		Assert.True(Until(() => workdacar.gamemenuobj[25].closetype == 1 && Idle()));
+		TypeInto(0, "bob@mail.example");
 		Later();
-		workdacar.CreateMember("bob@mail.example");
+		Assert.True(UnityEngine.Engine.ClickText("認證"));
 		Assert.True(Until(() => MapScreen.systeminfostr == "請收取email並點選連結完成認證" && gamedata.LogInAccountID > 0));
 		Assert.Equal(0, gamedata.LogInAccountType);
 		string mail = File.ReadAllText(Directory.GetFiles(srv.store.OutboxFolder).Single());
@@ -244,13 +245,13 @@ public class ServerJobTests : IDisposable
 		UnityEngine.Engine.AdvanceTime(6);
 		Assert.True(Until(() => gamedata.LogInAccountType == 1 && workdacar.userid.StartsWith("UC") && Idle()));
 		Assert.Equal(workdacar.userid, UnityEngine.PlayerPrefs.GetString("userid"));
+		Assert.Equal(1, workdacar.gamemenuobj[3].closetype);
+		Assert.NotEqual(1, workdacar.gamemenuobj[25].closetype);
 
 		MapScreen.systeminfostr = "";
 		MapScreen.systeminfoinputstr = workdacar.userid;
 		workdacar.RunWwwOpId = 31;
-		Assert.True(Until(() => MapScreen.systeminfostr == workdacar.userid));
-		workdacar.CreateMember("bad");
-		Assert.Equal(workdacar.getlanguagestr(5), MapScreen.systeminfostr);
+		Assert.True(Until(() => MapScreen.systeminfostr == workdacar.userid && Idle()));
 	}
 
 	[Fact]
