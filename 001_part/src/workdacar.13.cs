@@ -14,6 +14,7 @@ public partial class workdacar : MonoBehaviour {
 	static int senduserallstep = 0;
 	static int accountloginstep = 0;
 	static int accountmenustep = 0;
+	static int userallwaitopid = 0;
 	static float accountlogintime = 0;
 	static WebRequestHandle accwwwobj = new WebRequestHandle();
 
@@ -43,6 +44,11 @@ public partial class workdacar : MonoBehaviour {
 		// A stored "userall" bundle is worked through one segment per frame: segment k is record
 		// type 100 + k. The bundle is cleared after the last one so that replies are polled again.
 		if (userallrecvstr.Length > 0) {
+			// An op that a press starts meanwhile waits until the bundle is through.
+			if (RunWwwOpId != 0 && RunWwwOpId != 7) {
+				userallwaitopid = RunWwwOpId;
+				RunWwwOpId = 0;
+			}
 			if (RunWwwOpId != 0) return;
 			userallrecvstrpos++;
 			if (userallrecvstr2 != null && userallrecvstrpos < userallrecvstr2.Length && userallrecvstrpos <= 13) {
@@ -55,6 +61,8 @@ public partial class workdacar : MonoBehaviour {
 			userallrecvstrpos = 1;
 			userallneedrecordtype = 0;
 			sentwwwopid = 0;
+			RunWwwOpId = userallwaitopid;
+			userallwaitopid = 0;
 			return;
 		}
 		if (WwwObject.nowwww != 0) {
