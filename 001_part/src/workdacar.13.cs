@@ -40,8 +40,8 @@ public partial class workdacar : MonoBehaviour {
 	public static void dosendwww() {
 		string workurl = gamedata.workurl + "/workdacar/";
 		checkaccountwww(workurl);
-		// The first account login is answered before anything else: op 1 opens screens by the account type.
-		if (accwwwobj.nowwww != 0 && gamedata.LogInAccountID == 0) return;
+		// The first account login is answered before the version check: op 1 opens screens by the account type.
+		if (accwwwobj.nowwww != 0 && getverid == 0) return;
 		// A stored "userall" bundle is worked through one segment per frame: segment k is record
 		// type 100 + k. The bundle is cleared after the last one so that replies are polled again.
 		if (userallrecvstr.Length > 0) {
@@ -253,7 +253,7 @@ public partial class workdacar : MonoBehaviour {
 	}
 
 	/// The account login (no decodewww op): its reply "id;type" sets gamedata.LogInAccountID/Type. It runs
-	/// at start, on MapScreen.absdologin, after op 14, and every 5 s while the account is unverified.
+	/// at start, on MapScreen.absdologin, after op 14, and every 5 s while a known account is unverified.
 	static void checkaccountwww(string workurl) {
 		if (accwwwobj.nowwww != 0) {
 			string reply = accwwwobj.checkwwwfinish();
@@ -282,7 +282,7 @@ public partial class workdacar : MonoBehaviour {
 			accountloginstep = 0;
 		}
 		if (RunWwwOpId == 14) return;
-		if (accountloginstep == 0 || (gamedata.LogInAccountType == 0 && Time.realtimeSinceStartup - accountlogintime > 5)) {
+		if (accountloginstep == 0 || (gamedata.LogInAccountID != 0 && gamedata.LogInAccountType == 0 && Time.realtimeSinceStartup - accountlogintime > 5)) {
 			accountloginstep = 1;
 			accountlogintime = Time.realtimeSinceStartup;
 			IEnumerator run = accwwwobj.runwww(workurl + "accountlogin.php?" + wwwarg(MapScreen.phoneid) + "&" + wwwarg(wwwmobileid()));
