@@ -74,6 +74,7 @@ public partial class workdacar : MonoBehaviour {
 		}
 		sentwwwopid = 0;
 		if (RunWwwOpId == 1000) return;
+		if (sendstorewww(workurl)) return;
 		if (RunWwwOpId != 0) {
 			sendopwww(RunWwwOpId, workurl);
 			return;
@@ -256,5 +257,63 @@ public partial class workdacar : MonoBehaviour {
 			IEnumerator run = accwwwobj.runwww(workurl + "accountlogin.php?" + wwwarg(MapScreen.phoneid) + "&" + wwwarg(wwwmobileid()));
 			run.MoveNext();
 		}
+	}
+	/// The store, the top-up items and the root administration: the monthly amount (op 25, answered
+	/// as op 26), a lock or unlock of menu 19 (companylockurl, op 33), a company entered from menu 19
+	/// (rootloginaccountid set, op 12), an item saved on menu 20 (op 18), an order placed from menu 22
+	/// or 45 (op 19; a buy also opens the item's buy link) and an order processed on menu 21 (op 20).
+	static bool sendstorewww(string workurl) {
+		if (RunWwwOpId == 25) {
+			sendwww(26, workurl + "monthamount.php?" + wwwarg(root3rootcompanyid) + "&" + wwwarg(wwwmobileid()));
+			return true;
+		}
+		if (RunWwwOpId != 0 || gamemenuobj == null || gamemenuobj[22] == null) return false;
+		if (companylockurl.Length > 0) {
+			string url = companylockurl;
+			companylockurl = string.Empty;
+			sendwww(33, url);
+			return true;
+		}
+		if (rootloginaccountid != 0 && gamemenuobj[19].closetype == 1) {
+			rootloginaccountid = 0;
+			sendopwww(12, workurl);
+			return true;
+		}
+		if (domoneyidstr.Length > 0) {
+			int n = 0;
+			int.TryParse(domoneyidstr, out n);
+			domoneyidstr = string.Empty;
+			System.Collections.Generic.List<recorddataclass> rows = getreportrows(105, string.Empty, string.Empty, 0, 0);
+			if (n < 1 || n > rows.Count) return false;
+			sendwww(19, workurl + "addorder.php?" + wwwarg(bosscompanyid) + "&" + rows[n - 1].recordid + "&" + wwwarg(MapScreen.phoneid));
+			return true;
+		}
+		for (int i = 20; i <= 22; i++) {
+			int id = gamemenuobj[i].pushbtnid;
+			if (gamemenuobj[i].closetype != 1 || id < 21) continue;
+			gamemenuobj[i].pushbtnid = 0;
+			int row = (id - 21) / 10;
+			int b = gamemenuobj[i].labarbegindatapos + row * 10;
+			if ((id - 21) % 10 != 0) continue;
+			if (i == 20 && itemlistrecordid != null && row < itemlistrecordid.Length) {
+				string url = workurl + "addrecord105.php?";
+				int[] fields = { 0, 1, 2, 5, 6 };
+				foreach (int f in fields) {
+					url += (f > 0 ? "&" : "") + "store&105&" + itemlistrecordid[row] + "&" + f + "&" + wwwarg(gamemenuobj[i].labelstr[b + f]);
+				}
+				sendwww(18, url);
+				return true;
+			}
+			if (i == 21 && orderlistrecordid != null && row < orderlistrecordid.Length) {
+				sendwww(20, workurl + "processorder.php?" + orderlistrecordid[row] + "&" + wwwarg(wwwmobileid()));
+				return true;
+			}
+			if (i == 22 && storelistbuyurl != null && row < storelistbuyurl.Length && !string.IsNullOrEmpty(storelistbuyurl[row])) {
+				Application.OpenURL(storelistbuyurl[row]);
+				sendwww(19, workurl + "addorder.php?" + wwwarg(bosscompanyid) + "&" + storelistrecordid[row] + "&" + wwwarg(MapScreen.phoneid));
+				return true;
+			}
+		}
+		return false;
 	}
 }

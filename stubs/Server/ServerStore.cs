@@ -133,6 +133,10 @@ public class ServerStore
 		case "verifyusercode.php": return VerifyUserCode(At(t, 0), At(t, 1));
 		case "suggest.php": Mail("service@worksite.example", "問題或建議", string.Join("&", t)); return "已收到:" + string.Join("&", t);
 		case "delrecord.php": return DelRecord(At(t, 0), At(t, 1), At(t, 2));
+		case "addorder.php": return AddOrder(At(t, 0), At(t, 1), At(t, 2));
+		case "processorder.php": return ProcessOrder(At(t, 0), At(t, 1));
+		case "monthamount.php": return MonthAmount(At(t, 0), At(t, 1));
+		case "addrecord.php": case "addrecord102.php": case "addrecord106.php": return AddRecord(NoPaidWrites(t));
 		case "sendpostemail.php":
 			if (form == null) return "nodata";
 			form.TryGetValue("emailto", out string to);
@@ -379,16 +383,7 @@ public class ServerStore
 	/// companylogin.php?companyid&kind&password&mobileid&clienttime (op 12).
 	string CompanyLogin(string companyid, string kind, string password, string mobileid, string clienttime)
 	{
-		if (kind.Contains("100") || kind.Contains("000")) {
-			string root = data.settings["rootpassword"];
-			if (root.Length == 0 || password != root) return "nodata";
-			var list = new List<string>();
-			foreach (Rec r in data.records.Where(r => r.type == 102)) {
-				list.Add("-1"); list.Add(r.acc);
-				for (int i = 0; i < r.f.Count; i++) { list.Add("" + i); list.Add(r.f[i]); }
-			}
-			return list.Count == 0 ? Env("nodata100") : Env(string.Join(",", list));
-		}
+		if (kind.Contains("100") || kind.Contains("000")) return RootLogin(companyid, kind, password, mobileid);
 		Rec c = Company(companyid);
 		if (c == null) return Env("nodata100");
 		if (password.Length == 0 || password != c.Get(13) || c.Get(25) == "1") return "nodata";
@@ -480,4 +475,118 @@ public class ServerStore
 	}
 
 	public void Setting(string key, string value) { lock (this) { data.settings[key] = value; Save(); } }
+	// ---- root administration, store and orders (jobs 32, 33) ----
+	// Items (105) and orders (106) are kept under the owner "store". Order field 5 is the billing state:
+	// "0" unpaid, "1" paid (only MarkPaid, the billing service's answer, sets it), "2" applied to the company.
+
+	bool RootDevice(string mobileid) { return mobileid.Length > 0 && data.settings.TryGetValue("rootdevice", out string d) && d == mobileid; }
+
+	/// Kind "000": every company, with the root password (or "000" from the device that gave it). Kind "100": the
+	/// companies of one owner account, with that company's password (or "100" from the root device).
+	string RootLogin(string companyid, string kind, string password, string mobileid)
+	{
+		IEnumerable<Rec> rows;
+		if (kind.Contains("000")) {
+			string root = data.settings["rootpassword"];
+			if (!(root.Length > 0 && password == root) && !(password == "000" && RootDevice(mobileid))) return "nodata";
+			data.settings["rootdevice"] = mobileid;
+			Save();
+			rows = data.records.Where(r => r.type == 102);
+		}
+		else {
+			Rec c = Company(companyid);
+			if (c == null) return Env("nodata100");
+			if (!(password.Length > 0 && password == c.Get(13) && c.Get(25) != "1") && !(password == "100" && RootDevice(mobileid))) return "nodata";
+			rows = data.records.Where(r => r.type == 102 && r.acc == c.acc);
+		}
+		var list = new List<string>();
+		foreach (Rec r in rows) {
+			list.Add("-1"); list.Add(r.acc);
+			for (int i = 0; i < Math.Max(r.f.Count, 31); i++) { list.Add("" + i); list.Add(r.Get(i)); }
+		}
+		return list.Count == 0 ? Env("nodata100") : Env(string.Join(",", list));
+	}
+
+	/// Record writes may not make or change orders, nor a company's seats, top-up date or points.
+	static string[] NoPaidWrites(string[] t)
+	{
+		var keep = new List<string>();
+		for (int i = 0; i + 4 < t.Length; i += 5)
+			if (t[i + 1] != "106" && !(t[i + 1] == "102" && (t[i + 3] == "26" || t[i + 3] == "27" || t[i + 3] == "28")))
+				keep.AddRange(t.Skip(i).Take(5));
+		return keep.ToArray();
+	}
+
+	/// addorder.php?companyid&itemrecordid&email (op 19): an unpaid order of an item on sale.
+	string AddOrder(string companyid, string itemid, string email)
+	{
+		Rec c = Company(companyid);
+		Rec item = data.records.FirstOrDefault(r => r.type == 105 && r.id.ToString() == itemid);
+		if (c == null || item == null || email.Length == 0) return "nodata";
+		var o = new Rec { acc = "store", type = 106, id = NextId("store", 106) };
+		o.Set(0, c.Get(0)); o.Set(1, item.Get(0)); o.Set(2, item.Get(1)); o.Set(3, DateTime.Now.ToString("yyyy-M-d")); o.Set(4, email); o.Set(5, "0");
+		data.records.Add(o);
+		Save();
+		return Env(Tuples(new[] { o }));
+	}
+
+	/// The billing service's answer for an order: paid. Nothing in a request calls it.
+	public bool MarkPaid(int orderid)
+	{
+		lock (this) {
+			Rec o = data.records.FirstOrDefault(r => r.acc == "store" && r.type == 106 && r.id == orderid);
+			if (o == null || o.Get(5) != "0") return false;
+			o.Set(5, "1");
+			Save();
+			return true;
+		}
+	}
+
+	/// processorder.php?orderid&mobileid (op 20, root device only): a paid order's item gives its company the
+	/// item's seats (field 3) for its days (field 2), the seat-days left over added; "nodata6" when the order's
+	/// e-mail is not the company's verified e-mail.
+	string ProcessOrder(string orderid, string mobileid)
+	{
+		Rec o = data.records.FirstOrDefault(r => r.acc == "store" && r.type == 106 && r.id.ToString() == orderid);
+		if (!RootDevice(mobileid) || o == null || o.Get(5) != "1") return "nodata";
+		Rec c = Company(o.Get(0));
+		Rec item = data.records.FirstOrDefault(r => r.type == 105 && r.Get(0) == o.Get(1));
+		if (c == null || item == null) return "nodata";
+		if (!string.Equals(c.Get(29), o.Get(4), StringComparison.OrdinalIgnoreCase)) return "nodata6";
+		int.TryParse(item.Get(3), out int seats);
+		int.TryParse(item.Get(2), out int days);
+		int.TryParse(c.Get(26), out int oldseats);
+		int.TryParse(c.Get(28), out int points);
+		int left = 0;
+		if (DateTime.TryParse(c.Get(27), out DateTime since) && oldseats > 0) left = Math.Max(0, points - oldseats * (DateTime.Today - since.Date).Days);
+		c.Set(26, "" + seats); c.Set(27, DateTime.Now.ToString("yyyy-M-d")); c.Set(28, "" + (seats * days + left));
+		o.Set(5, "2");
+		Save();
+		return Env(Tuples(new[] { c }));
+	}
+
+	/// monthamount.php?companyid&mobileid (op 25, answered as 26): the amount of this month's paid orders of the
+	/// companies of that company's owner.
+	string MonthAmount(string companyid, string mobileid)
+	{
+		Rec c = Company(companyid);
+		if (c == null) return "nodata";
+		var ids = data.records.Where(r => r.type == 102 && r.acc == c.acc).Select(r => r.Get(0)).ToList();
+		string month = DateTime.Now.ToString("yyyy-M-");
+		var paid = data.records.Where(r => r.acc == "store" && r.type == 106 && ids.Contains(r.Get(0)) && r.Get(3).StartsWith(month) && r.Get(5) != "0").ToList();
+		return Env("本月金額:" + paid.Sum(r => { int.TryParse(r.Get(2), out int p); return p; }) + " (" + paid.Count + "筆)");
+	}
+
+	/// Adds an item of the store (record 105 under "store") — the server console and tests.
+	public Rec AddItem(string name, string price, string days, string seats, string stock, string buylink)
+	{
+		lock (this) {
+			var r = new Rec { acc = "store", type = 105, id = NextId("store", 105) };
+			string[] v = { name, price, days, seats, "", stock, buylink };
+			for (int i = 0; i < v.Length; i++) r.Set(i, v[i]);
+			data.records.Add(r);
+			Save();
+			return r;
+		}
+	}
 }
