@@ -507,12 +507,12 @@ public class ServerStore
 		return list.Count == 0 ? Env("nodata100") : Env(string.Join(",", list));
 	}
 
-	/// Record writes may not make or change orders, nor a company's seats, top-up date or points.
+	/// Record writes may not make or change orders, nor a company's seats, top-up date, points or VIP type.
 	static string[] NoPaidWrites(string[] t)
 	{
 		var keep = new List<string>();
 		for (int i = 0; i + 4 < t.Length; i += 5)
-			if (t[i + 1] != "106" && !(t[i + 1] == "102" && (t[i + 3] == "26" || t[i + 3] == "27" || t[i + 3] == "28")))
+			if (t[i + 1] != "106" && !(t[i + 1] == "102" && (t[i + 3] == "26" || t[i + 3] == "27" || t[i + 3] == "28" || t[i + 3] == "31")))
 				keep.AddRange(t.Skip(i).Take(5));
 		return keep.ToArray();
 	}
