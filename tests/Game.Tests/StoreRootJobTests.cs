@@ -1,9 +1,14 @@
 extern alias server;
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.Loader;
 using UnityEngine;
 using Xunit;
 using WorkServer = server::WorkServer;
@@ -39,11 +44,36 @@ public class StoreRootJobTests : IDisposable
 	server::Rec Rec(int type, int id) { return srv.store.data.records.First(r => r.acc == "store" && r.type == type && r.id == id); }
 	server::Rec Company(string id) { return srv.store.data.records.First(r => r.type == 102 && r.Get(0) == id); }
 
+	/// The first values of the app's static fields, read from a second load of the assembly (a type initializer
+	/// runs once per load): a boot sets them again, as a new start of the program has them.
+	static readonly List<(FieldInfo, Func<object>)> firstvalues = FirstValues();
+
+	static List<(FieldInfo, Func<object>)> FirstValues()
+	{
+		Assembly game = typeof(workdacar).Assembly, copy = new AssemblyLoadContext("first", true).LoadFromAssemblyPath(game.Location);
+		const BindingFlags all = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+		Func<object, bool> shared = v => v == null || v.GetType().Assembly != copy;
+		var list = new List<(FieldInfo, Func<object>)>();
+		foreach (string name in new[] { "workdacar", "MapScreen", "gamedata2", "gamedata" }) {
+			RuntimeHelpers.RunClassConstructor(copy.GetType(name).TypeHandle);
+			foreach (FieldInfo f in copy.GetType(name).GetFields(all).Where(f => !f.IsLiteral && !f.IsInitOnly)) {
+				FieldInfo to = game.GetType(name).GetField(f.Name, all);
+				object v = f.GetValue(null);
+				Type type = to.FieldType;
+				if (v is Array a) list.Add((to, () => { Array n = Array.CreateInstance(type.GetElementType(), a.Length); for (int i = 0; i < a.Length; i++) if (shared(a.GetValue(i))) n.SetValue(a.GetValue(i), i); return n; }));
+				else if (v is IList l) list.Add((to, () => { IList n = (IList)Activator.CreateInstance(type); foreach (object e in l) if (shared(e)) n.Add(e); return n; }));
+				else if (shared(v)) list.Add((to, () => v));
+				else list.Add((to, () => Activator.CreateInstance(type, true)));
+			}
+		}
+		return list;
+	}
+
 	/// A fresh start of the scene of example/ with the saved values given.
 	static void Boot(int bossmode, params string[] prefs)
 	{
 		Engine.Reset();
-		foreach (Type t in new[] { typeof(workdacar), typeof(MapScreen), typeof(gamedata2), typeof(gamedata) }) t.TypeInitializer.Invoke(null, null);
+		foreach ((FieldInfo f, Func<object> v) in firstvalues) f.SetValue(null, v());
 		Application.openedURLs.Clear();
 		PlayerPrefs.SetString("userrulestr", "accepted");
 		for (int i = 0; i + 1 < prefs.Length; i += 2) PlayerPrefs.SetString(prefs[i], prefs[i + 1]);
@@ -91,8 +121,9 @@ public class StoreRootJobTests : IDisposable
 		Ok();
 		Press(10, 14);
 		Assert.True(Until(() => Open(22) && Idle() && Engine.LastScreen.Any(i => i.text == "10人一月")));
-		Assert.Single(Engine.LastScreen.Where(i => i.kind == "button" && i.text == "購買"));
+		Assert.Single(Engine.LastScreen, i => i.kind == "button" && i.text == "購買");
 		MapScreen.closeinfo(0);
+		Engine.AdvanceTime(2);
 		Assert.True(Engine.ClickText("購買"));
 		Assert.True(Until(() => Says("新增訂單完成")));
 		Assert.Contains("http://pay.example/buy?10", Application.openedURLs);
@@ -115,11 +146,12 @@ public class StoreRootJobTests : IDisposable
 		Assert.StartsWith("成為10人VIP,期限30天", Label(23, 11));
 		Assert.StartsWith("成為100人VIP", Label(23, 51));
 		MapScreen.closeinfo(0);
+		Engine.AdvanceTime(2);
 		Assert.True(Engine.ClickText("購買"));
 		Assert.True(Until(() => Says("確定要購買[10人VIP]?")));
 		Ok();
 		Engine.RunFrames(5);
-		Assert.Empty(srv.store.data.records.Where(r => r.type == 106));
+		Assert.DoesNotContain(srv.store.data.records, r => r.type == 106);
 
 		// Menu 45 opens only in a billing build (billinmode 1); this build answers L228.
 		Press(23, 1);
@@ -233,10 +265,10 @@ public class StoreRootJobTests : IDisposable
 		Assert.Equal("nodata", Get(W + "companylogin.php?ACME01&100&100&dev9&" + now));
 		Assert.Equal("nodata100", StringCode.decodebase64str(Get(W + "companylogin.php?NOPE01&100&x&dev9&" + now)));
 		string[] own = StringCode.decodebase64str(Get(W + "companylogin.php?ACME01&100&pw123&dev9&" + now)).Split(',');
-		Assert.Equal(64, own.Length);
+		Assert.Single(own, "-1");
 		Assert.Equal("ACME01", own[3]);
 		Get(W + "companylogin.php?&000&r00t&dev9&" + now);
-		Assert.Equal(128, StringCode.decodebase64str(Get(W + "companylogin.php?&000&000&dev9&" + now)).Split(',').Length);
+		Assert.Equal(2, StringCode.decodebase64str(Get(W + "companylogin.php?&000&000&dev9&" + now)).Split(',').Count(v => v == "-1"));
 	}
 
 	[Fact]
@@ -265,7 +297,7 @@ public class StoreRootJobTests : IDisposable
 		Assert.True(Until(() => Open(22) && Idle()));
 		Engine.RunFrames(2);
 		Assert.DoesNotContain(Engine.LastScreen, i => i.text == "購買");
-		Assert.Empty(srv.store.data.records.Where(r => r.type == 106));
+		Assert.DoesNotContain(srv.store.data.records, r => r.type == 106);
 	}
 
 	[Fact]
@@ -318,7 +350,7 @@ public class StoreRootJobTests : IDisposable
 		Assert.Contains(Engine.LastScreen, i => i.text == "ACME01");
 		Press(44, 29);
 		Engine.RunFrames(2);
-		Assert.Empty(Application.openedURLs.Where(u => u.Contains("maps.google")));
+		Assert.DoesNotContain(Application.openedURLs, u => u.Contains("maps.google"));
 		Press(44, 2);
 		Assert.True(Until(() => Open(8) && !Open(44)));
 	}
