@@ -38,7 +38,14 @@ public class StoreRootJobTests : IDisposable
 		PlayerPrefs.path = Path.Combine(folder, "prefs.json");
 	}
 
-	public void Dispose() { Engine.Reset(); srv.Stop(); Directory.Delete(folder, true); }
+	public void Dispose()
+	{
+		Engine.Reset();
+		foreach ((FieldInfo f, Func<object> v) in firstvalues) f.SetValue(null, v());
+		Environment.SetEnvironmentVariable("http_proxy", null);
+		srv.Stop();
+		Directory.Delete(folder, true);
+	}
 
 	string Get(string url) { return http.GetStringAsync(url).Result; }
 	server::Rec Rec(int type, int id) { return srv.store.data.records.First(r => r.acc == "store" && r.type == type && r.id == id); }
