@@ -517,11 +517,13 @@ public class ServerStore
 		return keep.ToArray();
 	}
 
-	/// addorder.php?companyid&itemrecordid&email (op 19): an unpaid order of an item on sale.
+	/// addorder.php?companyid&itemrecordid&email (op 19): an unpaid order of an item, for the buyer's account
+	/// e-mail or else the company's verified e-mail.
 	string AddOrder(string companyid, string itemid, string email)
 	{
 		Rec c = Company(companyid);
 		Rec item = data.records.FirstOrDefault(r => r.type == 105 && r.id.ToString() == itemid);
+		if (c != null && email.Length == 0) email = c.Get(29);
 		if (c == null || item == null || email.Length == 0) return "nodata";
 		var o = new Rec { acc = "store", type = 106, id = NextId("store", 106) };
 		o.Set(0, c.Get(0)); o.Set(1, item.Get(0)); o.Set(2, item.Get(1)); o.Set(3, DateTime.Now.ToString("yyyy-M-d")); o.Set(4, email); o.Set(5, "0");
