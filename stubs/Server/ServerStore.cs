@@ -136,7 +136,7 @@ public class ServerStore
 		case "addorder.php": return AddOrder(At(t, 0), At(t, 1), At(t, 2));
 		case "processorder.php": return ProcessOrder(At(t, 0), At(t, 1));
 		case "monthamount.php": return MonthAmount(At(t, 0), At(t, 1));
-		case "addrecord.php": case "addrecord102.php": case "addrecord106.php": return AddRecord(NoPaidWrites(t));
+		case "addrecord.php" when NoPaidWrites(t).Length < t.Length - t.Length % 5: case "addrecord106.php": return AddRecord(NoPaidWrites(t));
 		case "sendpostemail.php":
 			if (form == null) return "nodata";
 			form.TryGetValue("emailto", out string to);
