@@ -96,7 +96,8 @@ public class StoreRootJobTests : IDisposable
 	static bool Idle() { return workdacar.RunWwwOpId == 0 && workdacar.WwwObject.nowwww == 0 && workdacar.needrecordtypedata == 0 && workdacar.userallrecvstr.Length == 0; }
 	static bool Open(int menu) { return workdacar.gamemenuobj[menu].closetype == 1; }
 	static string Label(int menu, int slot) { return workdacar.gamemenuobj[menu].labelstr[slot]; }
-	/// A tap on a button of menu 19, 20, 21: their row buttons lie right of the 640-wide canvas (setallcompanyinfomenu, setitemlist, setorderlist).
+	/// A press as a tap gives it, message box closed. Taps cannot reach the row buttons of menus 19, 20, 21 (laid out
+	/// right of the 640-wide canvas by setallcompanyinfomenu, setitemlist, setorderlist) nor menu 12's login kind.
 	static void Press(int menu, int btn)
 	{
 		MapScreen.closeinfo(0);
@@ -104,7 +105,7 @@ public class StoreRootJobTests : IDisposable
 		workdacar.gamemenuobj[menu].pushbtnid = btn;
 	}
 
-	/// Logs in on menu 12 with a login kind, company id and password.
+	/// Logs in on menu 12 with a login kind (slot 32, kept off the canvas), company id and password.
 	static void Login(string kind, string company, string password)
 	{
 		Assert.True(Until(() => Open(12) && Idle()));
