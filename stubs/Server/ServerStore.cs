@@ -133,6 +133,10 @@ public class ServerStore
 		case "verifyusercode.php": return VerifyUserCode(At(t, 0), At(t, 1));
 		case "suggest.php": Mail("service@worksite.example", "問題或建議", string.Join("&", t)); return "已收到:" + string.Join("&", t);
 		case "delrecord.php": return DelRecord(At(t, 0), At(t, 1), At(t, 2));
+		case "addorder.php": return AddOrder(At(t, 0), At(t, 1), At(t, 2));
+		case "processorder.php": return ProcessOrder(At(t, 0), At(t, 1));
+		case "monthamount.php": return MonthAmount(At(t, 0), At(t, 1));
+		case "addrecord.php" when NoPaidWrites(t).Length < t.Length - t.Length % 5: case "addrecord106.php": return AddRecord(NoPaidWrites(t));
 		case "sendpostemail.php":
 			if (form == null) return "nodata";
 			form.TryGetValue("emailto", out string to);
@@ -142,11 +146,17 @@ public class ServerStore
 			string mailfile = Mail(to, subject, m1 + "\r\n" + m2);
 			if (jpg != null) File.WriteAllBytes(Path.ChangeExtension(mailfile, ".jpg"), jpg);
 			return "ok";
+		case "saverecordfile3.php": return SaveReport(103, At(t, 0), At(t, 1), At(t, 2));
+		case "saverecordfile4.php": return SaveReport(103, At(t, 0), At(t, 1), "");
+		case "saverecordfile5.php": return SaveReport(109, At(t, 0), At(t, 1), "");
+		case "sendreportemail.php": return SendReport(false, At(t, 0), At(t, 1), At(t, 2));
+		case "sendreportemail2.php": return SendReport(true, At(t, 0), At(t, 1), At(t, 2));
 		case "addrecord102.php": return SaveCompany(t);
 		case "addrecord104.php": return SaveStaff(t);
 		case "delrecord104.php": return DelStaff(At(t, 0), At(t, 1));
 		case "verifycompanyemail.php": return VerifyCompanyEmail(At(t, 0), At(t, 1));
 		}
+		if (name.EndsWith(".csv")) return ReportFile(path.Contains("/sales/"), name);
 		if (name == "addrecord.php" && At(t, 1) == "110") return SaveSalesPoints(t);
 		if (name.StartsWith("addrecord")) return AddRecord(t);
 		return "nodata";
@@ -384,16 +394,7 @@ public class ServerStore
 	/// companylogin.php?companyid&kind&password&mobileid&clienttime (op 12).
 	string CompanyLogin(string companyid, string kind, string password, string mobileid, string clienttime)
 	{
-		if (kind.Contains("100") || kind.Contains("000")) {
-			string root = data.settings["rootpassword"];
-			if (root.Length == 0 || password != root) return "nodata";
-			var list = new List<string>();
-			foreach (Rec r in data.records.Where(r => r.type == 102)) {
-				list.Add("-1"); list.Add(r.acc);
-				for (int i = 0; i < r.f.Count; i++) { list.Add("" + i); list.Add(r.f[i]); }
-			}
-			return list.Count == 0 ? Env("nodata100") : Env(string.Join(",", list));
-		}
+		if (kind.Contains("100") || kind.Contains("000")) return RootLogin(companyid, kind, password, mobileid);
 		Rec c = Company(companyid);
 		if (c == null) return Env("nodata100");
 		if (password.Length == 0 || password != c.Get(13) || c.Get(25) == "1") return "nodata";
@@ -485,6 +486,75 @@ public class ServerStore
 	}
 
 	public void Setting(string key, string value) { lock (this) { data.settings[key] = value; Save(); } }
+
+	// ---- report files: saverecordfile3/4/5.php, sendreportemail(2).php, GET of a report's .csv ----
+	string ReportPath(bool sales, string file) { return Path.Combine(folder, "reports", sales ? "sales" : "old", file); }
+
+	static bool SafeFile(string file) { return file.EndsWith(".csv") && file.IndexOfAny(new[] { '/', '\\' }) < 0 && !file.StartsWith("."); }
+
+	/// "Y-M-D" (or "Y-M-D H:M:S") as yyyymmdd, 0 when it is no date.
+	static int DayNum(string date)
+	{
+		string[] p = date.Trim().Split(' ')[0].Split('-');
+		if (p.Length < 3 || !int.TryParse(p[0], out int y) || !int.TryParse(p[1], out int m) || !int.TryParse(p[2], out int d)) return 0;
+		return y * 10000 + m * 100 + d;
+	}
+
+	static string SortKey(Rec r, int datefield)
+	{
+		string[] t = r.Get(datefield + 1).Split(':');
+		int secs = 0;
+		for (int i = 0; i < 3; i++) secs = secs * 60 + (i < t.Length && int.TryParse(t[i], out int v) ? v : 0);
+		return DayNum(r.Get(datefield)).ToString("00000000") + secs.ToString("000000");
+	}
+
+	/// saverecordfile3/4/5.php?ENV(companyid&COMPANY[_USER]_PERIOD.csv[&usercode]): writes the CSV of the
+	/// company's punches (103) or sales visits (109) of the day (yyyymmdd) or month (yyyymm) that ends the file
+	/// name, of one employee when a user code is given; the reply names the file and its rows.
+	string SaveReport(int type, string companyid, string file, string usercode)
+	{
+		Rec c = Company(companyid);
+		string period = Path.GetFileNameWithoutExtension(file);
+		period = period.Substring(period.LastIndexOf('_') + 1);
+		if (c == null || !SafeFile(file) || !file.StartsWith(c.Get(0) + "_", StringComparison.OrdinalIgnoreCase)
+			|| (period.Length != 6 && period.Length != 8) || !int.TryParse(period, out int when)) return "nodata";
+		int datefield = type == 109 ? 3 : 4;
+		var rows = Rows(c.acc, type).Where(r => usercode.Length == 0 || string.Equals(r.Get(1), usercode, StringComparison.OrdinalIgnoreCase))
+			.Where(r => (period.Length == 8 ? DayNum(r.Get(datefield)) : DayNum(r.Get(datefield)) / 100) == when)
+			.OrderBy(r => SortKey(r, datefield)).ToList();
+		var lines = new List<string>();
+		if (type == 109) {
+			lines.Add("日期,時間,使用者代碼,姓名,類別,地點,經度,緯度,備註");
+			foreach (Rec r in rows) lines.Add(string.Join(",", r.Get(3), r.Get(4), r.Get(1), r.Get(2), r.Get(5), r.Get(6), r.Get(7), r.Get(8), r.Get(9)));
+		}
+		else {
+			lines.Add("日期,時間,使用者代碼,員工編號,姓名,類別,經度,緯度,Wi-Fi,備註");
+			foreach (Rec r in rows) lines.Add(string.Join(",", r.Get(4), r.Get(5), r.Get(1), r.Get(2), r.Get(3), r.Get(6), r.Get(7), r.Get(8), r.Get(9), r.Get(10)));
+		}
+		string path = ReportPath(type == 109, file);
+		Directory.CreateDirectory(Path.GetDirectoryName(path));
+		File.WriteAllText(path, string.Join("\r\n", lines) + "\r\n");
+		return file + "," + rows.Count;
+	}
+
+	/// sendreportemail(2).php?file&link&email: mails the link of a written report to the company's verified e-mail.
+	string SendReport(bool sales, string file, string link, string email)
+	{
+		Rec c = SafeFile(file) && file.IndexOf('_') > 0 ? Company(file.Substring(0, file.IndexOf('_'))) : null;
+		string path = c == null ? "" : ReportPath(sales, file);
+		if (c == null || c.Get(29).Length == 0 || !string.Equals(c.Get(29), email, StringComparison.OrdinalIgnoreCase)
+			|| !File.Exists(path) || !link.EndsWith("/" + file)) return "nodata";
+		int rows = File.ReadAllLines(path).Length - 1;
+		Mail(email, (sales ? "業務報表 " : "出勤報表 ") + file, c.Get(1) + " " + file + " (" + rows + ")\r\n" + (link.Contains("://") ? "" : "http://") + link);
+		return "ok";
+	}
+
+	/// GET of a report's path: the CSV text.
+	string ReportFile(bool sales, string file)
+	{
+		string path = ReportPath(sales, file);
+		return SafeFile(file) && File.Exists(path) ? File.ReadAllText(path) : "nodata";
+	}
 
 	// ---- company setup (issue 8): the company form, staff, sales points ----
 
@@ -595,5 +665,122 @@ public class ServerStore
 		data.records.RemoveAll(r => r.type == 110 && r.acc == At(t, 0) && r.Get(2).Length == 0);
 		Save();
 		return reply;
+	}
+
+	// ---- root administration, store and orders (jobs 32, 33) ----
+	// Items (105) and orders (106) are kept under the owner "store". Order field 5 is the billing state:
+	// "0" unpaid, "1" paid (only MarkPaid, the billing service's answer, sets it), "2" applied to the company.
+
+	bool RootDevice(string mobileid) { return mobileid.Length > 0 && data.settings.TryGetValue("rootdevice", out string d) && d == mobileid; }
+
+	/// Kind "000": every company, with the root password (or "000" from the device that gave it). Kind "100": the
+	/// companies of one owner account, with that company's password (or "100" from the root device).
+	string RootLogin(string companyid, string kind, string password, string mobileid)
+	{
+		IEnumerable<Rec> rows;
+		if (kind.Contains("000")) {
+			string root = data.settings["rootpassword"];
+			if (!(root.Length > 0 && password == root) && !(password == "000" && RootDevice(mobileid))) return "nodata";
+			data.settings["rootdevice"] = mobileid;
+			Save();
+			rows = data.records.Where(r => r.type == 102);
+		}
+		else {
+			Rec c = Company(companyid);
+			if (c == null) return Env("nodata100");
+			if (!(password.Length > 0 && password == c.Get(13) && c.Get(25) != "1") && !(password == "100" && RootDevice(mobileid))) return "nodata";
+			rows = data.records.Where(r => r.type == 102 && r.acc == c.acc);
+		}
+		var list = new List<string>();
+		foreach (Rec r in rows) {
+			list.Add("-1"); list.Add(r.acc);
+			for (int i = 0; i < Math.Max(r.f.Count, 31); i++) { list.Add("" + i); list.Add(r.Get(i)); }
+		}
+		return list.Count == 0 ? Env("nodata100") : Env(string.Join(",", list));
+	}
+
+	/// Record writes may not make or change orders, nor a company's seats, top-up date, points or VIP type.
+	static string[] NoPaidWrites(string[] t)
+	{
+		var keep = new List<string>();
+		for (int i = 0; i + 4 < t.Length; i += 5)
+			if (t[i + 1] != "106" && !(t[i + 1] == "102" && (t[i + 3] == "26" || t[i + 3] == "27" || t[i + 3] == "28" || t[i + 3] == "31")))
+				keep.AddRange(t.Skip(i).Take(5));
+		return keep.ToArray();
+	}
+
+	/// addorder.php?companyid&itemrecordid&email (op 19): an unpaid order of an item, for the buyer's account
+	/// e-mail or else the company's verified e-mail.
+	string AddOrder(string companyid, string itemid, string email)
+	{
+		Rec c = Company(companyid);
+		Rec item = data.records.FirstOrDefault(r => r.type == 105 && r.id.ToString() == itemid);
+		if (c != null && email.Length == 0) email = c.Get(29);
+		if (c == null || item == null || email.Length == 0) return "nodata";
+		var o = new Rec { acc = "store", type = 106, id = NextId("store", 106) };
+		o.Set(0, c.Get(0)); o.Set(1, item.Get(0)); o.Set(2, item.Get(1)); o.Set(3, DateTime.Now.ToString("yyyy-M-d")); o.Set(4, email); o.Set(5, "0");
+		data.records.Add(o);
+		Save();
+		return Env(Tuples(new[] { o }));
+	}
+
+	/// The billing service's answer for an order: paid. Nothing in a request calls it.
+	public bool MarkPaid(int orderid)
+	{
+		lock (this) {
+			Rec o = data.records.FirstOrDefault(r => r.acc == "store" && r.type == 106 && r.id == orderid);
+			if (o == null || o.Get(5) != "0") return false;
+			o.Set(5, "1");
+			Save();
+			return true;
+		}
+	}
+
+	/// processorder.php?orderid&mobileid (op 20, root device only): a paid order's item gives its company the
+	/// item's seats (field 3) for its days (field 2), the seat-days left over added; "nodata6" when the order's
+	/// e-mail is not the company's verified e-mail.
+	string ProcessOrder(string orderid, string mobileid)
+	{
+		Rec o = data.records.FirstOrDefault(r => r.acc == "store" && r.type == 106 && r.id.ToString() == orderid);
+		if (!RootDevice(mobileid) || o == null || o.Get(5) != "1") return "nodata";
+		Rec c = Company(o.Get(0));
+		Rec item = data.records.FirstOrDefault(r => r.type == 105 && r.Get(0) == o.Get(1));
+		if (c == null || item == null) return "nodata";
+		if (!string.Equals(c.Get(29), o.Get(4), StringComparison.OrdinalIgnoreCase)) return "nodata6";
+		int.TryParse(item.Get(3), out int seats);
+		int.TryParse(item.Get(2), out int days);
+		int.TryParse(c.Get(26), out int oldseats);
+		int.TryParse(c.Get(28), out int points);
+		int left = 0;
+		if (DateTime.TryParse(c.Get(27), out DateTime since) && oldseats > 0) left = Math.Max(0, points - oldseats * (DateTime.Today - since.Date).Days);
+		c.Set(26, "" + seats); c.Set(27, DateTime.Now.ToString("yyyy-M-d")); c.Set(28, "" + (seats * days + left));
+		o.Set(5, "2");
+		Save();
+		return Env(Tuples(new[] { c }));
+	}
+
+	/// monthamount.php?companyid&mobileid (op 25, answered as 26): the amount of this month's paid orders of the
+	/// companies of that company's owner.
+	string MonthAmount(string companyid, string mobileid)
+	{
+		Rec c = Company(companyid);
+		if (c == null) return "nodata";
+		var ids = data.records.Where(r => r.type == 102 && r.acc == c.acc).Select(r => r.Get(0)).ToList();
+		string month = DateTime.Now.ToString("yyyy-M-");
+		var paid = data.records.Where(r => r.acc == "store" && r.type == 106 && ids.Contains(r.Get(0)) && r.Get(3).StartsWith(month) && r.Get(5) != "0").ToList();
+		return Env("本月金額:" + paid.Sum(r => { int.TryParse(r.Get(2), out int p); return p; }) + " (" + paid.Count + "筆)");
+	}
+
+	/// Adds an item of the store (record 105 under "store") — the server console and tests.
+	public Rec AddItem(string name, string price, string days, string seats, string stock, string buylink)
+	{
+		lock (this) {
+			var r = new Rec { acc = "store", type = 105, id = NextId("store", 105) };
+			string[] v = { name, price, days, seats, "", stock, buylink };
+			for (int i = 0; i < v.Length; i++) r.Set(i, v[i]);
+			data.records.Add(r);
+			Save();
+			return r;
+		}
 	}
 }
