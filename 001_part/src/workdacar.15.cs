@@ -221,7 +221,8 @@ public partial class workdacar : MonoBehaviour
         pic(12, 10, 30, 120, 55, 0);            // back, caption 11
         lab(40, 20, 150, 600, 40, "");
         fld(31, 20, 195, 600, 50, 40);          // company id
-        fld(32, 10000, 0, 100, 50, 0);          // login kind (hidden)
+        lab(35, 20, 710, 420, 40, "登入類別 386/001/002/100/000");
+        fld(32, 460, 705, 160, 50, 3);          // login kind
         cm.labelstr[32] = "386";
         lab(34, 20, 260, 600, 40, "密碼");
         fld(33, 20, 305, 600, 50, -20);         // password
