@@ -14,6 +14,8 @@ public partial class workdacar : MonoBehaviour {
 	static int senduseridstep = 0;
 	static int senduserallstep = 0;
 	static int accountloginstep = 0;
+	static int accountmenustep = 0;
+	static int userallwaitopid = 0;
 	static float accountlogintime = 0;
 	static WebRequestHandle accwwwobj = new WebRequestHandle();
 
@@ -38,9 +40,16 @@ public partial class workdacar : MonoBehaviour {
 	public static void dosendwww() {
 		string workurl = gamedata.workurl + "/workdacar/";
 		checkaccountwww(workurl);
+		// The first account login is answered before the version check: op 1 opens screens by the account type.
+		if (accwwwobj.nowwww != 0 && getverid == 0) return;
 		// A stored "userall" bundle is worked through one segment per frame: segment k is record
 		// type 100 + k. The bundle is cleared after the last one so that replies are polled again.
 		if (userallrecvstr.Length > 0) {
+			// An op that a press starts meanwhile waits until the bundle is through.
+			if (RunWwwOpId != 0 && RunWwwOpId != 7) {
+				userallwaitopid = RunWwwOpId;
+				RunWwwOpId = 0;
+			}
 			if (RunWwwOpId != 0) return;
 			userallrecvstrpos++;
 			if (userallrecvstr2 != null && userallrecvstrpos < userallrecvstr2.Length && userallrecvstrpos <= 13) {
@@ -53,6 +62,8 @@ public partial class workdacar : MonoBehaviour {
 			userallrecvstrpos = 1;
 			userallneedrecordtype = 0;
 			sentwwwopid = 0;
+			RunWwwOpId = userallwaitopid;
+			userallwaitopid = 0;
 			return;
 		}
 		if (WwwObject.nowwww != 0) {
@@ -77,6 +88,7 @@ public partial class workdacar : MonoBehaviour {
 		if (sendexportwww()) return;
 		if (RunWwwOpId == 1000) return;
 		if (sendcompanywww(workurl)) return;
+		if (sendstorewww(workurl)) return;
 		if (RunWwwOpId != 0) {
 			sendopwww(RunWwwOpId, workurl);
 			return;
@@ -128,6 +140,24 @@ public partial class workdacar : MonoBehaviour {
 				sendopwww(2, workurl);
 				return;
 			}
+		}
+		// The user build without a verified account starts on the account screen 25 (once the rules are accepted),
+		// as menu 24 does for the company login; it gives way to the main screen 3 once the account is verified.
+		if (bossmode == 0 && accountmenustep == 0 && PlayerPrefs.GetString("userrulestr").Length > 0 && gamedata.LogInAccountType <= 0 &&
+			(MapScreen.phoneid.Length == 0 || (accountloginstep > 0 && accwwwobj.nowwww == 0))) {
+			accountmenustep = 1;
+			gamemenuobj[25].labelmode[9] = 40;
+			if (gamedata.LogInAccountID != 0 && MapScreen.phoneid.IndexOf("@") >= 0) {
+				gamemenuobj[25].labelstr[9] = string.Empty + MapScreen.phoneid;
+				gamemenuobj[25].labelmode[9] = 0;
+			}
+			gamemenuobj[25].closetype = 1;
+		}
+		if (bossmode == 0 && accountmenustep == 1 && gamedata.LogInAccountType > 0) {
+			accountmenustep = 2;
+			gamemenuobj[25].closetype = 2;
+			gamemenuobj[41].closetype = 2;
+			gamemenuobj[3].closetype = 1;
 		}
 		if (needrecordtypedata > 0) {
 			sendopwww(7, workurl);
@@ -202,6 +232,7 @@ public partial class workdacar : MonoBehaviour {
 				wwwarg(gamemenuobj[12].labelstr[33]) + "&" + wwwarg(wwwmobileid()) + "&" + wwwarg(datestr));
 			break;
 		case 15:
+			forgetcreatecompanyconfirmemail = string.Empty;
 			sendwww(15, workurl + "forgetpassword.php?" + wwwarg(forgetcreatecompanyid));
 			break;
 		case 16:
@@ -225,7 +256,7 @@ public partial class workdacar : MonoBehaviour {
 	}
 
 	/// The account login (no decodewww op): its reply "id;type" sets gamedata.LogInAccountID/Type. It runs
-	/// at start, on MapScreen.absdologin, after op 14, and every 5 s while the account is unverified.
+	/// at start, on MapScreen.absdologin, after op 14, and every 5 s while a known account is unverified.
 	static void checkaccountwww(string workurl) {
 		if (accwwwobj.nowwww != 0) {
 			string reply = accwwwobj.checkwwwfinish();
@@ -254,7 +285,7 @@ public partial class workdacar : MonoBehaviour {
 			accountloginstep = 0;
 		}
 		if (RunWwwOpId == 14) return;
-		if (accountloginstep == 0 || (gamedata.LogInAccountType == 0 && Time.realtimeSinceStartup - accountlogintime > 5)) {
+		if (accountloginstep == 0 || (gamedata.LogInAccountID != 0 && gamedata.LogInAccountType == 0 && Time.realtimeSinceStartup - accountlogintime > 5)) {
 			accountloginstep = 1;
 			accountlogintime = Time.realtimeSinceStartup;
 			IEnumerator run = accwwwobj.runwww(workurl + "accountlogin.php?" + wwwarg(MapScreen.phoneid) + "&" + wwwarg(wwwmobileid()));
@@ -633,6 +664,65 @@ public partial class workdacar : MonoBehaviour {
 			return true;
 		}
 		if (WebCam.camview == 0 && WebCam.startgetpic == 0) punchcamstep = 0;
+		return false;
+	}
+
+	/// The store, the top-up items and the root administration: the monthly amount (op 25, answered
+	/// as op 26), a lock or unlock of menu 19 (companylockurl, op 33), a company entered from menu 19
+	/// (rootloginaccountid set, op 12), an item saved on menu 20 (op 18), an order placed from menu 22
+	/// or 45 (op 19; a buy also opens the item's buy link) and an order processed on menu 21 (op 20).
+	static bool sendstorewww(string workurl) {
+		if (RunWwwOpId == 25) {
+			sendwww(26, workurl + "monthamount.php?" + wwwarg(root3rootcompanyid) + "&" + wwwarg(wwwmobileid()));
+			return true;
+		}
+		if (RunWwwOpId != 0 || gamemenuobj == null || gamemenuobj[22] == null) return false;
+		if (companylockurl.Length > 0) {
+			string url = companylockurl;
+			companylockurl = string.Empty;
+			sendwww(33, url);
+			return true;
+		}
+		if (rootloginaccountid != 0 && gamemenuobj[19].closetype == 1) {
+			rootloginaccountid = 0;
+			sendopwww(12, workurl);
+			return true;
+		}
+		if (domoneyidstr.Length > 0) {
+			int n = 0;
+			int.TryParse(domoneyidstr, out n);
+			domoneyidstr = string.Empty;
+			System.Collections.Generic.List<recorddataclass> rows = getreportrows(105, string.Empty, string.Empty, 0, 0);
+			if (n < 1 || n > rows.Count) return false;
+			sendwww(19, workurl + "addorder.php?" + wwwarg(bosscompanyid) + "&" + rows[n - 1].recordid + "&" + wwwarg(MapScreen.phoneid));
+			return true;
+		}
+		for (int i = 20; i <= 22; i++) {
+			int id = gamemenuobj[i].pushbtnid;
+			if (gamemenuobj[i].closetype != 1 || id < 21) continue;
+			gamemenuobj[i].pushbtnid = 0;
+			int row = (id - 21) / 10;
+			int b = gamemenuobj[i].labarbegindatapos + row * 10;
+			if ((id - 21) % 10 != 0) continue;
+			if (i == 20 && itemlistrecordid != null && row < itemlistrecordid.Length) {
+				string url = workurl + "addrecord105.php?";
+				int[] fields = { 0, 1, 2, 5, 6 };
+				foreach (int f in fields) {
+					url += (f > 0 ? "&" : "") + "store&105&" + itemlistrecordid[row] + "&" + f + "&" + wwwarg(gamemenuobj[i].labelstr[b + f]);
+				}
+				sendwww(18, url);
+				return true;
+			}
+			if (i == 21 && orderlistrecordid != null && row < orderlistrecordid.Length) {
+				sendwww(20, workurl + "processorder.php?" + orderlistrecordid[row] + "&" + wwwarg(wwwmobileid()));
+				return true;
+			}
+			if (i == 22 && storelistbuyurl != null && row < storelistbuyurl.Length && !string.IsNullOrEmpty(storelistbuyurl[row])) {
+				Application.OpenURL(storelistbuyurl[row]);
+				sendwww(19, workurl + "addorder.php?" + wwwarg(bosscompanyid) + "&" + storelistrecordid[row] + "&" + wwwarg(MapScreen.phoneid));
+				return true;
+			}
+		}
 		return false;
 	}
 }
