@@ -208,9 +208,9 @@ public class PunchJobTests : IDisposable
 	public void Job28_MissedPunchIsAddedAfterTheConfirmation()
 	{
 		string code = Staff("amy");
+		company.Set(31, "10");
 		Boot(1, null);
-		workdacar.gamemenuobj[10].closetype = 2;
-		workdacar.gamemenuobj[34].closetype = 1;
+		Tap(10, 16);
 		Tap(34, 5);
 		Tap(17, 21);
 		Assert.Equal(1, workdacar.gamemenuobj[36].closetype);
@@ -233,9 +233,9 @@ public class PunchJobTests : IDisposable
 	public void Job27_AttendanceNotesAreAddedLimitedAndDeleted()
 	{
 		string code = Staff("amy");
+		company.Set(31, "10");
 		Boot(1, null);
-		workdacar.gamemenuobj[10].closetype = 2;
-		workdacar.gamemenuobj[34].closetype = 1;
+		Tap(10, 16);
 		Tap(34, 3);
 		Tap(17, 21);
 		string[] l = workdacar.gamemenuobj[35].labelstr;
@@ -276,9 +276,9 @@ public class PunchJobTests : IDisposable
 		Tap(28, 3);
 		Assert.Equal("特休", workdacar.gamemenuobj[29].labelstr[26]);
 
+		company.Set(31, "10");
 		Boot(1, null);
-		workdacar.gamemenuobj[10].closetype = 2;
-		workdacar.gamemenuobj[34].closetype = 1;
+		Tap(10, 16);
 		Tap(34, 4);
 		Tap(28, 3);
 		Tap(29, 9);
@@ -306,5 +306,20 @@ public class PunchJobTests : IDisposable
 		Tap(42, 7);
 		Assert.Equal(workdacar.getlanguagestr(191), MapScreen.systeminfostr);
 		Assert.Equal(2, Records(109).Length);
+	}
+	[Fact]
+	public void PunchRulesOfTheServer()
+	{
+		string code = Staff("amy");
+		string q = "&ACME01&%E4%B8%8A%E7%8F%ADA&2026-12-1&08:00:00&121.5&25&&&dev9&1";
+		Assert.Equal("nodata", Ask("punch.php", "0&NOBODY" + q));
+		Assert.Equal("nodata", Ask("punch.php", "3&" + code + q.Replace("08:00:00", "8h")));
+		Assert.Equal("nodata;2026-12-1 08:00:00", Ask("punch.php", "3&" + code + q));
+		Assert.Equal("nolock", Ask("punch.php", "4&" + code + q));
+		Assert.Equal("nodata", Ask("punch.php", "1&" + code + q));
+		Assert.Equal("nodata", Ask("addrecord.php", company.acc + "&108&-1&1&" + code + "&" + company.acc + "&108&-1&7&%20"));
+		Assert.Equal("nodata", Ask("addrecord.php", company.acc + "&108&7&11&1"));
+		Assert.Single(Records(103));
+		Assert.Empty(Records(108));
 	}
 }
