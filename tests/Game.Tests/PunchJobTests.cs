@@ -55,8 +55,8 @@ public class PunchJobTests : IDisposable
 		return code;
 	}
 
-	/// A fresh start of one build with the scene of example/, the phone at the company's site; the employee build waits for its records, the
-	/// company build logs in with the login kind given.
+	/// A fresh start of one build with the scene of example/, the phone at the company's site (help pages seen); the
+	/// employee build waits for its records, the company build logs in with the login kind given.
 	static void Boot(int bossmode, string phoneid, string kind = "386")
 	{
 		Engine.Reset();
@@ -133,8 +133,6 @@ public class PunchJobTests : IDisposable
 		Until(Idle);
 	}
 
-	static string State() { return string.Join(";", gamedata2.allrecord[101].recorddata[0].fielddata) + "|" + string.Join(";", gamedata2.allrecord[102].recorddata[0].fielddata.Take(12)) + "|" + workdacar.allcompnydacarpoint[0].gpslock + workdacar.allcompnydacarpoint[0].wifilock + workdacar.allcompnydacarpoint[0].wifi + "|" + MapScreen.systeminfostr + "," + MapScreen.systeminfomode + "," + workdacar.RunWwwOpId + "," + workdacar.gamemenuobj[3].pushbtnid + "," + Input.location.status + "," + workdacar.nowingps + workdacar.nowinwifi + "," + workdacar.dacarshowmsg + "," + (gametime.nowgametime - workdacar.loadingtime) + "," + workdacar.gamemenuobj[3].closetype + "," + workdacar.WIFILockCanDaCar0 + workdacar.GPSLockCanDaCar0; }
-
 	Rec[] Records(int type) { return srv.store.data.records.Where(r => r.type == type && r.acc == company.acc).ToArray(); }
 
 	[Fact]
@@ -151,18 +149,19 @@ public class PunchJobTests : IDisposable
 		Assert.Equal(p.Get(4) + " " + p.Get(5), workdacar.gamemenuobj[3].labelstr[20]);
 
 		Tap(3, 2);
-		Assert.True(workdacar.getlanguagestr(200) == MapScreen.systeminfostr, State());
-		Device.latitude = 25.01f;
+		Assert.Equal(workdacar.getlanguagestr(200), MapScreen.systeminfostr);
+		Device.latitude = 25.01f;                // 1.1 km from the site, which locks punches to its GPS range
 		Tap(3, 3);
-		Assert.True(workdacar.getlanguagestr(171) == MapScreen.systeminfostr, State());
+		Assert.Equal(workdacar.getlanguagestr(171), MapScreen.systeminfostr);
 		company.Set(9, "0a-1b-2c-3d-4e-5f"); company.Set(10, "0"); company.Set(11, "1");
 		Boot(0, "amy@vendor.example");
 		Device.latitude = 25.01f;
 		Device.wifiBSSID = "0A:1B:2C:3D:4E:5F";
 		Tap(3, 3);
-		Assert.True(MapScreen.systeminfostr.StartsWith("打卡完成 下班A"), State());
+		Assert.StartsWith("打卡完成 下班A", MapScreen.systeminfostr);
 		Assert.Equal("a:1b:2c:3d:4e:5f", Records(103).Last().Get(9));
 	}
+
 	[Fact]
 	public void Job8_PhotoOfThePunchIsMailedToTheCompany()
 	{
@@ -307,6 +306,7 @@ public class PunchJobTests : IDisposable
 		Assert.Equal(workdacar.getlanguagestr(191), MapScreen.systeminfostr);
 		Assert.Equal(2, Records(109).Length);
 	}
+
 	[Fact]
 	public void PunchRulesOfTheServer()
 	{
