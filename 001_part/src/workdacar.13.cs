@@ -518,7 +518,8 @@ public partial class workdacar : MonoBehaviour {
 	/// (sales visit) and menu 18 button 2 / 101+10n (attendance note and its deletion). True when a request started.
 	static bool sendpunchwww(string workurl) {
 		if (gamemenuobj == null || gamemenuobj.Length < 43 || gamemenuobj[42] == null) return false;
-		if (Input.location.status != LocationServiceStatus.Running) Input.location.Start();
+		// The punch screens need the location: the service is started while one is open.
+		if ((gamemenuobj[3].closetype == 1 || gamemenuobj[9].closetype == 1 || gamemenuobj[42].closetype == 1) && Input.location.status != LocationServiceStatus.Running) Input.location.Start();
 		string usercode = gamemenuobj[7].labelstr[11].ToUpper();
 		string companyid = bossmode == 0 ? gamemenuobj[7].labelstr[13] : bosscompanyid;
 		if (addvacationstr.Length > 0) {
