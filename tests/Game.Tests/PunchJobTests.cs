@@ -67,7 +67,6 @@ public class PunchJobTests : IDisposable
 		for (int i = 0; i < 100; i++) PlayerPrefs.SetString("showhelpmenu" + i, "2");
 		if (phoneid != null) PlayerPrefs.SetString("phoneid", phoneid);
 		workdacar.bossmode = bossmode;
-		gamedata.LogInAccountType = bossmode == 0 ? 1 : 0;
 		new GameObject("gamedata").AddComponent<gamedata>();
 		new GameObject("NetWorkInfo").AddComponent<NetWorkInfo>();
 		new GameObject("workdacar").AddComponent<workdacar>();
