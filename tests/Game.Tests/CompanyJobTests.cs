@@ -38,7 +38,7 @@ public class CompanyJobTests : IDisposable
 	static void Boot()
 	{
 		Engine.Reset();
-		CompanyStatics.Restore();
+		StaticState.Restore();
 		PlayerPrefs.SetString("userrulestr", "accepted");
 		workdacar.bossmode = 1;
 		new GameObject("gamedata").AddComponent<gamedata>();
@@ -373,35 +373,5 @@ public class CompanyJobTests : IDisposable
 		Press(37, 3);
 		Assert.Empty(Rows(110, id));
 		Assert.Equal("", Menu(37)[101]);
-	}
-}
-
-/// The app's static state as it was when the tests loaded, put back before each start (a fresh process).
-static class CompanyStatics
-{
-	static readonly List<(FieldInfo f, object v)> saved = new List<(FieldInfo, object)>();
-
-	[System.Runtime.CompilerServices.ModuleInitializer]
-	internal static void Snapshot()
-	{
-		foreach (Type t in new[] { typeof(workdacar), typeof(MapScreen), typeof(gamedata2), typeof(gamedata) }) {
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsLiteral && !f.IsInitOnly) saved.Add((f, Copy(f.GetValue(null))));
-		}
-	}
-
-	static object Copy(object v)
-	{
-		if (v is Array a) return a.Clone();
-		if (v is IList l && v.GetType().IsGenericType) return Activator.CreateInstance(v.GetType(), l);
-		if (v != null && !(v is string) && !v.GetType().IsValueType && v.GetType().GetConstructor(Type.EmptyTypes) != null)
-			return Activator.CreateInstance(v.GetType());
-		return v;
-	}
-
-	public static void Restore()
-	{
-		foreach (var (f, v) in saved) f.SetValue(null, Copy(v));
 	}
 }

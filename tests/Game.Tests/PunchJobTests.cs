@@ -36,7 +36,7 @@ public class PunchJobTests : IDisposable
 	public void Dispose()
 	{
 		Engine.Reset();
-		Fresh(typeof(workdacar), typeof(MapScreen), typeof(gamedata2), typeof(gamedata), typeof(WebCam), typeof(NetWorkInfo));
+		StaticState.Restore();
 		srv.Stop();
 		Environment.SetEnvironmentVariable("http_proxy", proxy);
 		Resources.folder = resources;
@@ -60,7 +60,7 @@ public class PunchJobTests : IDisposable
 	static void Boot(int bossmode, string phoneid, string kind = "386")
 	{
 		Engine.Reset();
-		Fresh(typeof(workdacar), typeof(MapScreen), typeof(gamedata2), typeof(gamedata), typeof(WebCam), typeof(NetWorkInfo));
+		StaticState.Restore();
 		Device.latitude = 25.0f;
 		Device.longitude = 121.5f;
 		PlayerPrefs.SetString("userrulestr", "accepted");
@@ -83,36 +83,6 @@ public class PunchJobTests : IDisposable
 		workdacar.gamemenuobj[12].labelstr[33] = "pw123";
 		Tap(12, 6);
 		Assert.True(Until(() => workdacar.bosslogin > 0 && Idle()));
-	}
-
-	/// Puts the static fields of the classes back to the values of a fresh start (a type initializer does not
-	/// run twice): those of a copy of Game.dll loaded apart, objects of the project's own types made anew.
-	static void Fresh(params Type[] types)
-	{
-		var alc = new AssemblyLoadContext("fresh", true);
-		Assembly fresh = alc.LoadFromAssemblyPath(typeof(workdacar).Assembly.Location);
-		const BindingFlags all = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-		foreach (Type t in types) {
-			Type ft = fresh.GetType(t.FullName);
-			foreach (FieldInfo f in t.GetFields(all).Where(f => !f.IsLiteral && !f.IsInitOnly))
-				f.SetValue(null, Copy(ft.GetField(f.Name, all).GetValue(null), f.FieldType));
-		}
-		alc.Unload();
-	}
-
-	static object Copy(object v, Type type)
-	{
-		if (v == null || type.IsInstanceOfType(v)) return v;
-		if (type.IsEnum) return Enum.ToObject(type, Convert.ToInt64(v));
-		if (type.IsArray) {
-			var src = (Array)v;
-			Array a = Array.CreateInstance(type.GetElementType(), src.Length);
-			for (int i = 0; i < src.Length; i++) a.SetValue(Copy(src.GetValue(i), type.GetElementType()), i);
-			return a;
-		}
-		object o = Activator.CreateInstance(type);
-		if (o is System.Collections.IList list) foreach (object e in (System.Collections.IEnumerable)v) list.Add(Copy(e, type.GetGenericArguments()[0]));
-		return o;
 	}
 
 	static bool Until(Func<bool> cond) { return Engine.RunUntil(cond, 15); }

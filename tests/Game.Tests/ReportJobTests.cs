@@ -40,7 +40,7 @@ public class ReportJobTests : IDisposable
 	public void Dispose()
 	{
 		Engine.Reset();
-		AppState.Restore();
+		StaticState.Restore();
 		Environment.SetEnvironmentVariable("http_proxy", null);
 		srv.Stop();
 		Directory.Delete(folder, true);
@@ -82,7 +82,7 @@ public class ReportJobTests : IDisposable
 	static void Boot(int bossmode, params string[] prefs)
 	{
 		Engine.Reset();
-		AppState.Restore();
+		StaticState.Restore();
 		Application.openedURLs.Clear();
 		PlayerPrefs.SetString("userrulestr", "accepted");
 		for (int i = 0; i + 1 < prefs.Length; i += 2) PlayerPrefs.SetString(prefs[i], prefs[i + 1]);
@@ -318,35 +318,5 @@ public class ReportJobTests : IDisposable
 		string link = W + "ACME01_" + today.ToString("yyyyMMdd") + ".csv";
 		Assert.True(Until(() => Application.openedURLs.Contains(link)));
 		Assert.StartsWith("日期,時間,使用者代碼", Assert.Single(Get(link).TrimEnd().Split("\r\n")));
-	}
-}
-
-/// The app's static state as it was when the test assembly loaded, put back before each fresh start.
-static class AppState
-{
-	static readonly List<(FieldInfo f, object v)> saved = new List<(FieldInfo, object)>();
-
-	[System.Runtime.CompilerServices.ModuleInitializer]
-	internal static void Snapshot()
-	{
-		foreach (Type t in new[] { typeof(workdacar), typeof(MapScreen), typeof(gamedata2), typeof(gamedata) }) {
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsLiteral && !f.IsInitOnly) saved.Add((f, Copy(f.GetValue(null))));
-		}
-	}
-
-	static object Copy(object v)
-	{
-		if (v is Array a) return a.Clone();
-		if (v is IList l && v.GetType().IsGenericType) return Activator.CreateInstance(v.GetType(), l);
-		if (v != null && !(v is string) && !v.GetType().IsValueType && v.GetType().GetConstructor(Type.EmptyTypes) != null)
-			return Activator.CreateInstance(v.GetType());
-		return v;
-	}
-
-	public static void Restore()
-	{
-		foreach (var (f, v) in saved) f.SetValue(null, Copy(v));
 	}
 }

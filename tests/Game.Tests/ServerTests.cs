@@ -395,33 +395,3 @@ public class ServerJobTests : IDisposable
 		Assert.True(Until(() => MapScreen.systeminfostr == "請填入正確的公司代碼或公司註冊的聯絡手機號碼"));
 	}
 }
-
-/// The app's static state as it was when the test assembly loaded, put back before each fresh start.
-static class StaticState
-{
-	static readonly List<(FieldInfo f, object v)> saved = new List<(FieldInfo, object)>();
-
-	[System.Runtime.CompilerServices.ModuleInitializer]
-	internal static void Snapshot()
-	{
-		foreach (Type t in new[] { typeof(workdacar), typeof(MapScreen), typeof(gamedata2), typeof(gamedata) }) {
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsLiteral && !f.IsInitOnly) saved.Add((f, Copy(f.GetValue(null))));
-		}
-	}
-
-	static object Copy(object v)
-	{
-		if (v is Array a) return a.Clone();
-		if (v is IList l && v.GetType().IsGenericType) return Activator.CreateInstance(v.GetType(), l);
-		if (v != null && !(v is string) && !v.GetType().IsValueType && v.GetType().GetConstructor(Type.EmptyTypes) != null)
-			return Activator.CreateInstance(v.GetType());
-		return v;
-	}
-
-	public static void Restore()
-	{
-		foreach (var (f, v) in saved) f.SetValue(null, Copy(v));
-	}
-}

@@ -41,7 +41,7 @@ public class StoreRootJobTests : IDisposable
 	public void Dispose()
 	{
 		Engine.Reset();
-		foreach ((FieldInfo f, Func<object> v) in firstvalues) f.SetValue(null, v());
+		StaticState.Restore();
 		Environment.SetEnvironmentVariable("http_proxy", null);
 		srv.Stop();
 		Directory.Delete(folder, true);
@@ -51,36 +51,11 @@ public class StoreRootJobTests : IDisposable
 	server::Rec Rec(int type, int id) { return srv.store.data.records.First(r => r.acc == "store" && r.type == type && r.id == id); }
 	server::Rec Company(string id) { return srv.store.data.records.First(r => r.type == 102 && r.Get(0) == id); }
 
-	/// The first values of the app's static fields, read from a second load of the assembly (a type initializer
-	/// runs once per load): a boot sets them again, as a new start of the program has them.
-	static readonly List<(FieldInfo, Func<object>)> firstvalues = FirstValues();
-
-	static List<(FieldInfo, Func<object>)> FirstValues()
-	{
-		Assembly game = typeof(workdacar).Assembly, copy = new AssemblyLoadContext("first", true).LoadFromAssemblyPath(game.Location);
-		const BindingFlags all = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-		Func<object, bool> shared = v => v == null || v.GetType().Assembly != copy;
-		var list = new List<(FieldInfo, Func<object>)>();
-		foreach (string name in new[] { "workdacar", "MapScreen", "gamedata2", "gamedata" }) {
-			RuntimeHelpers.RunClassConstructor(copy.GetType(name).TypeHandle);
-			foreach (FieldInfo f in copy.GetType(name).GetFields(all).Where(f => !f.IsLiteral && !f.IsInitOnly)) {
-				FieldInfo to = game.GetType(name).GetField(f.Name, all);
-				object v = f.GetValue(null);
-				Type type = to.FieldType;
-				if (v is Array a) list.Add((to, () => { Array n = Array.CreateInstance(type.GetElementType(), a.Length); for (int i = 0; i < a.Length; i++) if (shared(a.GetValue(i))) n.SetValue(a.GetValue(i), i); return n; }));
-				else if (v is IList l) list.Add((to, () => { IList n = (IList)Activator.CreateInstance(type); foreach (object e in l) if (shared(e)) n.Add(e); return n; }));
-				else if (shared(v)) list.Add((to, () => v));
-				else list.Add((to, () => Activator.CreateInstance(type, true)));
-			}
-		}
-		return list;
-	}
-
 	/// A fresh start of the scene of example/ with the saved values given.
 	static void Boot(int bossmode, params string[] prefs)
 	{
 		Engine.Reset();
-		foreach ((FieldInfo f, Func<object> v) in firstvalues) f.SetValue(null, v());
+		StaticState.Restore();
 		Application.openedURLs.Clear();
 		PlayerPrefs.SetString("userrulestr", "accepted");
 		for (int i = 0; i + 1 < prefs.Length; i += 2) PlayerPrefs.SetString(prefs[i], prefs[i + 1]);
