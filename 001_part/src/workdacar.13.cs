@@ -223,8 +223,12 @@ public partial class workdacar : MonoBehaviour {
 			break;
 		case 8:
 			string savecode = userid.Length > 0 ? userid : gamemenuobj[7].labelstr[11];
+			// Without a company, renewplayermenu hides slot 13 and opens 41 (enlarged letters) for the company code and
+			// 26 (caption "Email") for the e-mail; the reply reads the code asked for in 13.
+			int nocompany = gamemenuobj[7].labelstr[13].Length == 0 ? 1 : 0;
+			if (nocompany > 0) gamemenuobj[7].labelstr[13] = gamemenuobj[7].labelstr[41].ToUpper();
 			sendwww(8, workurl + "saveuser.php?" + wwwarg(savecode) + "&" + wwwarg(gamemenuobj[7].labelstr[13].ToUpper()) + "&" +
-				wwwarg(gamemenuobj[7].labelstr[17]) + "&" + wwwarg(gamemenuobj[7].labelstr[19]) + "&" + wwwarg(gamemenuobj[7].labelstr[41]) + "&" +
+				wwwarg(gamemenuobj[7].labelstr[17]) + "&" + wwwarg(gamemenuobj[7].labelstr[19]) + "&" + wwwarg(gamemenuobj[7].labelstr[nocompany > 0 ? 26 : 41]) + "&" +
 				wwwarg(gamemenuobj[7].labelstr[43]) + "&" + docompanybind + "&" + wwwarg(wwwmobileid()));
 			break;
 		case 12:

@@ -215,8 +215,12 @@ namespace UnityEngine
                 if (!all && (it.kind == "texture" || it.kind == "line" || (it.kind == "label" && it.text.Trim().Length == 0))) continue;
                 // A label under a button of the same place and text is that button's caption.
                 if (!all && it.kind == "label" && screen.Exists(b => b.kind == "button" && b.rect == it.rect && b.text == it.text)) continue;
+                string text = it.text;
+                // A picture button without a caption shows the name of its picture.
+                GUIItem pic = text.Length == 0 ? screen.Find(t => t.kind == "texture" && t.rect == it.rect) : null;
+                if (pic != null) text = "<" + pic.text + ">";
                 sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "#{0,-3} {1,-8} [{2,4:0},{3,5:0},{4,4:0},{5,4:0}] {6}",
-                    n, it.kind, it.rect.x, it.rect.y, it.rect.width, it.rect.height, it.text.Replace("\n", "\\n")));
+                    n, it.kind, it.rect.x, it.rect.y, it.rect.width, it.rect.height, text.Replace("\n", "\\n")));
             }
             return sb.ToString();
         }

@@ -307,12 +307,12 @@ public class ServerJobTests : IDisposable
 		Assert.True(Until(() => workdacar.userid == code && Idle()));
 		Later();
 		workdacar.gamemenuobj[7].closetype = 1;
-		workdacar.gamemenuobj[7].labelstr[13] = "NOPE01";
+		workdacar.gamemenuobj[7].labelstr[41] = "NOPE01";
 		Press(7, 14);
 		Assert.True(Until(() => MapScreen.systeminfostr == "無此公司資料=>NOPE01"));
 		Assert.Equal("", workdacar.gamemenuobj[7].labelstr[13]);
 		MapScreen.systeminfomode = 0;
-		workdacar.gamemenuobj[7].labelstr[13] = "acme01";
+		workdacar.gamemenuobj[7].labelstr[41] = "acme01";
 		workdacar.gamemenuobj[7].labelstr[19] = "Amy";
 		Press(7, 14);
 		Assert.True(Until(() => workdacar.gamemenuobj[7].labelstr[15] == "Acme" && Idle()));
