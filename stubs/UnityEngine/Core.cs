@@ -216,7 +216,6 @@ namespace UnityEngine
         public static void LogError(object message) { Log0.WriteLine("Error: " + message); }
     }
 
-    public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer, WindowsEditor }
     public enum SystemLanguage { English, Chinese, ChineseTraditional, ChineseSimplified, Japanese }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
     public enum UserAuthorization { WebCam = 1, Microphone = 2 }
@@ -225,7 +224,6 @@ namespace UnityEngine
     {
         public static bool runInBackground;
         public static SystemLanguage systemLanguage = SystemLanguage.ChineseTraditional;
-        public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         /// <summary>Every address the app asked the browser to open, in order.</summary>

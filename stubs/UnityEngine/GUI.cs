@@ -14,7 +14,6 @@ namespace UnityEngine
     {
         public string text = "";
         public Texture image;
-        public static GUIContent none { get { return new GUIContent(""); } }
         public GUIContent() { }
         public GUIContent(string text) { this.text = text ?? ""; }
         public GUIContent(Texture image) { this.image = image; }
@@ -25,11 +24,9 @@ namespace UnityEngine
     {
         public int fontSize;
         public TextAnchor alignment = TextAnchor.UpperLeft;
-        public bool wordWrap;
 
         public GUIStyle() { }
-        public GUIStyle(GUIStyle other) { fontSize = other.fontSize; alignment = other.alignment; wordWrap = other.wordWrap; }
-        public static GUIStyle none { get { return new GUIStyle(); } }
+        public GUIStyle(GUIStyle other) { fontSize = other.fontSize; alignment = other.alignment; }
 
         /// <summary>The size of one line of text: half the font size per Latin character, a full one per wide one.</summary>
         public Vector2 CalcSize(GUIContent content)
@@ -46,7 +43,6 @@ namespace UnityEngine
         public static Event current = new Event();
         public EventType type = EventType.Repaint;
         public Vector2 mousePosition;
-        public KeyCode keyCode;
         public void Use() { type = EventType.Used; }
     }
 
@@ -71,10 +67,8 @@ namespace UnityEngine
         public static GUISkin skin { get { return skin0; } set { skin0 = value ?? defaultSkin; } }
         public static Color color = Color.white;
         public static Color contentColor = Color.white;
-        public static Color backgroundColor = Color.white;
         public static Matrix4x4 matrix = Matrix4x4.identity;
         public static bool enabled = true;
-        public static int depth;
 
         // Offsets and clips of the open groups and scroll views, in canvas units.
         struct Frame { public Vector2 offset; public Rect clip; }
@@ -151,7 +145,6 @@ namespace UnityEngine
         public static void Label(Rect position, string text, GUIStyle style) { Record("label", position, text); }
         public static void Label(Rect position, GUIContent content) { Record("label", position, content.text); }
         public static void Label(Rect position, Texture image) { DrawTexture(position, image); }
-        public static void Box(Rect position, string text) { Record("label", position, text); }
 
         public static void DrawTexture(Rect position, Texture image)
         {

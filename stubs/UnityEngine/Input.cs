@@ -88,9 +88,6 @@ namespace UnityEngine
         public static readonly LocationService location = new LocationService();
 
         public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return keysUp.Contains(key); }
-        public static bool GetKey(KeyCode key) { return keysUp.Contains(key); }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && touchCount > 0; }
     }
 
     public struct WebCamDevice
