@@ -37,15 +37,7 @@ public class CompanyJobTests : IDisposable
 	/// A start of the boss build with the saved values of the last run.
 	static void Boot()
 	{
-		Engine.Reset();
-		StaticState.Restore();
-		PlayerPrefs.SetString("userrulestr", "accepted");
-		workdacar.bossmode = 1;
-		new GameObject("gamedata").AddComponent<gamedata>();
-		new GameObject("NetWorkInfo").AddComponent<NetWorkInfo>();
-		new GameObject("workdacar").AddComponent<workdacar>();
-		new GameObject("ExeCamPlane").AddComponent<WebCam>();
-		new GameObject("MapScreen").AddComponent<MapScreen>();
+		AppScene.Start(1, "userrulestr", "accepted");
 		Assert.True(Until(() => workdacar.getverid == 1 && Idle() && workdacar.getrecordstep > 102));
 		Engine.AdvanceTime(1.5f);
 		Engine.RunFrames(2);

@@ -59,19 +59,12 @@ public class PunchJobTests : IDisposable
 	/// employee build waits for its records, the company build logs in with the login kind given.
 	static void Boot(int bossmode, string phoneid, string kind = "386")
 	{
-		Engine.Reset();
-		StaticState.Restore();
+		var prefs = new System.Collections.Generic.List<string> { "userrulestr", "accepted" };
+		for (int i = 0; i < 100; i++) prefs.AddRange(new[] { "showhelpmenu" + i, "2" });
+		if (phoneid != null) prefs.AddRange(new[] { "phoneid", phoneid });
+		AppScene.Start(bossmode, prefs.ToArray());
 		Device.latitude = 25.0f;
 		Device.longitude = 121.5f;
-		PlayerPrefs.SetString("userrulestr", "accepted");
-		for (int i = 0; i < 100; i++) PlayerPrefs.SetString("showhelpmenu" + i, "2");
-		if (phoneid != null) PlayerPrefs.SetString("phoneid", phoneid);
-		workdacar.bossmode = bossmode;
-		new GameObject("gamedata").AddComponent<gamedata>();
-		new GameObject("NetWorkInfo").AddComponent<NetWorkInfo>();
-		new GameObject("workdacar").AddComponent<workdacar>();
-		new GameObject("ExeCamPlane").AddComponent<WebCam>();
-		new GameObject("MapScreen").AddComponent<MapScreen>();
 		if (bossmode == 0) {
 			Until(() => workdacar.gamemenuobj[3].closetype == 1 && Ready() && gamedata2.allrecord.Count > 104 && gamedata2.allrecord[102] != null);
 			Assert.Equal(1, workdacar.gamemenuobj[3].closetype);

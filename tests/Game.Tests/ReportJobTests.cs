@@ -81,17 +81,7 @@ public class ReportJobTests : IDisposable
 	/// A fresh start of one build, as the scene of example/ holds it.
 	static void Boot(int bossmode, params string[] prefs)
 	{
-		Engine.Reset();
-		StaticState.Restore();
-		Application.openedURLs.Clear();
-		PlayerPrefs.SetString("userrulestr", "accepted");
-		for (int i = 0; i + 1 < prefs.Length; i += 2) PlayerPrefs.SetString(prefs[i], prefs[i + 1]);
-		workdacar.bossmode = bossmode;
-		new GameObject("gamedata").AddComponent<gamedata>();
-		new GameObject("NetWorkInfo").AddComponent<NetWorkInfo>();
-		new GameObject("workdacar").AddComponent<workdacar>();
-		new GameObject("ExeCamPlane").AddComponent<WebCam>();
-		new GameObject("MapScreen").AddComponent<MapScreen>();
+		AppScene.Start(bossmode, new[] { "userrulestr", "accepted" }.Concat(prefs).ToArray());
 	}
 
 	static bool Until(Func<bool> cond) { return Engine.RunUntil(cond, 15); }

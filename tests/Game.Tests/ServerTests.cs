@@ -161,15 +161,7 @@ public class ServerJobTests : IDisposable
 	/// A fresh start of one build (the scene of example/), with the saved values given.
 	static void Boot(int bossmode, params string[] prefs)
 	{
-		UnityEngine.Engine.Reset();
-		StaticState.Restore();
-		for (int i = 0; i + 1 < prefs.Length; i += 2) UnityEngine.PlayerPrefs.SetString(prefs[i], prefs[i + 1]);
-		workdacar.bossmode = bossmode;
-		new UnityEngine.GameObject("gamedata").AddComponent<gamedata>();
-		new UnityEngine.GameObject("NetWorkInfo").AddComponent<NetWorkInfo>();
-		new UnityEngine.GameObject("workdacar").AddComponent<workdacar>();
-		new UnityEngine.GameObject("ExeCamPlane").AddComponent<WebCam>();
-		new UnityEngine.GameObject("MapScreen").AddComponent<MapScreen>();
+		AppScene.Start(bossmode, prefs);
 	}
 
 	static bool Until(Func<bool> cond) { return UnityEngine.Engine.RunUntil(cond, 15); }

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using UnityEngine;
 
 /// The app's static state as it was when the test assembly loaded, put back before each fresh start.
 static class StaticState
@@ -30,5 +31,22 @@ static class StaticState
 	public static void Restore()
 	{
 		foreach (var (f, v) in saved) f.SetValue(null, Copy(v));
+	}
+}
+
+static class AppScene
+{
+	/// A fresh start of one build, as the scene of example/ holds it, with the saved values given (key, value, ...).
+	public static void Start(int bossmode, params string[] prefs)
+	{
+		Engine.Reset();
+		StaticState.Restore();
+		for (int i = 0; i + 1 < prefs.Length; i += 2) PlayerPrefs.SetString(prefs[i], prefs[i + 1]);
+		workdacar.bossmode = bossmode;
+		new GameObject("gamedata").AddComponent<gamedata>();
+		new GameObject("NetWorkInfo").AddComponent<NetWorkInfo>();
+		new GameObject("workdacar").AddComponent<workdacar>();
+		new GameObject("ExeCamPlane").AddComponent<WebCam>();
+		new GameObject("MapScreen").AddComponent<MapScreen>();
 	}
 }
