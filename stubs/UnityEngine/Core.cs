@@ -251,13 +251,13 @@ namespace UnityEngine
         internal static float skipped;
         internal static float frameStart;
         internal static float lastFrame;
-        internal static float levelStart;
         public static int frameCount;
 
         public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds + skipped; } }
         public static float time { get { return frameStart; } }
         public static float deltaTime { get { return frameStart - lastFrame; } }
-        public static float timeSinceLevelLoad { get { return frameStart - levelStart; } }
+        /// <summary>One scene is loaded for the whole run, at the start.</summary>
+        public static float timeSinceLevelLoad { get { return frameStart; } }
     }
 
     public static class Screen
