@@ -159,6 +159,17 @@ public partial class workdacar : MonoBehaviour {
 			gamemenuobj[41].closetype = 2;
 			gamemenuobj[3].closetype = 1;
 		}
+		// The boss build without an app account starts on menu 24 (log in / create a company), which keeps 12
+		// closed; once the account made through 25 is verified, 24 comes back for the person's next step.
+		if (bossmode == 1 && accountmenustep == 0 && PlayerPrefs.GetString("userrulestr").Length > 0 && PlayerPrefs.GetString("phoneid").Length == 0) {
+			accountmenustep = 1;
+			gamemenuobj[24].closetype = 1;
+		}
+		if (bossmode == 1 && accountmenustep == 1 && gamedata.LogInAccountType > 0 && gamemenuobj[25].closetype == 1) {
+			accountmenustep = 2;
+			gamemenuobj[25].closetype = 2;
+			gamemenuobj[24].closetype = 1;
+		}
 		if (needrecordtypedata > 0) {
 			sendopwww(7, workurl);
 			return;

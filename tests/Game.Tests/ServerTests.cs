@@ -247,6 +247,28 @@ public class ServerJobTests : IDisposable
 	}
 
 	[Fact]
+	public void Job3_BossWithoutAccountStartsOnMenu24AndMakesTheAccountFirst()
+	{
+		Boot(1, "userrulestr", "accepted", "phoneid", "");
+		Assert.True(Until(() => workdacar.gamemenuobj[24].closetype == 1 && Idle()));
+		Later();
+		Assert.NotEqual(1, workdacar.gamemenuobj[12].closetype);
+		Press(24, 2);
+		Assert.True(Until(() => workdacar.gamemenuobj[25].closetype == 1));
+		workdacar.gamemenuobj[25].labelstr[9] = "carl@mail.example";
+		Later();
+		Press(25, 1);
+		Assert.True(Until(() => gamedata.LogInAccountID > 0 && Idle()));
+		string mail = File.ReadAllText(Directory.GetFiles(srv.store.OutboxFolder).Single());
+		Get(mail.Split('\n').Single(l => l.StartsWith("http://")).Trim());
+		UnityEngine.Engine.AdvanceTime(6);
+		Assert.True(Until(() => gamedata.LogInAccountType == 1 && workdacar.gamemenuobj[24].closetype == 1 && Idle()));
+		Later();
+		Press(24, 2);
+		Assert.True(Until(() => workdacar.gamemenuobj[46].closetype == 1));
+	}
+
+	[Fact]
 	public void Job4_LanguageChoiceIsKept()
 	{
 		Joined();

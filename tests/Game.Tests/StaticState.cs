@@ -41,6 +41,8 @@ static class AppScene
 	{
 		Engine.Reset();
 		StaticState.Restore();
+		// A boss build with an app account, unless the test gives one: without it the start screen is menu 24.
+		if (bossmode == 1) PlayerPrefs.SetString("phoneid", "boss@mail.example");
 		for (int i = 0; i + 1 < prefs.Length; i += 2) PlayerPrefs.SetString(prefs[i], prefs[i + 1]);
 		workdacar.bossmode = bossmode;
 		new GameObject("gamedata").AddComponent<gamedata>();
