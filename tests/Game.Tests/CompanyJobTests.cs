@@ -13,26 +13,8 @@ using Rec = server::Rec;
 /// Jobs 19-23 and 29 (company setup) from the start of the boss build (example's scene) through the sender,
 /// decodewww() and the replacement server, which runs in-process on a loopback port that http_proxy names.
 [Collection("engine")]
-public class CompanyJobTests : IDisposable
+public class CompanyJobTests : AppServerTest
 {
-	readonly WorkServer srv = new WorkServer();
-	readonly string folder = Path.Combine(Path.GetTempPath(), "company" + Guid.NewGuid().ToString("N"));
-	readonly string oldproxy = Environment.GetEnvironmentVariable("http_proxy");
-
-	public CompanyJobTests()
-	{
-		int port = srv.Start(0, folder);
-		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
-		PlayerPrefs.path = Path.Combine(folder, "playerprefs-boss.json");
-	}
-
-	public void Dispose()
-	{
-		Engine.Reset();
-		Environment.SetEnvironmentVariable("http_proxy", oldproxy);
-		srv.Stop();
-		Directory.Delete(folder, true);
-	}
 
 	/// A start of the boss build with the saved values of the last run.
 	static void Boot()

@@ -12,36 +12,14 @@ using Rec = server::Rec;
 /// Jobs of clocking in and out, proxy punches, sales visits and leave (8, 9, 11, 12, 13, 26, 27, 28, 31): the
 /// scene of example/, the sender, decodewww() and the replacement server.
 [Collection("engine")]
-public class PunchJobTests : IDisposable
+public class PunchJobTests : AppServerTest
 {
-	readonly WorkServer srv = new WorkServer();
-	readonly string folder = Path.Combine(Path.GetTempPath(), "punch" + Guid.NewGuid().ToString("N"));
 	readonly Rec company;
 
 	public PunchJobTests()
 	{
-		StringCode.initcharrndtable();
-		int port = srv.Start(0, folder);
-		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
-		string dir = AppContext.BaseDirectory;
-		while (!Directory.Exists(Path.Combine(dir, "001_part", "Resources"))) dir = Path.GetDirectoryName(dir);
-		Resources.folder = Path.Combine(dir, "001_part", "Resources");
-		PlayerPrefs.path = Path.Combine(folder, "prefs.json");
 		company = srv.store.AddCompany("ACME01", "pw123", "Acme", "boss@mail.example");
 		company.Set(7, "121.5"); company.Set(8, "25.0"); company.Set(10, "1");
-	}
-
-	readonly string proxy = Environment.GetEnvironmentVariable("http_proxy"), resources = Resources.folder, prefs = PlayerPrefs.path;
-
-	public void Dispose()
-	{
-		Engine.Reset();
-		StaticState.Restore();
-		srv.Stop();
-		Environment.SetEnvironmentVariable("http_proxy", proxy);
-		Resources.folder = resources;
-		PlayerPrefs.path = prefs;
-		Directory.Delete(folder, true);
 	}
 
 	string Ask(string php, string query) { return srv.store.Answer("GET", "/workdacar/" + php, query, null, null); }

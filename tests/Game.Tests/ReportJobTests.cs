@@ -15,38 +15,19 @@ using Rec = server::Rec;
 /// Jobs 10, 14, 24, 25 and 30 (reports and exports), through the start, the sender, decodewww() and the
 /// server; punches and visits are put into the server's store in the layout workdacar.11.cs reads.
 [Collection("engine")]
-public class ReportJobTests : IDisposable
+public class ReportJobTests : AppServerTest
 {
-	readonly WorkServer srv = new WorkServer();
-	readonly string folder = Path.Combine(Path.GetTempPath(), "rptjob" + Guid.NewGuid().ToString("N"));
-	readonly HttpClient http;
 	readonly Rec company;
 	const string type = "上班A";
-	const string W = "http://www.worksite.example/workdacar/";
 	static readonly DateTime today = DateTime.Now;
 	static readonly string day = today.Year + "-" + today.Month + "-" + today.Day;
 	static readonly string month = today.ToString("yyyyMM");
 
 	public ReportJobTests()
 	{
-		StringCode.initcharrndtable();
-		int port = srv.Start(0, folder);
-		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
-		http = new HttpClient(new HttpClientHandler { Proxy = new WebProxy("http://127.0.0.1:" + port), UseProxy = true });
 		company = srv.store.AddCompany("ACME01", "pw123", "Acme", "boss@mail.example");
-		PlayerPrefs.path = Path.Combine(folder, "prefs.json");
 	}
 
-	public void Dispose()
-	{
-		Engine.Reset();
-		StaticState.Restore();
-		Environment.SetEnvironmentVariable("http_proxy", null);
-		srv.Stop();
-		Directory.Delete(folder, true);
-	}
-
-	string Get(string url) { return http.GetStringAsync(url).Result; }
 	string[] Outbox() { return Directory.Exists(srv.store.OutboxFolder) ? Directory.GetFiles(srv.store.OutboxFolder).OrderBy(f => f).Select(File.ReadAllText).ToArray() : new string[0]; }
 
 	/// A record as its job stores it (the test's own write into the server's store).

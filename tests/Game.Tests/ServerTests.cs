@@ -12,24 +12,13 @@ using WorkServer = server::WorkServer;
 
 /// The replacement server's rules, over HTTP through a proxy setting as the app reaches it.
 [Collection("engine")]
-public class ServerTests : IDisposable
+public class ServerTests : AppServerTest
 {
-	readonly WorkServer srv = new WorkServer();
-	readonly string folder = Path.Combine(Path.GetTempPath(), "srvtest" + Guid.NewGuid().ToString("N"));
-	readonly HttpClient http;
-	const string W = "http://www.worksite.example/workdacar/";
-
 	public ServerTests()
 	{
-		StringCode.initcharrndtable();
-		int port = srv.Start(0, folder);
-		http = new HttpClient(new HttpClientHandler { Proxy = new WebProxy("http://127.0.0.1:" + port), UseProxy = true });
 		srv.store.AddCompany("ACME01", "pw123", "Acme", "boss@mail.example");
 	}
 
-	public void Dispose() { srv.Stop(); Directory.Delete(folder, true); }
-
-	string Get(string url) { return http.GetStringAsync(url).Result; }
 	static string Dec(string env) { return StringCode.decodebase64str(env); }
 	string Now() { return Uri.EscapeDataString(DateTime.Now.ToString("yyyy-M-d H:m:s")); }
 
@@ -121,33 +110,12 @@ public class ServerTests : IDisposable
 
 /// One test per job of start-up and sign-in, through the start, the sender, decodewww() and the server.
 [Collection("engine")]
-public class ServerJobTests : IDisposable
+public class ServerJobTests : AppServerTest
 {
-	readonly WorkServer srv = new WorkServer();
-	readonly string folder = Path.Combine(Path.GetTempPath(), "srvjob" + Guid.NewGuid().ToString("N"));
-	readonly HttpClient http;
-	const string W = "http://www.worksite.example/workdacar/";
-
 	public ServerJobTests()
 	{
-		StringCode.initcharrndtable();
-		int port = srv.Start(0, folder);
-		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
-		http = new HttpClient(new HttpClientHandler { Proxy = new WebProxy("http://127.0.0.1:" + port), UseProxy = true });
 		srv.store.AddCompany("ACME01", "pw123", "Acme", "boss@mail.example");
-		UnityEngine.PlayerPrefs.path = Path.Combine(folder, "prefs.json");
 	}
-
-	public void Dispose()
-	{
-		UnityEngine.Engine.Reset();
-		StaticState.Restore();
-		Environment.SetEnvironmentVariable("http_proxy", null);
-		srv.Stop();
-		Directory.Delete(folder, true);
-	}
-
-	string Get(string url) { return http.GetStringAsync(url).Result; }
 
 	/// A verified account with its user code, as a person makes it through the mail link.
 	string Account(string email)

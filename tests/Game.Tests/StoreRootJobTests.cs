@@ -16,38 +16,15 @@ using WorkServer = server::WorkServer;
 /// Jobs 32 (VIP seats, top-up, store), 33 (root administration), 15 (punch reminders) and 16 (information page),
 /// through the start, the sender, decodewww() and the replacement server.
 [Collection("engine")]
-public class StoreRootJobTests : IDisposable
+public class StoreRootJobTests : AppServerTest
 {
-	readonly WorkServer srv = new WorkServer();
-	readonly string folder = Path.Combine(Path.GetTempPath(), "storejob" + Guid.NewGuid().ToString("N"));
-	readonly HttpClient http;
-	const string W = "http://www.worksite.example/workdacar/";
-
 	public StoreRootJobTests()
 	{
-		StringCode.initcharrndtable();
-		int port = srv.Start(0, folder);
-		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
-		http = new HttpClient(new HttpClientHandler { Proxy = new WebProxy("http://127.0.0.1:" + port), UseProxy = true });
 		srv.store.AddCompany("ACME01", "pw123", "Acme", "boss@mail.example");
 		srv.store.AddCompany("BETA02", "pw456", "Beta", "beta@mail.example");
 		srv.store.Setting("rootpassword", "r00t");
-		string dir = AppContext.BaseDirectory;
-		while (!Directory.Exists(Path.Combine(dir, "001_part", "Resources"))) dir = Path.GetDirectoryName(dir);
-		Resources.folder = Path.Combine(dir, "001_part", "Resources");
-		PlayerPrefs.path = Path.Combine(folder, "prefs.json");
 	}
 
-	public void Dispose()
-	{
-		Engine.Reset();
-		StaticState.Restore();
-		Environment.SetEnvironmentVariable("http_proxy", null);
-		srv.Stop();
-		Directory.Delete(folder, true);
-	}
-
-	string Get(string url) { return http.GetStringAsync(url).Result; }
 	server::Rec Rec(int type, int id) { return srv.store.data.records.First(r => r.acc == "store" && r.type == type && r.id == id); }
 	server::Rec Company(string id) { return srv.store.data.records.First(r => r.type == 102 && r.Get(0) == id); }
 

@@ -1,0 +1,36 @@
+extern alias server;
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using UnityEngine;
+
+/// The app's server replacement in-process on a free loopback port, which http_proxy names as a run of the app does,
+/// with the app's saved values kept in the test's own folder; the scene and the app's statics are reset after.
+public abstract class AppServerTest : IDisposable
+{
+	protected readonly server::WorkServer srv = new server::WorkServer();
+	protected readonly string folder = Path.Combine(Path.GetTempPath(), "apptest" + Guid.NewGuid().ToString("N"));
+	protected readonly HttpClient http;
+	protected const string W = "http://www.worksite.example/workdacar/";
+
+	protected AppServerTest()
+	{
+		StringCode.initcharrndtable();
+		int port = srv.Start(0, folder);
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
+		http = new HttpClient(new HttpClientHandler { Proxy = new WebProxy("http://127.0.0.1:" + port), UseProxy = true });
+		PlayerPrefs.path = Path.Combine(folder, "prefs.json");
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		StaticState.Restore();
+		Environment.SetEnvironmentVariable("http_proxy", null);
+		srv.Stop();
+		Directory.Delete(folder, true);
+	}
+
+	protected string Get(string url) { return http.GetStringAsync(url).Result; }
+}
