@@ -105,6 +105,13 @@ public partial class workdacar : MonoBehaviour {
 			sendopwww(8, workurl);
 			return;
 		}
+		// Menu 60's 修改密碼: the typed password is saved as the web password of the profile and the staff row (op 8).
+		if (bossmode == 0 && gamemenuobj != null && gamemenuobj[60] != null && gamemenuobj[60].closetype == 1 && gamemenuobj[60].pushbtnid == 11) {
+			gamemenuobj[60].pushbtnid = 0;
+			gamemenuobj[7].labelstr[43] = gamemenuobj[60].labelstr[5];
+			sendopwww(8, workurl);
+			return;
+		}
 		if (sendpunchwww(workurl)) return;
 		// Account creation and the resend of its confirmation mail (op 14).
 		if (MapScreen.creatememberfirsttime == 1 && MapScreen.phoneid.Length > 0) {
@@ -576,7 +583,7 @@ public partial class workdacar : MonoBehaviour {
 			return true;
 		}
 		if (need109data == 1 && absdacar42btnid > 0) {
-			need109data = 0;
+			need109data = 2;
 			string place = punchplace();
 			string point = getsalesdacarpoint(salesmaxgpslen).Length > 0 ? getsalesdacarpointlastname : string.Empty;
 			dacarshowmsg = (absdacar42btnid == 7 ? "到達" : "離開") + " " + DateTime.Now.ToString("HH:mm");

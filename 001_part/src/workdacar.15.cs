@@ -185,6 +185,7 @@ public partial class workdacar : MonoBehaviour
         pic(5, 20, 440, 290, 140, 224);         // caption 4
         btn(8, 330, 440, 290, 140, "意見回饋");
         btn(11, 20, 600, 600, 70, "公司登入");
+        pic(14, 20, 690, 600, 70, 0);           // leave, caption 13
         pager(18, 19, 19, 900);
 
         newmenu(9, "代打卡");                    // proxy punch / company punch terminal
@@ -588,8 +589,9 @@ public partial class workdacar : MonoBehaviour
         btn(11, 120, 500, 400, 80, "修改密碼");
         lab(10, 20, 600, 600, 40, "");
 
-        newmenu(98, "");                        // help backdrop
+        newmenu(98, "");                        // help backdrop, inert
         pic(1, 0, 0, 640, 1024, 0);
+        cm.dontcheckbtn[0] = 1;
         newmenu(99, "");                        // help picture
         pic(1, 0, 0, 640, 1024, 0);
     }

@@ -430,6 +430,7 @@ public partial class workdacar : MonoBehaviour
                 gamemenuobj[k].labelstr[4] = getlanguagestr(20);
                 // This second write to label 4 replaces the first, so entry 207 is shown.
                 gamemenuobj[k].labelstr[4] = getlanguagestr(207);
+                gamemenuobj[k].labelstr[13] = getlanguagestr(88);
 
                 gamemenuobj[k].btnpic[27] = gamedata.gamedatapic[210];
                 gamemenuobj[k].btnpic[18] = gamedata.gamedatapic[211];
@@ -448,6 +449,7 @@ public partial class workdacar : MonoBehaviour
                 gamemenuobj[k].labelstr[8] = string.Empty;
                 gamemenuobj[k].labelstr[11] = string.Empty;
                 gamemenuobj[k].labelstr[4] = string.Empty;
+                gamemenuobj[k].labelstr[13] = string.Empty;
                 gamemenuobj[k].btnpic[27] = gamedata.gamedatapic[214];
                 // Replaces picture 214, so button 27 shows picture 215.
                 gamemenuobj[k].btnpic[27] = gamedata.gamedatapic[215];

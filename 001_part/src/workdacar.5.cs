@@ -281,16 +281,16 @@ public partial class workdacar : MonoBehaviour {
 				}
 
 				// When field 16 holds the ';' flag list, the web password sits in field 18.
-				// Otherwise it sits in field 17.
+				// Otherwise it sits in field 17. An empty one keeps the password drawn for the join.
 				if(recvrecorddataclass.fielddata.Count >= 17 && recvrecorddataclass.fielddata[16].IndexOf(";") >= 0) {
-					if (recvrecorddataclass.fielddata.Count >= 19) {
+					if (recvrecorddataclass.fielddata.Count >= 19 && recvrecorddataclass.fielddata[18].Length > 0) {
 						if(bossmode == 0) {
 							gamemenuobj[60].labelstr[5] = recvrecorddataclass.fielddata[18];
 						}
 						gamemenuobj[7].labelstr[43] = recvrecorddataclass.fielddata[18];
 						Debug.Log("網頁密碼: ***");
 					}
-				} else if (recvrecorddataclass.fielddata.Count >= 18) {
+				} else if (recvrecorddataclass.fielddata.Count >= 18 && recvrecorddataclass.fielddata[17].Length > 0) {
 					if(bossmode == 0) {
 						gamemenuobj[60].labelstr[5] = recvrecorddataclass.fielddata[17];
 					}
@@ -447,6 +447,7 @@ public partial class workdacar : MonoBehaviour {
 								}
 								if(strarray.Length >= 6) {
 									bossaccountid = strarray[5];
+									bosscompanyid = gamemenuobj[7].labelstr[13];
 								}
 
 								if(strarray.Length >= 7 && strarray[6] != null) {

@@ -3727,11 +3727,21 @@ public partial class workdacar : MonoBehaviour {
 								gamemenuobj [i].closetype = 2;
 								gamemenuobj [44].labelstr [40] = string.Empty + gamemenuobj [7].labelstr [11];
 								gamemenuobj [44].labelstr [42] = string.Empty + gamemenuobj [7].labelstr [13];
+								gamemenuobj [44].labelstr [32] = string.Empty + companylatitude + "," + companylongitude;
+								gamemenuobj [44].labelstr [34] = string.Empty + Input.location.lastData.latitude + "," + Input.location.lastData.longitude;
+								gamemenuobj [44].labelstr [38] = string.Empty + userandroidver;
 							}
 							if (gamemenuobj [i].pushbtnid == 13) {
 								gamemenuobj [i].closetype = 2;
 								gamemenuobj [3].closetype = 1;
 								Debug.Log ("8gamemenuobj [3].closetype = 1");
+							}
+							if (gamemenuobj [i].pushbtnid == 14) {
+								//休假申請
+								savemenu(i);
+								rootmenupos = i ;
+								gamemenuobj [i].closetype = 2;
+								gamemenuobj [32].closetype = 1;
 							}
 						}
 						if (i == 3) {

@@ -9,7 +9,7 @@ using Xunit;
 using WorkServer = server::WorkServer;
 using Rec = server::Rec;
 
-/// Jobs of clocking in and out, proxy punches, sales visits and leave (8, 9, 11, 12, 13, 26, 27, 28, 31): the
+/// Jobs of clocking in and out, proxy punches, sales visits and leave (8, 9, 11, 12, 13, 14, 26, 27, 28, 31): the
 /// scene of example/, the sender, decodewww() and the replacement server.
 [Collection("engine")]
 public class PunchJobTests : AppServerTest
@@ -33,12 +33,13 @@ public class PunchJobTests : AppServerTest
 		return code;
 	}
 
-	/// A fresh start of one build with the scene of example/, the phone at the company's site (help pages seen); the
-	/// employee build waits for its records, the company build logs in with the login kind given.
+	/// A fresh start of one build with the scene of example/, the phone at the company's site (the help pages of the
+	/// menus that have one seen, gamedata.cs:416-437); the employee build waits for its records, the company build logs
+	/// in with the login kind given.
 	static void Boot(int bossmode, string phoneid, string kind = "386")
 	{
 		var prefs = new System.Collections.Generic.List<string> { "userrulestr", "accepted" };
-		for (int i = 0; i < 100; i++) prefs.AddRange(new[] { "showhelpmenu" + i, "2" });
+		foreach (int i in new[] { 1, 3, 7, 11, 16, 17, 24, 25, 27, 35, 36, 37, 39, 40, 41, 42, 43, 44 }) prefs.AddRange(new[] { "showhelpmenu" + i, "2" });
 		if (phoneid != null) prefs.AddRange(new[] { "phoneid", phoneid });
 		AppScene.Start(bossmode, prefs.ToArray());
 		Device.latitude = 25.0f;
@@ -198,8 +199,8 @@ public class PunchJobTests : AppServerTest
 	{
 		string code = Staff("amy");
 		Boot(0, "amy@vendor.example");
-		workdacar.gamemenuobj[3].closetype = 2;
-		workdacar.gamemenuobj[32].closetype = 1;
+		Tap(3, 11);
+		Tap(8, 14);
 		Tap(32, 3);
 		Tap(33, 4);
 		Assert.Equal(workdacar.getlanguagestr(53), MapScreen.systeminfostr);
@@ -208,12 +209,13 @@ public class PunchJobTests : AppServerTest
 		Tap(33, 4);
 		Assert.Equal(workdacar.getlanguagestr(52), MapScreen.systeminfostr);
 		Rec leave = Records(108).Single();
-		Assert.Equal(new[] { code, "Eamy", "amy", "特休", "8", "0" }, new[] { 1, 2, 3, 7, 8, 11 }.Select(leave.Get));
-		workdacar.gamemenuobj[33].closetype = 2;
-		workdacar.gamemenuobj[32].closetype = 1;
+		Assert.Equal(new[] { "ACME01", code, "Eamy", "amy", "特休", "8", "0" }, new[] { 0, 1, 2, 3, 7, 8, 11 }.Select(leave.Get));
+		Tap(33, 2);
 		Tap(32, 4);
 		Tap(28, 3);
 		Assert.Equal("特休", workdacar.gamemenuobj[29].labelstr[26]);
+		Tap(29, 2);
+		Assert.Equal(1, workdacar.gamemenuobj[28].closetype);
 
 		company.Set(31, "10");
 		Boot(1, null);
@@ -245,6 +247,19 @@ public class PunchJobTests : AppServerTest
 		Tap(42, 7);
 		Assert.Equal(workdacar.getlanguagestr(191), MapScreen.systeminfostr);
 		Assert.Equal(2, Records(109).Length);
+	}
+
+	[Fact]
+	public void Job14_AVisitJustSentShowsInTheOwnSalesReport()
+	{
+		Staff("amy");
+		company.Set(31, "10");
+		Boot(0, "amy@vendor.example");
+		Tap(3, 10);
+		Tap(42, 7);
+		Tap(42, 9);
+		Assert.Equal(1, workdacar.gamemenuobj[43].closetype);
+		Assert.Equal(workdacar.getlanguagestr(115) + " " + Records(109).Single().Get(4), workdacar.gamemenuobj[43].labelstr[30]);
 	}
 
 	[Fact]

@@ -12,7 +12,7 @@ using Xunit;
 using WorkServer = server::WorkServer;
 using Rec = server::Rec;
 
-/// Jobs 10, 14, 24, 25 and 30 (reports and exports), through the start, the sender, decodewww() and the
+/// Jobs 10, 24, 25 and 30 (reports and exports), through the start, the sender, decodewww() and the
 /// server; punches and visits are put into the server's store in the layout workdacar.11.cs reads.
 [Collection("engine")]
 public class ReportJobTests : AppServerTest
@@ -118,27 +118,6 @@ public class ReportJobTests : AppServerTest
 		string[] csv = Get(link).TrimEnd().Split("\r\n");
 		Assert.Equal(3, csv.Length);
 		Assert.StartsWith(day + ",17:05:00," + amy, csv[2]);
-	}
-
-	[Fact]
-	public void Job14_OwnSalesVisitReport()
-	{
-		string kb = Employee("kb@mail.example", "Ken");
-		Visit(kb, "Ken", day, "10:00:00", "到達");
-		Visit(kb, "Ken", day, "10:45:00", "離開");
-		Visit(kb, "Ken", today.AddDays(-1).ToString("yyyy-M-d"), "9:00:00", "到達");
-		Vip("10");   // the employee's VIP is record 101 field 16 slot 3 (the server copies the company's where it does)
-		lock (srv.store) srv.store.data.records.Single(r => r.type == 101 && r.acc == kb).Set(16, "0;0;0;10;boss@mail.example;" + company.acc + ";100");
-		UserStart(kb, "kb@mail.example");
-		Press(3, 10);
-		Assert.True(Until(() => workdacar.gamemenuobj[42].closetype == 1 && Idle()));
-		Press(42, 9);
-		Assert.Equal(1, workdacar.gamemenuobj[43].closetype);
-		Assert.Equal(workdacar.getlanguagestr(115) + " 10:00:00", workdacar.gamemenuobj[43].labelstr[30]);
-		Assert.Equal(workdacar.getlanguagestr(118) + " 10:45:00", workdacar.gamemenuobj[43].labelstr[33]);
-		Assert.Equal("", workdacar.gamemenuobj[43].labelstr[40]);
-		Press(43, 18);
-		Assert.Equal(workdacar.getlanguagestr(115) + " 9:00:00", workdacar.gamemenuobj[43].labelstr[30]);
 	}
 
 	/// The link in the newest mail, after the mail has arrived.

@@ -264,20 +264,36 @@ public class ServerJobTests : AppServerTest
 		Assert.True(Until(() => UnityEngine.PlayerPrefs.GetString("showhelpmenu3") == "2"));
 	}
 
-	[Fact]
-	public void Job6_WebPortalShowsAccountAndPassword()
+	/// A tap on the button with the caption, message box closed and past the loading second.
+	static void Tap(string caption)
 	{
-		string code = Joined();
-		Boot(0, "phoneid", "amy@mail.example", "userrulestr", "accepted");
-		Assert.True(Until(() => workdacar.userid.Length > 0 && Idle()));
+		MapScreen.closeinfo(0);
 		Later();
-		workdacar.gamemenuobj[8].closetype = 1;
-		Press(8, 5);
-		Assert.True(Until(() => workdacar.gamemenuobj[60].closetype == 1));
-		Assert.Equal(code, workdacar.gamemenuobj[60].labelstr[3]);
-		Assert.Equal("654321", workdacar.gamemenuobj[60].labelstr[5]);
-		Press(60, 7);
-		UnityEngine.Engine.RunFrames(2);
+		Assert.True(UnityEngine.Engine.ClickText(caption), caption);
+		UnityEngine.Engine.RunFrames(3);
+		Until(Idle);
+	}
+
+	[Fact]
+	public void Job6_WebPortalShowsThePasswordOfTheJoinAndChangesIt()
+	{
+		string code = Account("amy@mail.example");
+		Boot(0, "phoneid", "amy@mail.example", "userrulestr", "accepted", "showhelpmenu3", "2", "showhelpmenu7", "2");
+		Assert.True(Until(() => workdacar.userid == code && Idle()));
+		Tap("選單");
+		Tap("個人資料");
+		TypeInto(1, "acme01");
+		Tap("加入公司");
+		Tap("首頁");
+		Tap("網頁帳號");
+		server::Rec staff = srv.store.data.records.Single(r => r.type == 104);
+		Assert.Matches("^[1-8][0-9]{5}$", staff.Get(5));
+		Assert.Equal(new[] { code, staff.Get(5) }, new[] { 3, 5 }.Select(k => workdacar.gamemenuobj[60].labelstr[k]));
+		TypeInto(0, "777888");
+		Tap("修改密碼");
+		Assert.Equal("修改完成", MapScreen.systeminfostr);
+		Assert.Equal(new[] { "777888", "777888" }, new[] { staff.Get(5), srv.store.data.records.Single(r => r.type == 101).Get(18) });
+		Tap("開啟網頁");
 		Assert.Contains("http://portal.example/user.html", UnityEngine.Application.openedURLs);
 	}
 

@@ -266,7 +266,7 @@ public class StoreRootJobTests : AppServerTest
 		Get(W + "createmember.php?amy%40vendor.example&dev0");
 		string code = StringCode.decodebase64str(Get(W + "getuserid.php?amy%40vendor.example&dev0"));
 		Get(W + "saveuser.php?" + code + "&ACME01&E01&Amy&amy%40vendor.example&654321&0&dev0");
-		Boot(0, "phoneid", "amy@vendor.example");
+		Boot(0, "phoneid", "amy@vendor.example", "showhelpmenu3", "2", "showhelpmenu44", "2");
 		Assert.True(Until(() => workdacar.userid == code && Idle() && Label(7, 13) == "ACME01"));
 		return code;
 	}
@@ -285,23 +285,33 @@ public class StoreRootJobTests : AppServerTest
 		Assert.False(usejar.clockvalues.ContainsKey(0));
 	}
 
-	[Fact]
-	public void Job16_InformationPageShowsUserAndCompanyCodes()
+	/// A tap on the button or field with the caption, message box closed and past the loading second.
+	static void Tap(string caption)
 	{
-		string code = Employee();
-		MapScreen.systeminfomode = 0;
-		workdacar.gamemenuobj[3].closetype = 2;
-		workdacar.gamemenuobj[8].closetype = 1;
+		Ok();
 		Engine.AdvanceTime(2);
-		Press(8, 12);
-		Assert.True(Until(() => Open(44)));
 		Engine.RunFrames(2);
+		Assert.True(Engine.ClickText(caption), caption);
+		Engine.RunFrames(3);
+	}
+
+	[Fact]
+	public void Job16_InformationPageShowsCodesVersionAndBothPlaces()
+	{
+		Company("ACME01").Set(7, "121.5"); Company("ACME01").Set(8, "25.04");
+		string code = Employee();
+		Device.latitude = 25.03f;
+		Device.longitude = 121.56f;
+		Tap("選單");
+		Tap("系統資訊");
+		Assert.True(Open(44));
 		Assert.Contains(Engine.LastScreen, i => i.text == code);
 		Assert.Contains(Engine.LastScreen, i => i.text == "ACME01");
-		Press(44, 29);
-		Engine.RunFrames(2);
-		Assert.DoesNotContain(Application.openedURLs, u => u.Contains("maps.google"));
-		Press(44, 2);
-		Assert.True(Until(() => Open(8) && !Open(44)));
+		Assert.Equal(workdacar.userandroidver, Label(44, 38));
+		Tap(workdacar.getlanguagestr(79));
+		Tap(workdacar.getlanguagestr(81));
+		Assert.Equal(new[] { "http://maps.google.com/maps?q=location@25.04,121.5", "http://maps.google.com/maps?q=location@25.03,121.56" }, Application.openedURLs.TakeLast(2));
+		Tap("返回");
+		Assert.True(Open(8) && !Open(44));
 	}
 }
