@@ -72,7 +72,7 @@ public class ServerStore
 			+ ",P1Name,P1Lon,P1Lat,P1Wifi,P1Gps,P1Lock,P2Name,P2Lon,P2Lat,P2Wifi,P2Gps,P2Lock,P3Name,P3Lon,P3Lat,P3Wifi,P3Gps,P3Lock,P4Name,P4Lon,P4Lat,P4Wifi,P4Gps,P4Lock"},
 		{103, "Punch:CompanyId,UserCode,CompanyUserId,Name,Date,Time,Type,Lon,Lat,Wifi,Note"},
 		{104, "Staff:CompanyId,UserCode,StaffNo,Name,Email,WebPassword"},
-		{105, "Item:Name,Price,Days,Seats,Note,Stock,BuyLink"},
+		{105, "Item:Name,Price,Days,Seats,Note,Stock,BuyLink,VIPType,Checkpoints"},
 		{106, "Order:CompanyId,ItemName,Price,Date,Email,State"},
 		{107, "Reserved:Value"},
 		{108, "Leave:CompanyId,UserCode,CompanyUserId,Name,SendDate,Date,ConfirmDate,Type,Hours,Text2,Text3,Answer"},
@@ -762,12 +762,13 @@ public class ServerStore
 		return list.Count == 0 ? Env("nodata100") : Env(string.Join(",", list));
 	}
 
-	/// Record writes may not make or change orders, nor a company's seats, top-up date, points or VIP type.
+	/// Record writes may not make or change orders, nor a company's seats, top-up date, points, VIP type or
+	/// checkpoint counts.
 	static string[] NoPaidWrites(string[] t)
 	{
 		var keep = new List<string>();
 		for (int i = 0; i + 4 < t.Length; i += 5)
-			if (t[i + 1] != "106" && !(t[i + 1] == "102" && (t[i + 3] == "26" || t[i + 3] == "27" || t[i + 3] == "28" || t[i + 3] == "31")))
+			if (t[i + 1] != "106" && !(t[i + 1] == "102" && (t[i + 3] == "26" || t[i + 3] == "27" || t[i + 3] == "28" || t[i + 3] == "31" || t[i + 3] == "32")))
 				keep.AddRange(t.Skip(i).Take(5));
 		return keep.ToArray();
 	}
@@ -800,8 +801,9 @@ public class ServerStore
 	}
 
 	/// processorder.php?orderid&mobileid (op 20, root device only): a paid order's item gives its company the
-	/// item's seats (field 3) for its days (field 2), the seat-days left over added; "nodata6" when the order's
-	/// e-mail is not the company's verified e-mail.
+	/// item's seats (field 3) for its days (field 2), the seat-days left over added, and the VIP type (field 7)
+	/// and packed checkpoint counts (field 8) that it names; "nodata6" when the order's e-mail is not the
+	/// company's verified e-mail.
 	string ProcessOrder(string orderid, string mobileid)
 	{
 		Rec o = data.records.FirstOrDefault(r => r.acc == "store" && r.type == 106 && r.id.ToString() == orderid);
@@ -817,6 +819,8 @@ public class ServerStore
 		int left = 0;
 		if (DateTime.TryParse(c.Get(27), out DateTime since) && oldseats > 0) left = Math.Max(0, points - oldseats * (DateTime.Today - since.Date).Days);
 		c.Set(26, "" + seats); c.Set(27, DateTime.Now.ToString("yyyy-M-d")); c.Set(28, "" + (seats * days + left));
+		if (item.Get(7).Length > 0) c.Set(31, item.Get(7));
+		if (item.Get(8).Length > 0) c.Set(32, item.Get(8));
 		o.Set(5, "2");
 		Save();
 		return Env(Tuples(new[] { c }));
@@ -834,12 +838,12 @@ public class ServerStore
 		return Env("本月金額:" + paid.Sum(r => { int.TryParse(r.Get(2), out int p); return p; }) + " (" + paid.Count + "筆)");
 	}
 
-	/// Adds an item of the store (record 105 under "store") — the server console and tests.
-	public Rec AddItem(string name, string price, string days, string seats, string stock, string buylink)
+	/// Adds an item of the store (record 105 under "store") — the server console's "item" command and tests.
+	public Rec AddItem(string name, string price, string days, string seats, string stock, string buylink, string viptype = "", string checkpoints = "")
 	{
 		lock (this) {
 			var r = new Rec { acc = "store", type = 105, id = NextId("store", 105) };
-			string[] v = { name, price, days, seats, "", stock, buylink };
+			string[] v = { name, price, days, seats, "", stock, buylink, viptype, checkpoints };
 			for (int i = 0; i < v.Length; i++) r.Set(i, v[i]);
 			data.records.Add(r);
 			Save();

@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using UnityEngine;
+using Xunit;
 
 /// The app's server replacement in-process on a free loopback port, which http_proxy names as a run of the app does,
 /// with the app's saved values kept in the test's own folder; the scene and the app's statics are reset after.
@@ -33,4 +34,16 @@ public abstract class AppServerTest : IDisposable
 	}
 
 	protected string Get(string url) { return http.GetStringAsync(url).Result; }
+
+	/// What a purchase gives a company (VIP type, packed checkpoint counts), behind a paid order: an item that grants
+	/// it, its order, the billing's answer (MarkPaid) and its processing from the root's device, as the app's root does.
+	protected void Paid(string companyid, string viptype, string checkpoints)
+	{
+		srv.store.Setting("rootpassword", "r00t");
+		Get(W + "companylogin.php?&000&r00t&rootdev");
+		int item = srv.store.AddItem("VIP", "150", "30", "5", "1", "http://pay.example/buy", viptype, checkpoints).id;
+		string order = StringCode.decodebase64str(Get(W + "addorder.php?" + companyid + "&" + item)).Split(',')[1];
+		Assert.True(srv.store.MarkPaid(int.Parse(order)));
+		Assert.DoesNotContain("nodata", Get(W + "processorder.php?" + order + "&rootdev"));
+	}
 }

@@ -49,13 +49,15 @@ public class CompanyJobTests : AppServerTest
 		Engine.RunFrames(1);
 	}
 
-	/// The company made by the wizard, logged in after a new start, with what the vendor's back office
-	/// records after a purchase (VIP type, point counts) when given.
+	/// The company made by the wizard, logged in after a new start, with what a paid order gives it (VIP type,
+	/// point counts) when given: its e-mail verified by the mailed link, as the order needs.
 	string LoggedIn(string vip = "", string points = "")
 	{
 		string id = Created();
-		Company(id).Set(31, vip);
-		Company(id).Set(32, points);
+		if (vip + points != "") {
+			Get(File.ReadAllText(Directory.GetFiles(srv.store.OutboxFolder).Single()).Split('\n').Single(l => l.StartsWith("http://")).Trim());
+			Paid(id, vip, points);
+		}
 		Boot();
 		Login(id, "pw123");
 		return id;

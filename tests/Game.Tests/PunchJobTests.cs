@@ -106,7 +106,7 @@ public class PunchJobTests : AppServerTest
 	public void Job8_PhotoOfThePunchIsMailedToTheCompany()
 	{
 		Staff("amy");
-		company.Set(29, "boss@mail.example"); company.Set(32, "1");
+		Paid("ACME01", "", "1");
 		Boot(0, "amy@vendor.example");
 		Tap(3, 2);
 		Assert.True(WebCam.camview > 0);
@@ -147,7 +147,7 @@ public class PunchJobTests : AppServerTest
 	public void Job28_MissedPunchIsAddedAfterTheConfirmation()
 	{
 		string code = Staff("amy");
-		company.Set(31, "10");
+		Paid("ACME01", "10", "");
 		Boot(1, null);
 		Tap(10, 16);
 		Tap(34, 5);
@@ -172,7 +172,7 @@ public class PunchJobTests : AppServerTest
 	public void Job27_AttendanceNotesAreAddedLimitedAndDeleted()
 	{
 		string code = Staff("amy");
-		company.Set(31, "10");
+		Paid("ACME01", "10", "");
 		Boot(1, null);
 		Tap(10, 16);
 		Tap(34, 3);
@@ -215,7 +215,7 @@ public class PunchJobTests : AppServerTest
 		Tap(28, 3);
 		Assert.Equal("特休", workdacar.gamemenuobj[29].labelstr[26]);
 
-		company.Set(31, "10");
+		Paid("ACME01", "10", "");
 		Boot(1, null);
 		Tap(10, 16);
 		Tap(34, 4);
@@ -230,7 +230,7 @@ public class PunchJobTests : AppServerTest
 	public void Job13_SalesVisitArriveAndLeaveWithTheDailyLimit()
 	{
 		string code = Staff("amy");
-		company.Set(31, "10");
+		Paid("ACME01", "10", "");
 		srv.store.Setting("salesdaylimit", "2");
 		Boot(0, "amy@vendor.example");
 		Tap(3, 10);

@@ -43,12 +43,6 @@ public class ReportJobTests : AppServerTest
 	void Punch(string code, string name, string date, string time, string type) { Put(103, "ACME01", code, "E-" + code, name, date, time, type, "121.5", "25.04", "", ""); }
 	void Visit(string code, string name, string date, string time, string kind) { Put(109, "ACME01", code, name, date, time, kind, "Shop", "121.5", "25.04", ""); }
 
-	/// The company's VIP (record 102: 31 type, 27 paid from, 28 points), set by the test: no code grants it.
-	void Vip(string type)
-	{
-		lock (srv.store) { company.Set(31, type); company.Set(27, today.AddDays(-1).ToString("yyyy-M-d")); company.Set(28, "1000"); }
-	}
-
 	/// A verified employee account joined to the company; returns its user code.
 	string Employee(string email, string name)
 	{
@@ -127,8 +121,7 @@ public class ReportJobTests : AppServerTest
 		Visit(kb, "Ken", day, "10:00:00", "到達");
 		Visit(kb, "Ken", day, "10:45:00", "離開");
 		Visit(kb, "Ken", today.AddDays(-1).ToString("yyyy-M-d"), "9:00:00", "到達");
-		Vip("10");   // the employee's VIP is record 101 field 16 slot 3 (the server copies the company's where it does)
-		lock (srv.store) srv.store.data.records.Single(r => r.type == 101 && r.acc == kb).Set(16, "0;0;0;10;boss@mail.example;" + company.acc + ";100");
+		Paid("ACME01", "10", "");
 		UserStart(kb, "kb@mail.example");
 		Press(3, 10);
 		Assert.True(Until(() => workdacar.gamemenuobj[42].closetype == 1 && Idle()));
@@ -185,7 +178,7 @@ public class ReportJobTests : AppServerTest
 		Assert.Equal(0, workdacar.monthexportop);
 		Assert.Empty(Outbox());
 
-		Vip("1");
+		Paid("ACME01", "1", "");
 		BossLogin();
 		DateTime before = today.AddMonths(-2);
 		workdacar.gamemenuobj[16].labelstr[7] = "" + before.Year;
@@ -222,7 +215,7 @@ public class ReportJobTests : AppServerTest
 		Visit("KB0001", "Ken", day, "10:00:00", "到達");
 		Visit("KB0001", "Ken", day, "10:45:00", "離開");
 		Visit("KB0002", "Kim", today.AddMonths(-1).ToString("yyyy-M-d"), "9:00:00", "到達");
-		Vip("10");
+		Paid("ACME01", "10", "");
 		BossLogin();
 		Press(10, 19);
 		Press(10, 6);
@@ -247,7 +240,7 @@ public class ReportJobTests : AppServerTest
 	[Fact]
 	public void Job30_SalesReportsNeedVipTen()
 	{
-		Vip("5");
+		Paid("ACME01", "5", "");
 		BossLogin();
 		Press(10, 19);
 		Press(10, 6);

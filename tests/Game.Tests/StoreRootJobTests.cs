@@ -152,7 +152,7 @@ public class StoreRootJobTests : AppServerTest
 	[Fact]
 	public void Job33_OrdersTakeEffectOnlyWhenPaid()
 	{
-		srv.store.AddItem("10人一月", "300", "30", "10", "1", "http://pay.example/buy?10");
+		srv.store.AddItem("10人一月", "300", "30", "10", "1", "http://pay.example/buy?10", "10", "2002003");
 		Get(W + "addorder.php?ACME01&1&boss%40mail.example");
 		Get(W + "addorder.php?BETA02&1&other%40mail.example");
 		Boot(1);
@@ -177,8 +177,7 @@ public class StoreRootJobTests : AppServerTest
 		Assert.True(srv.store.MarkPaid(1));
 		Press(21, 21);
 		Assert.True(Until(() => Says("處理訂單完成")));
-		Assert.Equal("10", Company("ACME01").Get(26));
-		Assert.Equal("300", Company("ACME01").Get(28));
+		Assert.Equal(new[] { "10", "300", "10", "2002003" }, new[] { 26, 28, 31, 32 }.Select(Company("ACME01").Get));
 		Ok();
 		srv.store.MarkPaid(2);
 		Press(21, 31);
