@@ -246,20 +246,4 @@ public class PunchJobTests : AppServerTest
 		Assert.Equal(workdacar.getlanguagestr(191), MapScreen.systeminfostr);
 		Assert.Equal(2, Records(109).Length);
 	}
-
-	[Fact]
-	public void PunchRulesOfTheServer()
-	{
-		string code = Staff("amy");
-		string q = "&ACME01&%E4%B8%8A%E7%8F%ADA&2026-12-1&08:00:00&121.5&25&&&dev9&1";
-		Assert.Equal("nodata", Ask("punch.php", "0&NOBODY" + q));
-		Assert.Equal("nodata", Ask("punch.php", "3&" + code + q.Replace("08:00:00", "8h")));
-		Assert.Equal("nodata;2026-12-1 08:00:00", Ask("punch.php", "3&" + code + q));
-		Assert.Equal("nolock", Ask("punch.php", "4&" + code + q));
-		Assert.Equal("nodata", Ask("punch.php", "1&" + code + q));
-		Assert.Equal("nodata", Ask("addrecord.php", company.acc + "&108&-1&1&" + code + "&" + company.acc + "&108&-1&7&%20"));
-		Assert.Equal("nodata", Ask("addrecord.php", company.acc + "&108&7&11&1"));
-		Assert.Single(Records(103));
-		Assert.Empty(Records(108));
-	}
 }

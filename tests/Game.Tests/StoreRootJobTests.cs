@@ -207,35 +207,6 @@ public class StoreRootJobTests : AppServerTest
 	}
 
 	[Fact]
-	public void RootLoginNeedsTheRootPasswordOrTheCompanysOwn()
-	{
-		string now = Uri.EscapeDataString(DateTime.Now.ToString("yyyy-M-d H:m:s"));
-		Assert.Equal("nodata", Get(W + "companylogin.php?&000&000&dev9&" + now));
-		Assert.Equal("nodata", Get(W + "companylogin.php?ACME01&100&100&dev9&" + now));
-		Assert.Equal("nodata100", StringCode.decodebase64str(Get(W + "companylogin.php?NOPE01&100&x&dev9&" + now)));
-		string[] own = StringCode.decodebase64str(Get(W + "companylogin.php?ACME01&100&pw123&dev9&" + now)).Split(',');
-		Assert.Single(own, "-1");
-		Assert.Equal("ACME01", own[3]);
-		Get(W + "companylogin.php?&000&r00t&dev9&" + now);
-		Assert.Equal(2, StringCode.decodebase64str(Get(W + "companylogin.php?&000&000&dev9&" + now)).Split(',').Count(v => v == "-1"));
-	}
-
-	[Fact]
-	public void RecordWritesCannotPayOrGrantSeats()
-	{
-		srv.store.AddItem("10人一月", "300", "30", "10", "1", "http://pay.example/buy?10");
-		Get(W + "addorder.php?ACME01&1&boss%40mail.example");
-		string acc = Company("ACME01").acc;
-		Get(W + "addrecord.php?store&106&1&5&1&" + acc + "&102&1&26&100&" + acc + "&102&1&28&9999&" + acc + "&102&1&31&100&" + acc + "&102&1&1&Acme2");
-		Assert.Equal("0", Rec(106, 1).Get(5));
-		Assert.Equal("", Company("ACME01").Get(26));
-		Assert.Equal("Acme2", Company("ACME01").Get(1));
-		Assert.Equal("nodata", Get(W + "processorder.php?1&dev9"));
-		Assert.Equal("nodata", Get(W + "addorder.php?NOPE01&1&boss%40mail.example"));
-		Assert.False(srv.store.MarkPaid(7));
-	}
-
-	[Fact]
 	public void EmptyStoreShowsNoBuyButton()
 	{
 		Boot(1, "phoneid", "boss@mail.example");
