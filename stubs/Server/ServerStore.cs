@@ -242,8 +242,8 @@ public class ServerStore
 		if (a == null) return "nodata";
 		if (a.usercode.Length == 0) {
 			int n = data.accounts.Count(x => x.usercode.Length > 0) + 1;
-			while (data.accounts.Any(x => x.usercode == "UC" + n.ToString("0000"))) n++;
-			a.usercode = "UC" + n.ToString("0000");
+			while (data.accounts.Any(x => x.usercode == "KB" + n.ToString("0000"))) n++;
+			a.usercode = "KB" + n.ToString("0000");
 			Profile(a.usercode);
 			Save();
 		}

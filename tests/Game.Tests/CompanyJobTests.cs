@@ -300,7 +300,7 @@ public class CompanyJobTests : AppServerTest
 		string id = LoggedIn();
 		Press(10, 7);
 		Press(11, 4);
-		Menu(11)[20] = "UC9999";
+		Menu(11)[20] = "KB9999";
 		Press(11, 21);
 		Assert.Equal("無法加入", MapScreen.systeminfostr);
 		string acc = Company(id).acc;

@@ -146,7 +146,7 @@ public class ReportJobTests : AppServerTest
 	{
 		string amy = Employee("amy@mail.example", "Amy");
 		Punch(amy, "Amy", day, "8:30:00", type);
-		Punch("UC0009", "Zed", day, "9:10:00", type);
+		Punch("KB0009", "Zed", day, "9:10:00", type);
 		BossLogin();
 		Press(10, 11);
 		Assert.True(workdacar.gamemenuobj[16].closetype == 1);
@@ -165,7 +165,7 @@ public class ReportJobTests : AppServerTest
 		string[] csv = Get(link).TrimEnd().Split("\r\n");
 		Assert.Equal(3, csv.Length);
 		Assert.StartsWith(day + ",8:30:00," + amy + ",E-" + amy + ",Amy," + type, csv[1]);
-		Assert.StartsWith(day + ",9:10:00,UC0009", csv[2]);
+		Assert.StartsWith(day + ",9:10:00,KB0009", csv[2]);
 	}
 
 	[Fact]
@@ -252,13 +252,13 @@ public class ReportJobTests : AppServerTest
 	public void Job24_TodaysAttendanceAndItsCsv()
 	{
 		BossLogin();
-		Punch("UC0002", "Bob", day, "8:59:10", type);
-		Punch("UC0001", "Amy", day, "8:30:00", type);
-		Punch("UC0001", "Amy", today.AddDays(-1).ToString("yyyy-M-d"), "8:00:00", type);
+		Punch("KB0002", "Bob", day, "8:59:10", type);
+		Punch("KB0001", "Amy", day, "8:30:00", type);
+		Punch("KB0001", "Amy", today.AddDays(-1).ToString("yyyy-M-d"), "8:00:00", type);
 		Press(10, 8);
 		Assert.True(Until(() => workdacar.gamemenuobj[13].closetype == 1 && Idle() && workdacar.gamemenuobj[13].labelstr[30] != ""));
-		Assert.Equal(new[] { "UC0002", "E-UC0002", "Bob", "8:59:10", "25.04,121.5" }, Row(13, 20, 5));
-		Assert.Equal("UC0001", workdacar.gamemenuobj[13].labelstr[30]);
+		Assert.Equal(new[] { "KB0002", "E-KB0002", "Bob", "8:59:10", "25.04,121.5" }, Row(13, 20, 5));
+		Assert.Equal("KB0001", workdacar.gamemenuobj[13].labelstr[30]);
 		Assert.Equal("", workdacar.gamemenuobj[13].labelstr[40]);
 
 		Press(13, 8);
@@ -266,14 +266,14 @@ public class ReportJobTests : AppServerTest
 		Assert.True(Until(() => Application.openedURLs.Contains(link)));
 		string[] csv = Get(link).TrimEnd().Split("\r\n");
 		Assert.Equal(3, csv.Length);
-		Assert.StartsWith(day + ",8:30:00,UC0001,E-UC0001,Amy," + type, csv[1]);
-		Assert.StartsWith(day + ",8:59:10,UC0002", csv[2]);
+		Assert.StartsWith(day + ",8:30:00,KB0001,E-KB0001,Amy," + type, csv[1]);
+		Assert.StartsWith(day + ",8:59:10,KB0002", csv[2]);
 	}
 
 	[Fact]
 	public void Job24_ADayWithoutPunchesShowsNoRowsAndAnEmptyCsv()
 	{
-		Punch("UC0001", "Amy", today.AddDays(-1).ToString("yyyy-M-d"), "8:00:00", type);
+		Punch("KB0001", "Amy", today.AddDays(-1).ToString("yyyy-M-d"), "8:00:00", type);
 		BossLogin();
 		Press(10, 8);
 		Assert.True(Until(() => workdacar.gamemenuobj[13].closetype == 1 && Idle()));

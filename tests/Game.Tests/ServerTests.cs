@@ -105,7 +105,7 @@ public class ServerJobTests : AppServerTest
 		Assert.StartsWith("To: bob@mail.example", mail);
 		Get(mail.Split('\n').Single(l => l.StartsWith("http://")).Trim());
 		UnityEngine.Engine.AdvanceTime(6);
-		Assert.True(Until(() => gamedata.LogInAccountType == 1 && workdacar.userid.StartsWith("UC") && Idle()));
+		Assert.True(Until(() => gamedata.LogInAccountType == 1 && workdacar.userid.StartsWith("KB") && Idle()));
 		Assert.Equal(workdacar.userid, UnityEngine.PlayerPrefs.GetString("userid"));
 		Assert.Equal(1, workdacar.gamemenuobj[3].closetype);
 		Assert.NotEqual(1, workdacar.gamemenuobj[25].closetype);
