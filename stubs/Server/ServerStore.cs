@@ -69,7 +69,8 @@ public class ServerStore
 	static readonly Dictionary<int, string> names = new Dictionary<int, string> {
 		{101, "PersonalData:UserCode,CompanyId,CompanyName,Clock0,Clock1,Clock2,Clock3,StaffNo,Name,Lon,Lat,Wifi,LockCompanyId,Clock4,Clock5,Title,Flags,Email,WebPassword"},
 		{102, "Company:CompanyId,Name,LoginEmail,Phone,TaxId,Address,ConfirmEmail,Lon,Lat,Wifi,F10,F11,GpsDistance,Password,F14,VerifyCode,TimeZone,F17,F18,F19,F20,F21,F22,F23,F24,Lock,Seats,TopUpDate,Points,VerifiedEmail,BoundDevice,F31,F32,F33,F34,F35"
-			+ ",P1Name,P1Lon,P1Lat,P1Wifi,P1Gps,P1Lock,P2Name,P2Lon,P2Lat,P2Wifi,P2Gps,P2Lock,P3Name,P3Lon,P3Lat,P3Wifi,P3Gps,P3Lock,P4Name,P4Lon,P4Lat,P4Wifi,P4Gps,P4Lock"},
+			// punch sites 1 to 29 after site 0 (fields 35, 7-11): the 30 that menu 27 pages to (getvipstores)
+			+ string.Concat(Enumerable.Range(1, 29).Select(k => ",P" + k + "Name,P" + k + "Lon,P" + k + "Lat,P" + k + "Wifi,P" + k + "Gps,P" + k + "Lock"))},
 		{103, "Punch:CompanyId,UserCode,CompanyUserId,Name,Date,Time,Type,Lon,Lat,Wifi,Note"},
 		{104, "Staff:CompanyId,UserCode,StaffNo,Name,Email,WebPassword"},
 		{105, "Item:Name,Price,Days,Seats,Note,Stock,BuyLink,VIPType,Checkpoints"},

@@ -173,7 +173,7 @@ public class CompanyJobTests : AppServerTest
 	[Fact]
 	public void Job21_PunchSiteWithItsWifiAndLocksIsSaved()
 	{
-		string id = LoggedIn();
+		string id = LoggedIn("205");
 		Press(10, 17);
 		Assert.Equal(1, workdacar.gamemenuobj[27].closetype);
 		Assert.Equal(("Head office", "25.03,121.56"), (Menu(27)[18], Menu(27)[16]));
@@ -191,6 +191,9 @@ public class CompanyJobTests : AppServerTest
 		Login(id, "pw123");
 		var site = workdacar.allcompnydacarpoint[0];
 		Assert.Equal(("Main door", 25.05f, 1, 0), (site.storename, site.gpslat, site.gpslock, site.wifilock));
+		Press(10, 17);
+		for (int k = 0; k < 30; k++) Press(27, 9);
+		Assert.Equal("30", Menu(27)[8]);
 	}
 
 	[Fact]
