@@ -49,13 +49,15 @@ public class CompanyJobTests : AppServerTest
 		Engine.RunFrames(1);
 	}
 
-	/// The company made by the wizard, logged in after a new start, with what the vendor's back office
-	/// records after a purchase (VIP type, point counts) when given.
+	/// The company made by the wizard, logged in after a new start, with what a paid order gives it (VIP type,
+	/// point counts) when given: its e-mail verified by the mailed link, as the order needs.
 	string LoggedIn(string vip = "", string points = "")
 	{
 		string id = Created();
-		Company(id).Set(31, vip);
-		Company(id).Set(32, points);
+		if (vip + points != "") {
+			Get(File.ReadAllText(Directory.GetFiles(srv.store.OutboxFolder).Single()).Split('\n').Single(l => l.StartsWith("http://")).Trim());
+			Paid(id, vip, points);
+		}
 		Boot();
 		Login(id, "pw123");
 		return id;
@@ -171,7 +173,7 @@ public class CompanyJobTests : AppServerTest
 	[Fact]
 	public void Job21_PunchSiteWithItsWifiAndLocksIsSaved()
 	{
-		string id = LoggedIn();
+		string id = LoggedIn("205");
 		Press(10, 17);
 		Assert.Equal(1, workdacar.gamemenuobj[27].closetype);
 		Assert.Equal(("Head office", "25.03,121.56"), (Menu(27)[18], Menu(27)[16]));
@@ -189,6 +191,9 @@ public class CompanyJobTests : AppServerTest
 		Login(id, "pw123");
 		var site = workdacar.allcompnydacarpoint[0];
 		Assert.Equal(("Main door", 25.05f, 1, 0), (site.storename, site.gpslat, site.gpslock, site.wifilock));
+		Press(10, 17);
+		for (int k = 0; k < 30; k++) Press(27, 9);
+		Assert.Equal("30", Menu(27)[8]);
 	}
 
 	[Fact]
@@ -298,7 +303,7 @@ public class CompanyJobTests : AppServerTest
 		string id = LoggedIn();
 		Press(10, 7);
 		Press(11, 4);
-		Menu(11)[20] = "UC9999";
+		Menu(11)[20] = "KB9999";
 		Press(11, 21);
 		Assert.Equal("無法加入", MapScreen.systeminfostr);
 		string acc = Company(id).acc;

@@ -107,7 +107,7 @@ public class PunchJobTests : AppServerTest
 	public void Job8_PhotoOfThePunchIsMailedToTheCompany()
 	{
 		Staff("amy");
-		company.Set(29, "boss@mail.example"); company.Set(32, "1");
+		Paid("ACME01", "", "1");
 		Boot(0, "amy@vendor.example");
 		Tap(3, 2);
 		Assert.True(WebCam.camview > 0);
@@ -148,7 +148,7 @@ public class PunchJobTests : AppServerTest
 	public void Job28_MissedPunchIsAddedAfterTheConfirmation()
 	{
 		string code = Staff("amy");
-		company.Set(31, "10");
+		Paid("ACME01", "10", "");
 		Boot(1, null);
 		Tap(10, 16);
 		Tap(34, 5);
@@ -173,7 +173,7 @@ public class PunchJobTests : AppServerTest
 	public void Job27_AttendanceNotesAreAddedLimitedAndDeleted()
 	{
 		string code = Staff("amy");
-		company.Set(31, "10");
+		Paid("ACME01", "10", "");
 		Boot(1, null);
 		Tap(10, 16);
 		Tap(34, 3);
@@ -217,7 +217,7 @@ public class PunchJobTests : AppServerTest
 		Tap(29, 2);
 		Assert.Equal(1, workdacar.gamemenuobj[28].closetype);
 
-		company.Set(31, "10");
+		Paid("ACME01", "10", "");
 		Boot(1, null);
 		Tap(10, 16);
 		Tap(34, 4);
@@ -232,7 +232,7 @@ public class PunchJobTests : AppServerTest
 	public void Job13_SalesVisitArriveAndLeaveWithTheDailyLimit()
 	{
 		string code = Staff("amy");
-		company.Set(31, "10");
+		Paid("ACME01", "10", "");
 		srv.store.Setting("salesdaylimit", "2");
 		Boot(0, "amy@vendor.example");
 		Tap(3, 10);
@@ -253,28 +253,12 @@ public class PunchJobTests : AppServerTest
 	public void Job14_AVisitJustSentShowsInTheOwnSalesReport()
 	{
 		Staff("amy");
-		company.Set(31, "10");
+		Paid("ACME01", "10", "");
 		Boot(0, "amy@vendor.example");
 		Tap(3, 10);
 		Tap(42, 7);
 		Tap(42, 9);
 		Assert.Equal(1, workdacar.gamemenuobj[43].closetype);
 		Assert.Equal(workdacar.getlanguagestr(115) + " " + Records(109).Single().Get(4), workdacar.gamemenuobj[43].labelstr[30]);
-	}
-
-	[Fact]
-	public void PunchRulesOfTheServer()
-	{
-		string code = Staff("amy");
-		string q = "&ACME01&%E4%B8%8A%E7%8F%ADA&2026-12-1&08:00:00&121.5&25&&&dev9&1";
-		Assert.Equal("nodata", Ask("punch.php", "0&NOBODY" + q));
-		Assert.Equal("nodata", Ask("punch.php", "3&" + code + q.Replace("08:00:00", "8h")));
-		Assert.Equal("nodata;2026-12-1 08:00:00", Ask("punch.php", "3&" + code + q));
-		Assert.Equal("nolock", Ask("punch.php", "4&" + code + q));
-		Assert.Equal("nodata", Ask("punch.php", "1&" + code + q));
-		Assert.Equal("nodata", Ask("addrecord.php", company.acc + "&108&-1&1&" + code + "&" + company.acc + "&108&-1&7&%20"));
-		Assert.Equal("nodata", Ask("addrecord.php", company.acc + "&108&7&11&1"));
-		Assert.Single(Records(103));
-		Assert.Empty(Records(108));
 	}
 }

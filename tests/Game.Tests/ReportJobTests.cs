@@ -43,12 +43,6 @@ public class ReportJobTests : AppServerTest
 	void Punch(string code, string name, string date, string time, string type) { Put(103, "ACME01", code, "E-" + code, name, date, time, type, "121.5", "25.04", "", ""); }
 	void Visit(string code, string name, string date, string time, string kind) { Put(109, "ACME01", code, name, date, time, kind, "Shop", "121.5", "25.04", ""); }
 
-	/// The company's VIP (record 102: 31 type, 27 paid from, 28 points), set by the test: no code grants it.
-	void Vip(string type)
-	{
-		lock (srv.store) { company.Set(31, type); company.Set(27, today.AddDays(-1).ToString("yyyy-M-d")); company.Set(28, "1000"); }
-	}
-
 	/// A verified employee account joined to the company; returns its user code.
 	string Employee(string email, string name)
 	{
@@ -132,7 +126,7 @@ public class ReportJobTests : AppServerTest
 	{
 		string amy = Employee("amy@mail.example", "Amy");
 		Punch(amy, "Amy", day, "8:30:00", type);
-		Punch("UC0009", "Zed", day, "9:10:00", type);
+		Punch("KB0009", "Zed", day, "9:10:00", type);
 		BossLogin();
 		Press(10, 11);
 		Assert.True(workdacar.gamemenuobj[16].closetype == 1);
@@ -151,7 +145,7 @@ public class ReportJobTests : AppServerTest
 		string[] csv = Get(link).TrimEnd().Split("\r\n");
 		Assert.Equal(3, csv.Length);
 		Assert.StartsWith(day + ",8:30:00," + amy + ",E-" + amy + ",Amy," + type, csv[1]);
-		Assert.StartsWith(day + ",9:10:00,UC0009", csv[2]);
+		Assert.StartsWith(day + ",9:10:00,KB0009", csv[2]);
 	}
 
 	[Fact]
@@ -164,7 +158,7 @@ public class ReportJobTests : AppServerTest
 		Assert.Equal(0, workdacar.monthexportop);
 		Assert.Empty(Outbox());
 
-		Vip("1");
+		Paid("ACME01", "1", "");
 		BossLogin();
 		DateTime before = today.AddMonths(-2);
 		workdacar.gamemenuobj[16].labelstr[7] = "" + before.Year;
@@ -201,7 +195,7 @@ public class ReportJobTests : AppServerTest
 		Visit("KB0001", "Ken", day, "10:00:00", "到達");
 		Visit("KB0001", "Ken", day, "10:45:00", "離開");
 		Visit("KB0002", "Kim", today.AddMonths(-1).ToString("yyyy-M-d"), "9:00:00", "到達");
-		Vip("10");
+		Paid("ACME01", "10", "");
 		BossLogin();
 		Press(10, 19);
 		Press(10, 6);
@@ -226,7 +220,7 @@ public class ReportJobTests : AppServerTest
 	[Fact]
 	public void Job30_SalesReportsNeedVipTen()
 	{
-		Vip("5");
+		Paid("ACME01", "5", "");
 		BossLogin();
 		Press(10, 19);
 		Press(10, 6);
@@ -238,13 +232,13 @@ public class ReportJobTests : AppServerTest
 	public void Job24_TodaysAttendanceAndItsCsv()
 	{
 		BossLogin();
-		Punch("UC0002", "Bob", day, "8:59:10", type);
-		Punch("UC0001", "Amy", day, "8:30:00", type);
-		Punch("UC0001", "Amy", today.AddDays(-1).ToString("yyyy-M-d"), "8:00:00", type);
+		Punch("KB0002", "Bob", day, "8:59:10", type);
+		Punch("KB0001", "Amy", day, "8:30:00", type);
+		Punch("KB0001", "Amy", today.AddDays(-1).ToString("yyyy-M-d"), "8:00:00", type);
 		Press(10, 8);
 		Assert.True(Until(() => workdacar.gamemenuobj[13].closetype == 1 && Idle() && workdacar.gamemenuobj[13].labelstr[30] != ""));
-		Assert.Equal(new[] { "UC0002", "E-UC0002", "Bob", "8:59:10", "25.04,121.5" }, Row(13, 20, 5));
-		Assert.Equal("UC0001", workdacar.gamemenuobj[13].labelstr[30]);
+		Assert.Equal(new[] { "KB0002", "E-KB0002", "Bob", "8:59:10", "25.04,121.5" }, Row(13, 20, 5));
+		Assert.Equal("KB0001", workdacar.gamemenuobj[13].labelstr[30]);
 		Assert.Equal("", workdacar.gamemenuobj[13].labelstr[40]);
 
 		Press(13, 8);
@@ -252,14 +246,14 @@ public class ReportJobTests : AppServerTest
 		Assert.True(Until(() => Application.openedURLs.Contains(link)));
 		string[] csv = Get(link).TrimEnd().Split("\r\n");
 		Assert.Equal(3, csv.Length);
-		Assert.StartsWith(day + ",8:30:00,UC0001,E-UC0001,Amy," + type, csv[1]);
-		Assert.StartsWith(day + ",8:59:10,UC0002", csv[2]);
+		Assert.StartsWith(day + ",8:30:00,KB0001,E-KB0001,Amy," + type, csv[1]);
+		Assert.StartsWith(day + ",8:59:10,KB0002", csv[2]);
 	}
 
 	[Fact]
 	public void Job24_ADayWithoutPunchesShowsNoRowsAndAnEmptyCsv()
 	{
-		Punch("UC0001", "Amy", today.AddDays(-1).ToString("yyyy-M-d"), "8:00:00", type);
+		Punch("KB0001", "Amy", today.AddDays(-1).ToString("yyyy-M-d"), "8:00:00", type);
 		BossLogin();
 		Press(10, 8);
 		Assert.True(Until(() => workdacar.gamemenuobj[13].closetype == 1 && Idle()));

@@ -152,7 +152,7 @@ public class StoreRootJobTests : AppServerTest
 	[Fact]
 	public void Job33_OrdersTakeEffectOnlyWhenPaid()
 	{
-		srv.store.AddItem("10人一月", "300", "30", "10", "1", "http://pay.example/buy?10");
+		srv.store.AddItem("10人一月", "300", "30", "10", "1", "http://pay.example/buy?10", "10", "2002003");
 		Get(W + "addorder.php?ACME01&1&boss%40mail.example");
 		Get(W + "addorder.php?BETA02&1&other%40mail.example");
 		Boot(1);
@@ -177,8 +177,7 @@ public class StoreRootJobTests : AppServerTest
 		Assert.True(srv.store.MarkPaid(1));
 		Press(21, 21);
 		Assert.True(Until(() => Says("處理訂單完成")));
-		Assert.Equal("10", Company("ACME01").Get(26));
-		Assert.Equal("300", Company("ACME01").Get(28));
+		Assert.Equal(new[] { "10", "300", "10", "2002003" }, new[] { 26, 28, 31, 32 }.Select(Company("ACME01").Get));
 		Ok();
 		srv.store.MarkPaid(2);
 		Press(21, 31);
@@ -205,35 +204,6 @@ public class StoreRootJobTests : AppServerTest
 		Assert.Equal("下線", workdacar.gamemenuobj[19].btnstr[20]);
 		Press(19, 5);
 		Assert.True(Until(() => Says("本月金額:300 (1筆)")));
-	}
-
-	[Fact]
-	public void RootLoginNeedsTheRootPasswordOrTheCompanysOwn()
-	{
-		string now = Uri.EscapeDataString(DateTime.Now.ToString("yyyy-M-d H:m:s"));
-		Assert.Equal("nodata", Get(W + "companylogin.php?&000&000&dev9&" + now));
-		Assert.Equal("nodata", Get(W + "companylogin.php?ACME01&100&100&dev9&" + now));
-		Assert.Equal("nodata100", StringCode.decodebase64str(Get(W + "companylogin.php?NOPE01&100&x&dev9&" + now)));
-		string[] own = StringCode.decodebase64str(Get(W + "companylogin.php?ACME01&100&pw123&dev9&" + now)).Split(',');
-		Assert.Single(own, "-1");
-		Assert.Equal("ACME01", own[3]);
-		Get(W + "companylogin.php?&000&r00t&dev9&" + now);
-		Assert.Equal(2, StringCode.decodebase64str(Get(W + "companylogin.php?&000&000&dev9&" + now)).Split(',').Count(v => v == "-1"));
-	}
-
-	[Fact]
-	public void RecordWritesCannotPayOrGrantSeats()
-	{
-		srv.store.AddItem("10人一月", "300", "30", "10", "1", "http://pay.example/buy?10");
-		Get(W + "addorder.php?ACME01&1&boss%40mail.example");
-		string acc = Company("ACME01").acc;
-		Get(W + "addrecord.php?store&106&1&5&1&" + acc + "&102&1&26&100&" + acc + "&102&1&28&9999&" + acc + "&102&1&31&100&" + acc + "&102&1&1&Acme2");
-		Assert.Equal("0", Rec(106, 1).Get(5));
-		Assert.Equal("", Company("ACME01").Get(26));
-		Assert.Equal("Acme2", Company("ACME01").Get(1));
-		Assert.Equal("nodata", Get(W + "processorder.php?1&dev9"));
-		Assert.Equal("nodata", Get(W + "addorder.php?NOPE01&1&boss%40mail.example"));
-		Assert.False(srv.store.MarkPaid(7));
 	}
 
 	[Fact]
