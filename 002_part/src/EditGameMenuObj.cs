@@ -142,7 +142,7 @@ public class EditGameMenuObj {
 			}
 			else
 			{
-				if(editgamemenu[editmenupos].btnpic[editbtnpos]!=null)
+				if(editgamemenu[editmenupos].btnpic[editbtnpos*3]!=null)
 				{
 					if(UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.LeftArrow))
 					{

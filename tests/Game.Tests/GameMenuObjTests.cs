@@ -111,16 +111,16 @@ public class GameMenuObjTests
 	public void EditorMovesAndResizesAButtonRect()
 	{
 		GameMenuObj m = Menu(1);
-		m.btnpic[0] = new Texture2D(1, 1);
-		m.btnrect[0] = new Rect(10, 20, 100, 50);
+		m.btnpic[3] = new Texture2D(1, 1);
+		m.btnrect[1] = new Rect(10, 20, 100, 50);
 		Host(m);
 		MenuHost.editor = new EditGameMenuObj();
 		MenuHost.editor.SetEditGameMenuObj(new[] { m });
-		foreach (KeyCode k in new[] { KeyCode.KeypadDivide, KeyCode.RightArrow, KeyCode.Home, KeyCode.D, KeyCode.W })
+		foreach (KeyCode k in new[] { KeyCode.KeypadDivide, KeyCode.KeypadPlus, KeyCode.RightArrow, KeyCode.Home, KeyCode.D, KeyCode.W })
 		{
 			Engine.Key(k);
 			Engine.Frame();
 		}
-		Assert.Equal(new Rect(11, 20, 102, 48), m.btnrect[0]);
+		Assert.Equal(new Rect(11, 20, 102, 48), m.btnrect[1]);
 	}
 }
