@@ -237,7 +237,7 @@ public class StringCode {
 		int i = getcharvalue(c);
 
 		int tmpvalue ;
-			if(i>37)tmpvalue = (char)c;
+			if(i==c)tmpvalue = (char)c;
 			else if(rnd == 0 || (short)charrndtable[i*2+1] == 0)tmpvalue = (char)(short)charrndtable[i*2+0];
 			else tmpvalue = (char)(short)charrndtable[i*2+1];			
 			return (char)tmpvalue;

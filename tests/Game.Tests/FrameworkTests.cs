@@ -80,8 +80,8 @@ public class FrameworkTests
     public void F2_command_encoding_round_trips_with_its_send_count_and_checks_its_checksum()
     {
         StringCode.initcharrndtable();
-        string sent = StringCode.encodestr("GetData&id=5&str=Hello World", 123456789);
-        Assert.Equal("getdata&id=5&str=hello world", StringCode.decodestr(sent));
+        string sent = StringCode.encodestr("name=ann lee&pct=50%&str=Hello World", 123456789);
+        Assert.Equal("name=ann lee&pct=50%&str=hello world", StringCode.decodestr(sent));
         Assert.Equal(123456789, StringCode.decodesendid);
 
         Assert.Equal("getdata&id=5", StringCode.decodestr("z2zzzzg0zzEzHwIzzEzg4ABwG"));
