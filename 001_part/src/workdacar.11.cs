@@ -503,7 +503,7 @@ public partial class workdacar : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Record 102 arrived: fills menu 1 (slots 31..61 from fields 0..30), the company's seats,
+	/// Record 102 arrived: fills menu 1 (slots 31..61 from fields 0..30, the time zone), the company's seats,
 	/// VIP days, lock, verified e-mail, GPS distance, VIP type and point counts, the sales radius
 	/// flags of menu 14 and the punch sites, then keeps a backup of the sites and refreshes the
 	/// menu 1 field modes.
@@ -522,6 +522,12 @@ public partial class workdacar : MonoBehaviour {
 		recorddataclass recvrecorddataclass = recvrecordclass.recorddata[0];
 		for (j = 0; j < 31 && j < recvrecorddataclass.fielddata.Count; j++) {
 			gamemenuobj[i].labelstr[31 + j] = string.Empty + recvrecorddataclass.fielddata[j];
+		}
+		// Field 16 is the time zone as slot 76 named it, in one of the three columns of its line.
+		j = timezonestr.IndexOf(getfieldstr(recvrecorddataclass, 16));
+		if (j >= 0) {
+			timezonepos = j / 3;
+			gamemenuobj[i].labelstr[76] = getnowtimezonstr();
 		}
 		int.TryParse(getfieldstr(recvrecorddataclass, 25), out companyislock);
 		int users = 0;

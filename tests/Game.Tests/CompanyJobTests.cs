@@ -38,6 +38,17 @@ public class CompanyJobTests : AppServerTest
 		Engine.RunFrames(3);
 		Assert.True(Until(Idle));
 	}
+	/// The same press as a tap on the button's rect gives it.
+	static void Tap(int menu, int btn)
+	{
+		Engine.AdvanceTime(1.5f);
+		Engine.RunFrames(1);
+		MapScreen.systeminfomode = 0;
+		Rect r = workdacar.gamemenuobj[menu].btnrect[btn - 1];
+		Engine.Click(r.x + r.width / 2, r.y + r.height / 2);
+		Engine.RunFrames(3);
+		Assert.True(Until(Idle));
+	}
 	static string[] Menu(int menu) { return workdacar.gamemenuobj[menu].labelstr; }
 	Rec Company(string id) { return srv.store.data.records.Single(r => r.type == 102 && r.Get(0) == id); }
 
@@ -69,7 +80,7 @@ public class CompanyJobTests : AppServerTest
 	{
 		Menu(12)[31] = id;
 		Menu(12)[33] = password;
-		Press(12, 6);
+		Tap(12, 6);
 		Assert.Equal(1, workdacar.gamemenuobj[10].closetype);
 	}
 
@@ -120,22 +131,29 @@ public class CompanyJobTests : AppServerTest
 	public void Job20_CompanySettingsAreSavedAndTheNewPasswordLogsIn()
 	{
 		string id = LoggedIn();
-		Press(10, 6);
-		Assert.Equal(1, workdacar.gamemenuobj[1].closetype);
+		Tap(10, 6);
+		Tap(99, 1);
 		Assert.Equal("Acme", Menu(1)[32]);
 		Menu(1)[32] = "Acme Ltd";
 		Menu(1)[37] = "hr@mail.example";
 		Menu(1)[44] = "newpw";
-		Press(1, 121);
+		Tap(1, 77);
+		Menu(26)[3] = "Tokyo";
+		Tap(26, 4);
+		Tap(26, 3);
+		string zone = Menu(1)[76];
+		Assert.StartsWith("(UTC+09:00)", zone);
+		Tap(1, 121);
 		Rec c = Company(id);
-		Assert.Equal(new[] { "Acme Ltd", "hr@mail.example", "newpw", "boss@mail.example" }, new[] { c.Get(1), c.Get(6), c.Get(13), c.Get(2) });
+		Assert.Equal(new[] { "Acme Ltd", "hr@mail.example", "newpw", "boss@mail.example", zone }, new[] { c.Get(1), c.Get(6), c.Get(13), c.Get(2), c.Get(16) });
 		string mail = Directory.GetFiles(srv.store.OutboxFolder).Select(File.ReadAllText).Single(m => m.StartsWith("To: hr@"));
 		Answer("verifycompanyemail.php", mail.Split('\n').Single(l => l.StartsWith("http://")).Trim().Split('?')[1]);
 		Assert.Equal("hr@mail.example", c.Get(29));
 
 		Boot();
 		Login(id, "newpw");
-		Assert.Equal("Acme Ltd", Menu(1)[32]);
+		Tap(10, 6);
+		Assert.Equal(("Acme Ltd", zone), (Menu(1)[32], Menu(1)[76]));
 		Assert.Equal("hr@mail.example", workdacar.selfcreatecompanyconfirmemail);
 	}
 
