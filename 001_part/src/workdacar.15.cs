@@ -207,6 +207,7 @@ public partial class workdacar : MonoBehaviour
         pic(17, 20, 420, 290, 130, 195);        // caption 16
         btn(8, 330, 420, 290, 60, "當日報表");
         btn(10, 330, 490, 290, 60, "當月報表");
+        btn(9, 20, 740, 600, 60, "");           // page 1: custom checkpoints 53 (caption L218)
         btn(13, 20, 580, 190, 60, "意見回饋");
         btn(14, 225, 580, 190, 60, "商店");
         btn(15, 430, 580, 190, 60, "購物車");

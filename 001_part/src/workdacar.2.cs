@@ -602,6 +602,7 @@ public partial class workdacar : MonoBehaviour
                 gamemenuobj[k].btnpic[45] = gamedata.gamedatapic[193];
                 gamemenuobj[k].btnpic[30] = gamedata.gamedatapic[194];
                 gamemenuobj[k].btnpic[48] = gamedata.gamedatapic[195];
+                gamemenuobj[k].btnstr[8] = string.Empty;
             }
             else if (bossmainmenuframepos == 1)
             {
@@ -616,6 +617,7 @@ public partial class workdacar : MonoBehaviour
                 gamemenuobj[k].btnpic[45] = gamedata.gamedatapic[408];
                 gamemenuobj[k].btnpic[30] = gamedata.gamedatapic[405];
                 gamemenuobj[k].labelstr[16] = getlanguagestr(207);
+                gamemenuobj[k].btnstr[8] = getlanguagestr(218);
                
 
                 gamemenuobj[k].btnpic[48] = gamedata.gamedatapic[224];
@@ -634,6 +636,7 @@ public partial class workdacar : MonoBehaviour
                 gamemenuobj[k].btnpic[45] = gamedata.gamedatapic[196];
                 gamemenuobj[k].btnpic[30] = null;
                 gamemenuobj[k].btnpic[48] = null;
+                gamemenuobj[k].btnstr[8] = string.Empty;
             }
         }
         

@@ -3393,6 +3393,21 @@ public partial class workdacar : MonoBehaviour {
 								get103userid = string.Empty + gamemenuobj [3].btnstr [1];
 								settodayreport ();
 							}
+							if (gamemenuobj [i].pushbtnid == 9 && bossmainmenuframepos == 1) {
+								//自訂打卡點
+								if (Specs <= 0) {
+									MapScreen.systeminfoclosetime = gametime.nowgametime + 5;
+									MapScreen.systeminfostr = getlanguagestr(232);
+									MapScreen.systeminfomode = 1000;
+								} else {
+									rootmenupos =i;
+									gamemenuobj [i].closetype = 2;
+									gamemenuobj [53].closetype = 1;
+									gamemenuobj [i].pushbtnid = 0;
+									gamedata2.delrecord(113);
+									needrecordtypedata = 113 ;
+								}
+							}
 							if (gamemenuobj [i].pushbtnid == 11) {
 								if (bossmainmenuframepos == 1) {
 									//有定位點

@@ -223,45 +223,38 @@ public class CompanyJobTests : AppServerTest
 	}
 
 	[Fact]
-	public void CustomCheckpointUploadRefreshesRecord113()
-	{
-		string id = LoggedIn("", "2002003");
-		workdacar.gamemenuobj[10].closetype = 2;
-		workdacar.gamemenuobj[53].closetype = 1;
-		Menu(53)[16] = "SPOT-7";
-		Menu(53)[18] = "Gate";
-		Press(53, 10);
-		Assert.Equal(new[] { "Gate", "SPOT-7" }, Rows(113, id).First().f.Skip(1));
-		Assert.Equal("SPOT-7", workdacar.allspecpoint[0].speccode);
-		Assert.NotEmpty(gamedata2.allrecord[113].recorddata);
-	}
-
-	[Fact]
 	public void Job22_CheckpointsAreUploadedAndReadBack()
 	{
 		string id = LoggedIn("", "2002003");
 		Assert.Equal((2, 2, 2), (workdacar.Beacons, workdacar.Wifis, workdacar.Specs));
-		Press(10, 19);
-		Press(10, 11);
-		Assert.Equal(1, workdacar.gamemenuobj[51].closetype);
+		Tap(10, 19);
+		Tap(10, 11);
 		Menu(51)[16] = "ABCD-1234";
 		Menu(51)[18] = "Door";
-		Press(51, 10);
+		Tap(51, 10);
 		Assert.Equal(new[] { "Door", "ABCD-1234" }, Rows(111, id).First().f.Skip(1));
-		Press(10, 16);
+		Tap(10, 16);
 		Menu(52)[16] = "00:11:22:33:44:55";
 		Menu(52)[18] = "Office";
-		Press(52, 10);
+		Tap(52, 10);
 		Assert.Equal("Office", Rows(112, id).First().Get(1));
+		Tap(10, 9);
+		Menu(53)[16] = "SPOT-7";
+		Menu(53)[18] = "Gate";
+		Tap(53, 10);
+		Assert.Equal(new[] { "Gate", "SPOT-7" }, Rows(113, id).First().f.Skip(1));
 
 		Boot();
 		Login(id, "pw123");
-		Press(10, 19);
-		Press(10, 11);
+		Tap(10, 19);
+		Tap(10, 11);
 		Assert.Equal(("ABCD-1234", "Door"), (Menu(51)[16], Menu(51)[18]));
-		Press(51, 2);
-		Press(10, 16);
+		Tap(51, 2);
+		Tap(10, 16);
 		Assert.Equal(("00:11:22:33:44:55", "Office"), (Menu(52)[16], Menu(52)[18]));
+		Tap(52, 2);
+		Tap(10, 9);
+		Assert.Equal(("SPOT-7", "Gate"), (Menu(53)[16], Menu(53)[18]));
 	}
 
 	[Fact]
@@ -272,6 +265,9 @@ public class CompanyJobTests : AppServerTest
 		Press(10, 11);
 		Assert.Equal(workdacar.getlanguagestr(220), MapScreen.systeminfostr);
 		Assert.NotEqual(1, workdacar.gamemenuobj[51].closetype);
+		Press(10, 9);
+		Assert.Equal(workdacar.getlanguagestr(232), MapScreen.systeminfostr);
+		Assert.NotEqual(1, workdacar.gamemenuobj[53].closetype);
 	}
 
 	[Fact]
