@@ -642,11 +642,11 @@ public partial class workdacar : MonoBehaviour {
 					gamemenuobj [menuid].labelstr [gamemenuobj [menuid].labarbegindatapos + b * 10 + c] = string.Empty; 
 					gamemenuobj [menuid].labelfontsize [gamemenuobj [menuid].labarbegindatapos + b * 10 + c] = 22; 
 					gamemenuobj [menuid].labelcenter [gamemenuobj [menuid].labarbegindatapos + b * 10 + c] = 1; 
-					gamemenuobj [menuid].btnrect [gamemenuobj [menuid].labarbegindatapos + b * 10 + c] = new Rect (1450, 200 + b * 30, 60, 28); 
+					gamemenuobj [menuid].btnrect [gamemenuobj [menuid].labarbegindatapos + b * 10 + c] = new Rect (440, 200 + b * 30, 60, 28); 
 					gamemenuobj [menuid].btnstr [gamemenuobj [menuid].labarbegindatapos + b * 10 + c] = string.Empty; 
-					gamemenuobj [menuid].btnrect [gamemenuobj [menuid].labarbegindatapos + b * 10 + 1] = new Rect (1520, 200 + b * 30, 60, 28); 
+					gamemenuobj [menuid].btnrect [gamemenuobj [menuid].labarbegindatapos + b * 10 + 1] = new Rect (500, 200 + b * 30, 60, 28); 
 					gamemenuobj [menuid].btnstr [gamemenuobj [menuid].labarbegindatapos + b * 10 + 1] = string.Empty; 
-					gamemenuobj [menuid].btnrect [gamemenuobj [menuid].labarbegindatapos + b * 10 + 2] = new Rect (1590, 200 + b * 30, 40, 28); 
+					gamemenuobj [menuid].btnrect [gamemenuobj [menuid].labarbegindatapos + b * 10 + 2] = new Rect (560, 200 + b * 30, 40, 28); 
 					gamemenuobj [menuid].btnstr [gamemenuobj [menuid].labarbegindatapos + b * 10 + 2] = string.Empty; 
 				} 
 

@@ -203,7 +203,7 @@ public partial class workdacar : MonoBehaviour {
 					gamemenuobj[gamemenuobj_pos].labelfontsize[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=22;
 					gamemenuobj[gamemenuobj_pos].labelcenter[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=1;
 					gamemenuobj[gamemenuobj_pos].labelcolor[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=gamedata.GetColor (0, 0, 0, 255);
-					gamemenuobj[gamemenuobj_pos].btnrect[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=new Rect (1240, 200+i*30, 60, 28);
+					gamemenuobj[gamemenuobj_pos].btnrect[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=new Rect (480, 200+i*30, 60, 28);
 					gamemenuobj[gamemenuobj_pos].btnstr[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=string.Empty;
 					gamemenuobj[gamemenuobj_pos].btnpic[(gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j)*3]=null;
 					gamemenuobj[gamemenuobj_pos].btncolor[1]=gamedata.GetColor (0, 0, 0, 255);
@@ -215,7 +215,7 @@ public partial class workdacar : MonoBehaviour {
 					gamemenuobj[gamemenuobj_pos].labelcenter[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=1;
 					gamemenuobj[gamemenuobj_pos].labelmode[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=0;
 					gamemenuobj[gamemenuobj_pos].labelcolor[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=gamedata.GetColor (0, 0, 0, 255);
-					gamemenuobj[gamemenuobj_pos].btnrect[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=new Rect (1310, 200+i*30, 60, 28);
+					gamemenuobj[gamemenuobj_pos].btnrect[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=new Rect (540, 200+i*30, 60, 28);
 					gamemenuobj[gamemenuobj_pos].btnstr[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=string.Empty;
 				}
 				if (j==2){
@@ -376,7 +376,7 @@ public partial class workdacar : MonoBehaviour {
 					gamemenuobj[gamemenuobj_pos].labelstr[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=string.Empty;
 					gamemenuobj[gamemenuobj_pos].labelfontsize[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=22;
 					gamemenuobj[gamemenuobj_pos].labelcenter[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=1;
-					gamemenuobj[gamemenuobj_pos].btnrect[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=new Rect (1260, 200+i*30, 60, 28);
+					gamemenuobj[gamemenuobj_pos].btnrect[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=new Rect (480, 200+i*30, 60, 28);
 					gamemenuobj[gamemenuobj_pos].btnstr[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=string.Empty;
 				}
 				if (j==1){
@@ -392,7 +392,7 @@ public partial class workdacar : MonoBehaviour {
 					gamemenuobj[gamemenuobj_pos].labelfontsize[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=22;
 					gamemenuobj[gamemenuobj_pos].labelcenter[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=1;
 					gamemenuobj[gamemenuobj_pos].labelmode[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=0;
-					gamemenuobj[gamemenuobj_pos].btnrect[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=new Rect (1330, 200+i*30, 60, 28);
+					gamemenuobj[gamemenuobj_pos].btnrect[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=new Rect (540, 200+i*30, 60, 28);
 					gamemenuobj[gamemenuobj_pos].btnstr[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=string.Empty;
 				}
 				if (j==3){

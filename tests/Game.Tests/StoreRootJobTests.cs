@@ -38,13 +38,13 @@ public class StoreRootJobTests : AppServerTest
 	static bool Idle() { return workdacar.RunWwwOpId == 0 && workdacar.WwwObject.nowwww == 0 && workdacar.needrecordtypedata == 0 && workdacar.userallrecvstr.Length == 0; }
 	static bool Open(int menu) { return workdacar.gamemenuobj[menu].closetype == 1; }
 	static string Label(int menu, int slot) { return workdacar.gamemenuobj[menu].labelstr[slot]; }
-	/// A press as a tap gives it, message box closed. Taps cannot reach the row buttons of menus 19, 20, 21 (laid out
-	/// right of the 640-wide canvas by setallcompanyinfomenu, setitemlist, setorderlist) nor menu 12's login kind.
+	/// A tap on a button's rect, message box closed (a row of menus 19, 20, 21 as the list shows it unscrolled).
 	static void Press(int menu, int btn)
 	{
 		MapScreen.closeinfo(0);
 		Engine.AdvanceTime(2);
-		workdacar.gamemenuobj[menu].pushbtnid = btn;
+		Rect r = workdacar.gamemenuobj[menu].btnrect[btn - 1];
+		Engine.Click(r.x + r.width / 2, r.y + r.height / 2);
 	}
 
 	/// Logs in on menu 12 with a login kind (slot 32, kept off the canvas), company id and password.
