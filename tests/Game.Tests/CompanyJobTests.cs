@@ -38,6 +38,17 @@ public class CompanyJobTests : AppServerTest
 		Engine.RunFrames(3);
 		Assert.True(Until(Idle));
 	}
+	/// The same press as a tap on the button's rect gives it.
+	static void Tap(int menu, int btn)
+	{
+		Engine.AdvanceTime(1.5f);
+		Engine.RunFrames(1);
+		MapScreen.systeminfomode = 0;
+		Rect r = workdacar.gamemenuobj[menu].btnrect[btn - 1];
+		Engine.Click(r.x + r.width / 2, r.y + r.height / 2);
+		Engine.RunFrames(3);
+		Assert.True(Until(Idle));
+	}
 	static string[] Menu(int menu) { return workdacar.gamemenuobj[menu].labelstr; }
 	Rec Company(string id) { return srv.store.data.records.Single(r => r.type == 102 && r.Get(0) == id); }
 
@@ -71,7 +82,7 @@ public class CompanyJobTests : AppServerTest
 	{
 		Menu(12)[31] = id;
 		Menu(12)[33] = password;
-		Press(12, 6);
+		Tap(12, 6);
 		Assert.Equal(1, workdacar.gamemenuobj[10].closetype);
 	}
 
@@ -122,22 +133,29 @@ public class CompanyJobTests : AppServerTest
 	public void Job20_CompanySettingsAreSavedAndTheNewPasswordLogsIn()
 	{
 		string id = LoggedIn();
-		Press(10, 6);
-		Assert.Equal(1, workdacar.gamemenuobj[1].closetype);
+		Tap(10, 6);
+		Tap(99, 1);
 		Assert.Equal("Acme", Menu(1)[32]);
 		Menu(1)[32] = "Acme Ltd";
 		Menu(1)[37] = "hr@mail.example";
 		Menu(1)[44] = "newpw";
-		Press(1, 121);
+		Tap(1, 77);
+		Menu(26)[3] = "Tokyo";
+		Tap(26, 4);
+		Tap(26, 3);
+		string zone = Menu(1)[76];
+		Assert.StartsWith("(UTC+09:00)", zone);
+		Tap(1, 121);
 		Rec c = Company(id);
-		Assert.Equal(new[] { "Acme Ltd", "hr@mail.example", "newpw", "boss@mail.example" }, new[] { c.Get(1), c.Get(6), c.Get(13), c.Get(2) });
+		Assert.Equal(new[] { "Acme Ltd", "hr@mail.example", "newpw", "boss@mail.example", zone }, new[] { c.Get(1), c.Get(6), c.Get(13), c.Get(2), c.Get(16) });
 		string mail = Directory.GetFiles(srv.store.OutboxFolder).Select(File.ReadAllText).Single(m => m.StartsWith("To: hr@"));
 		Answer("verifycompanyemail.php", mail.Split('\n').Single(l => l.StartsWith("http://")).Trim().Split('?')[1]);
 		Assert.Equal("hr@mail.example", c.Get(29));
 
 		Boot();
 		Login(id, "newpw");
-		Assert.Equal("Acme Ltd", Menu(1)[32]);
+		Tap(10, 6);
+		Assert.Equal(("Acme Ltd", zone), (Menu(1)[32], Menu(1)[76]));
 		Assert.Equal("hr@mail.example", workdacar.selfcreatecompanyconfirmemail);
 	}
 
@@ -210,45 +228,38 @@ public class CompanyJobTests : AppServerTest
 	}
 
 	[Fact]
-	public void CustomCheckpointUploadRefreshesRecord113()
-	{
-		string id = LoggedIn("", "2002003");
-		workdacar.gamemenuobj[10].closetype = 2;
-		workdacar.gamemenuobj[53].closetype = 1;
-		Menu(53)[16] = "SPOT-7";
-		Menu(53)[18] = "Gate";
-		Press(53, 10);
-		Assert.Equal(new[] { "Gate", "SPOT-7" }, Rows(113, id).First().f.Skip(1));
-		Assert.Equal("SPOT-7", workdacar.allspecpoint[0].speccode);
-		Assert.NotEmpty(gamedata2.allrecord[113].recorddata);
-	}
-
-	[Fact]
 	public void Job22_CheckpointsAreUploadedAndReadBack()
 	{
 		string id = LoggedIn("", "2002003");
 		Assert.Equal((2, 2, 2), (workdacar.Beacons, workdacar.Wifis, workdacar.Specs));
-		Press(10, 19);
-		Press(10, 11);
-		Assert.Equal(1, workdacar.gamemenuobj[51].closetype);
+		Tap(10, 19);
+		Tap(10, 11);
 		Menu(51)[16] = "ABCD-1234";
 		Menu(51)[18] = "Door";
-		Press(51, 10);
+		Tap(51, 10);
 		Assert.Equal(new[] { "Door", "ABCD-1234" }, Rows(111, id).First().f.Skip(1));
-		Press(10, 16);
+		Tap(10, 16);
 		Menu(52)[16] = "00:11:22:33:44:55";
 		Menu(52)[18] = "Office";
-		Press(52, 10);
+		Tap(52, 10);
 		Assert.Equal("Office", Rows(112, id).First().Get(1));
+		Tap(10, 9);
+		Menu(53)[16] = "SPOT-7";
+		Menu(53)[18] = "Gate";
+		Tap(53, 10);
+		Assert.Equal(new[] { "Gate", "SPOT-7" }, Rows(113, id).First().f.Skip(1));
 
 		Boot();
 		Login(id, "pw123");
-		Press(10, 19);
-		Press(10, 11);
+		Tap(10, 19);
+		Tap(10, 11);
 		Assert.Equal(("ABCD-1234", "Door"), (Menu(51)[16], Menu(51)[18]));
-		Press(51, 2);
-		Press(10, 16);
+		Tap(51, 2);
+		Tap(10, 16);
 		Assert.Equal(("00:11:22:33:44:55", "Office"), (Menu(52)[16], Menu(52)[18]));
+		Tap(52, 2);
+		Tap(10, 9);
+		Assert.Equal(("SPOT-7", "Gate"), (Menu(53)[16], Menu(53)[18]));
 	}
 
 	[Fact]
@@ -259,6 +270,9 @@ public class CompanyJobTests : AppServerTest
 		Press(10, 11);
 		Assert.Equal(workdacar.getlanguagestr(220), MapScreen.systeminfostr);
 		Assert.NotEqual(1, workdacar.gamemenuobj[51].closetype);
+		Press(10, 9);
+		Assert.Equal(workdacar.getlanguagestr(232), MapScreen.systeminfostr);
+		Assert.NotEqual(1, workdacar.gamemenuobj[53].closetype);
 	}
 
 	[Fact]
