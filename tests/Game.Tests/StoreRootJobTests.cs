@@ -47,7 +47,7 @@ public class StoreRootJobTests : AppServerTest
 		Engine.Click(r.x + r.width / 2, r.y + r.height / 2);
 	}
 
-	/// Logs in on menu 12 with a login kind (slot 32, kept off the canvas), company id and password.
+	/// Logs in on menu 12 with a login kind (slot 32), company id and password.
 	static void Login(string kind, string company, string password)
 	{
 		Assert.True(Until(() => Open(12) && Idle()));
