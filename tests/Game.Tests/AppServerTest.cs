@@ -35,6 +35,18 @@ public abstract class AppServerTest : IDisposable
 
 	protected string Get(string url) { return http.GetStringAsync(url).Result; }
 
+	/// A tap on the button with the caption, message box closed and past the second after a request in which DoOnGUI
+	/// drops presses; then frames until the request that it sends is answered.
+	protected static void Tap(string caption)
+	{
+		MapScreen.closeinfo(0);
+		Engine.AdvanceTime(2);
+		Engine.RunFrames(2);
+		Assert.True(Engine.ClickText(caption), caption);
+		Engine.RunFrames(3);
+		Engine.RunUntil(() => workdacar.RunWwwOpId == 0 && workdacar.WwwObject.nowwww == 0 && workdacar.needrecordtypedata == 0 && workdacar.userallrecvstr.Length == 0, 15);
+	}
+
 	/// What a purchase gives a company (VIP type, packed checkpoint counts), behind a paid order: an item that grants
 	/// it, its order, the billing's answer (MarkPaid) and its processing from the root's device, as the app's root does.
 	protected void Paid(string companyid, string viptype, string checkpoints)

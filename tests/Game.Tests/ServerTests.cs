@@ -166,16 +166,6 @@ public class ServerJobTests : AppServerTest
 		Assert.True(Until(() => UnityEngine.PlayerPrefs.GetString("showhelpmenu3") == "2"));
 	}
 
-	/// A tap on the button with the caption, message box closed and past the loading second.
-	static void Tap(string caption)
-	{
-		MapScreen.closeinfo(0);
-		Later();
-		Assert.True(UnityEngine.Engine.ClickText(caption), caption);
-		UnityEngine.Engine.RunFrames(3);
-		Until(Idle);
-	}
-
 	[Fact]
 	public void Job6_WebPortalShowsThePasswordOfTheJoinAndChangesIt()
 	{

@@ -255,16 +255,6 @@ public class StoreRootJobTests : AppServerTest
 		Assert.False(usejar.clockvalues.ContainsKey(0));
 	}
 
-	/// A tap on the button or field with the caption, message box closed and past the loading second.
-	static void Tap(string caption)
-	{
-		Ok();
-		Engine.AdvanceTime(2);
-		Engine.RunFrames(2);
-		Assert.True(Engine.ClickText(caption), caption);
-		Engine.RunFrames(3);
-	}
-
 	[Fact]
 	public void Job16_InformationPageShowsCodesVersionAndBothPlaces()
 	{
