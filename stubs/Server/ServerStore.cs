@@ -140,7 +140,6 @@ public class ServerStore
 		case "addorder.php": return AddOrder(At(t, 0), At(t, 1), At(t, 2));
 		case "processorder.php": return ProcessOrder(At(t, 0), At(t, 1));
 		case "monthamount.php": return MonthAmount(At(t, 0), At(t, 1));
-		case "addrecord.php" when NoPaidWrites(t).Length < t.Length - t.Length % 5: case "addrecord106.php": return AddRecord(NoPaidWrites(t));
 		case "sendpostemail.php":
 			if (form == null) return "nodata";
 			form.TryGetValue("emailto", out string to);
@@ -435,6 +434,7 @@ public class ServerStore
 	/// addrecord*.php?acc&type&recordid&field&value&... (record id -1 = one new row per owner and type).
 	string AddRecord(string[] t)
 	{
+		t = NoPaidWrites(t);
 		var fresh = new Dictionary<string, Rec>();
 		var written = new List<Rec>();
 		for (int i = 0; i + 4 < t.Length; i += 5) {
