@@ -56,21 +56,24 @@ public class ReportJobTests : AppServerTest
 	/// A fresh start of one build, as the scene of example/ holds it.
 	static void Boot(int bossmode, params string[] prefs)
 	{
-		AppScene.Start(bossmode, new[] { "userrulestr", "accepted" }.Concat(prefs).ToArray());
+		var seen = new[] { 3, 16, 17, 39, 40 }.SelectMany(i => new[] { "showhelpmenu" + i, "2" });
+		AppScene.Start(bossmode, new[] { "userrulestr", "accepted" }.Concat(seen).Concat(prefs).ToArray());
 	}
 
 	static bool Until(Func<bool> cond) { return Engine.RunUntil(cond, 15); }
 	static bool Idle() { return workdacar.RunWwwOpId == 0 && workdacar.WwwObject.nowwww == 0 && workdacar.needrecordtypedata == 0 && workdacar.userallrecvstr.Length == 0; }
 	static string[] Row(int menu, int slot, int n) { return Enumerable.Range(slot, n).Select(k => workdacar.gamemenuobj[menu].labelstr[k]).ToArray(); }
 
-	/// Presses one button of an open menu, after the message box is closed (DoOnGUI drops presses under it
-	/// and in the first second after the start).
+	/// A tap on one button of the screen shown (its rect on the canvas), after the message box is closed (DoOnGUI
+	/// drops presses under it and in the first second after the start or a request).
 	static void Press(int menu, int btn)
 	{
+		Until(Idle);
 		MapScreen.systeminfomode = 0;
 		Engine.AdvanceTime(1.5f);
-		workdacar.gamemenuobj[menu].closetype = 1;
-		workdacar.gamemenuobj[menu].pushbtnid = btn;
+		Engine.RunFrames(1);
+		Rect r = workdacar.gamemenuobj[menu].btnrect[btn - 1];
+		Engine.Click(r.x + r.width / 2, r.y + r.height / 2);
 		Engine.RunFrames(2);
 	}
 
@@ -100,6 +103,7 @@ public class ReportJobTests : AppServerTest
 		Punch(amy, "Amy", today.AddMonths(-1).ToString("yyyy-M-d"), "8:00:00", "上班A");
 		Punch(amy, "Amy", day, "17:05:00", "下班A");
 		UserStart(amy, "amy@mail.example");
+		Tap("選單");
 		Press(8, 7);
 		Assert.True(Until(() => workdacar.gamemenuobj[5].closetype == 1 && Idle()));
 		Assert.Equal(new[] { day, "8:30:00", "上班A", "25.04,121.5" }, Row(5, 20, 4));
@@ -130,13 +134,6 @@ public class ReportJobTests : AppServerTest
 		BossLogin();
 		Press(10, 11);
 		Assert.True(workdacar.gamemenuobj[16].closetype == 1);
-		Press(16, 20);
-		Assert.True(Until(() => workdacar.gamemenuobj[17].closetype == 1 && Idle() && workdacar.gamemenuobj[17].labelstr[20] == amy));
-		Press(17, 21);
-		Assert.True(Until(() => workdacar.gamemenuobj[5].closetype == 1 && Idle() && workdacar.gamemenuobj[5].labelstr[20] != ""));
-		Assert.Equal(new[] { day, "8:30:00", type }, Row(5, 20, 3));
-		Assert.Equal("", workdacar.gamemenuobj[5].labelstr[30]);
-
 		int mails = Outbox().Length;
 		Press(16, 7);
 		string link = MailedLink(mails + 1);
@@ -146,12 +143,20 @@ public class ReportJobTests : AppServerTest
 		Assert.Equal(3, csv.Length);
 		Assert.StartsWith(day + ",8:30:00," + amy + ",E-" + amy + ",Amy," + type, csv[1]);
 		Assert.StartsWith(day + ",9:10:00,KB0009", csv[2]);
+
+		Press(16, 20);
+		Assert.True(Until(() => workdacar.gamemenuobj[17].closetype == 1 && Idle() && workdacar.gamemenuobj[17].labelstr[20] == amy));
+		Press(17, 21);
+		Assert.True(Until(() => workdacar.gamemenuobj[5].closetype == 1 && Idle() && workdacar.gamemenuobj[5].labelstr[20] != ""));
+		Assert.Equal(new[] { day, "8:30:00", type }, Row(5, 20, 3));
+		Assert.Equal("", workdacar.gamemenuobj[5].labelstr[30]);
 	}
 
 	[Fact]
 	public void Job25_TheChosenMonthNeedsVipAndAnEmptyMonthIsMailedEmpty()
 	{
 		BossLogin();
+		Press(10, 11);
 		Press(16, 8);
 		Assert.Equal(workdacar.getlanguagestr(133), MapScreen.systeminfostr);
 		Engine.RunFrames(5);
@@ -160,6 +165,7 @@ public class ReportJobTests : AppServerTest
 
 		Paid("ACME01", "1", "");
 		BossLogin();
+		Press(10, 11);
 		DateTime before = today.AddMonths(-2);
 		workdacar.gamemenuobj[16].labelstr[7] = "" + before.Year;
 		workdacar.gamemenuobj[16].labelstr[8] = "" + before.Month;
@@ -178,6 +184,7 @@ public class ReportJobTests : AppServerTest
 	{
 		lock (srv.store) company.Set(29, "");
 		BossLogin();
+		Press(10, 11);
 		Press(16, 6);
 		Assert.True(Until(() => MapScreen.systeminfostr == "無認證email,無法輸出" && Idle()));
 		Assert.Equal("", workdacar.monthexportfilename);

@@ -142,11 +142,11 @@ public class ServerJobTests : AppServerTest
 	public void Job4_LanguageChoiceIsKept()
 	{
 		Joined();
-		Boot(0, "phoneid", "amy@mail.example", "userrulestr", "accepted");
+		Boot(0, "phoneid", "amy@mail.example", "userrulestr", "accepted", "showhelpmenu3", "2", "showhelpmenu7", "2");
 		Assert.True(Until(() => workdacar.userid.Length > 0 && Idle()));
-		Later();
+		Tap("選單");
+		Tap("個人資料");
 		string before = workdacar.gamemenuobj[7].labelstr[20];
-		workdacar.gamemenuobj[7].closetype = 1;
 		Press(7, 84);
 		UnityEngine.Engine.RunFrames(3);
 		Assert.Equal(1, workdacar.languagepos);
@@ -193,10 +193,10 @@ public class ServerJobTests : AppServerTest
 	public void Job7_EmployeeJoinsACompany()
 	{
 		string code = Account("amy@mail.example");
-		Boot(0, "phoneid", "amy@mail.example", "userrulestr", "accepted");
+		Boot(0, "phoneid", "amy@mail.example", "userrulestr", "accepted", "showhelpmenu3", "2", "showhelpmenu7", "2");
 		Assert.True(Until(() => workdacar.userid == code && Idle()));
-		Later();
-		workdacar.gamemenuobj[7].closetype = 1;
+		Tap("選單");
+		Tap("個人資料");
 		workdacar.gamemenuobj[7].labelstr[41] = "NOPE01";
 		Press(7, 14);
 		Assert.True(Until(() => MapScreen.systeminfostr == "無此公司資料=>NOPE01"));
