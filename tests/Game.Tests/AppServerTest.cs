@@ -44,8 +44,22 @@ public abstract class AppServerTest : IDisposable
 		Engine.RunFrames(2);
 		Assert.True(Engine.ClickText(caption), caption);
 		Engine.RunFrames(3);
-		Engine.RunUntil(() => workdacar.RunWwwOpId == 0 && workdacar.WwwObject.nowwww == 0 && workdacar.needrecordtypedata == 0 && workdacar.userallrecvstr.Length == 0, 15);
+		Engine.RunUntil(Idle, 15);
 	}
+
+	/// The same for a tap on button btn of a menu (its rect on the canvas).
+	protected static void Tap(int menu, int btn)
+	{
+		Engine.AdvanceTime(1.5f);
+		Engine.RunFrames(1);
+		MapScreen.systeminfomode = 0;
+		Rect r = workdacar.gamemenuobj[menu].btnrect[btn - 1];
+		Engine.Click(r.x + r.width / 2, r.y + r.height / 2);
+		Engine.RunFrames(3);
+		Assert.True(Engine.RunUntil(Idle, 15));
+	}
+
+	static bool Idle() { return workdacar.RunWwwOpId == 0 && workdacar.WwwObject.nowwww == 0 && workdacar.needrecordtypedata == 0 && workdacar.userallrecvstr.Length == 0; }
 
 	/// What a purchase gives a company (VIP type, packed checkpoint counts), behind a paid order: an item that grants
 	/// it, its order, the billing's answer (MarkPaid) and its processing from the root's device, as the app's root does.

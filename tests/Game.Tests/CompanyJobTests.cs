@@ -38,17 +38,6 @@ public class CompanyJobTests : AppServerTest
 		Engine.RunFrames(3);
 		Assert.True(Until(Idle));
 	}
-	/// The same press as a tap on the button's rect gives it.
-	static void Tap(int menu, int btn)
-	{
-		Engine.AdvanceTime(1.5f);
-		Engine.RunFrames(1);
-		MapScreen.systeminfomode = 0;
-		Rect r = workdacar.gamemenuobj[menu].btnrect[btn - 1];
-		Engine.Click(r.x + r.width / 2, r.y + r.height / 2);
-		Engine.RunFrames(3);
-		Assert.True(Until(Idle));
-	}
 	static string[] Menu(int menu) { return workdacar.gamemenuobj[menu].labelstr; }
 	Rec Company(string id) { return srv.store.data.records.Single(r => r.type == 102 && r.Get(0) == id); }
 

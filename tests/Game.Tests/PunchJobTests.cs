@@ -63,7 +63,7 @@ public class PunchJobTests : AppServerTest
 	static bool Idle() { return workdacar.RunWwwOpId == 0 && workdacar.WwwObject.nowwww == 0 && workdacar.needrecordtypedata == 0 && workdacar.userallrecvstr.Length == 0; }
 
 	/// A tap on button id of a menu (its rect on the canvas), then frames until the request it sends is answered.
-	static void Tap(int menu, int id)
+	static new void Tap(int menu, int id)
 	{
 		Until(Ready);
 		MapScreen.systeminfomode = 0;

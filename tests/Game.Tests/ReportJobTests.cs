@@ -64,26 +64,13 @@ public class ReportJobTests : AppServerTest
 	static bool Idle() { return workdacar.RunWwwOpId == 0 && workdacar.WwwObject.nowwww == 0 && workdacar.needrecordtypedata == 0 && workdacar.userallrecvstr.Length == 0; }
 	static string[] Row(int menu, int slot, int n) { return Enumerable.Range(slot, n).Select(k => workdacar.gamemenuobj[menu].labelstr[k]).ToArray(); }
 
-	/// A tap on one button of the screen shown (its rect on the canvas), after the message box is closed (DoOnGUI
-	/// drops presses under it and in the first second after the start or a request).
-	static void Press(int menu, int btn)
-	{
-		Until(Idle);
-		MapScreen.systeminfomode = 0;
-		Engine.AdvanceTime(1.5f);
-		Engine.RunFrames(1);
-		Rect r = workdacar.gamemenuobj[menu].btnrect[btn - 1];
-		Engine.Click(r.x + r.width / 2, r.y + r.height / 2);
-		Engine.RunFrames(2);
-	}
-
 	static void BossLogin()
 	{
 		Boot(1);
 		Assert.True(Until(() => workdacar.gamemenuobj[12].closetype == 1 && Idle() && workdacar.getrecordstep > 102));
 		workdacar.gamemenuobj[12].labelstr[31] = "ACME01";
 		workdacar.gamemenuobj[12].labelstr[33] = "pw123";
-		Press(12, 6);
+		Tap(12, 6);
 		Assert.True(Until(() => workdacar.gamemenuobj[10].closetype == 1 && workdacar.bosscompanyid == "ACME01" && Idle()));
 	}
 
@@ -104,13 +91,13 @@ public class ReportJobTests : AppServerTest
 		Punch(amy, "Amy", day, "17:05:00", "下班A");
 		UserStart(amy, "amy@mail.example");
 		Tap("選單");
-		Press(8, 7);
+		Tap(8, 7);
 		Assert.True(Until(() => workdacar.gamemenuobj[5].closetype == 1 && Idle()));
 		Assert.Equal(new[] { day, "8:30:00", "上班A", "25.04,121.5" }, Row(5, 20, 4));
 		Assert.Equal(new[] { day, "17:05:00", "下班A" }, Row(5, 30, 3));
 		Assert.Equal("", workdacar.gamemenuobj[5].labelstr[40]);
 
-		Press(5, 5);
+		Tap(5, 5);
 		string link = W + "ACME01_" + amy + "_" + month + ".csv";
 		Assert.True(Until(() => Application.openedURLs.Contains(link)));
 		string[] csv = Get(link).TrimEnd().Split("\r\n");
@@ -132,10 +119,10 @@ public class ReportJobTests : AppServerTest
 		Punch(amy, "Amy", day, "8:30:00", type);
 		Punch("KB0009", "Zed", day, "9:10:00", type);
 		BossLogin();
-		Press(10, 11);
+		Tap(10, 11);
 		Assert.True(workdacar.gamemenuobj[16].closetype == 1);
 		int mails = Outbox().Length;
-		Press(16, 7);
+		Tap(16, 7);
 		string link = MailedLink(mails + 1);
 		Assert.Equal("http://reports.example/workdacar/old/ACME01_" + month + ".csv", link);
 		Assert.StartsWith("To: boss@mail.example", Outbox().Last());
@@ -144,9 +131,9 @@ public class ReportJobTests : AppServerTest
 		Assert.StartsWith(day + ",8:30:00," + amy + ",E-" + amy + ",Amy," + type, csv[1]);
 		Assert.StartsWith(day + ",9:10:00,KB0009", csv[2]);
 
-		Press(16, 20);
+		Tap(16, 20);
 		Assert.True(Until(() => workdacar.gamemenuobj[17].closetype == 1 && Idle() && workdacar.gamemenuobj[17].labelstr[20] == amy));
-		Press(17, 21);
+		Tap(17, 21);
 		Assert.True(Until(() => workdacar.gamemenuobj[5].closetype == 1 && Idle() && workdacar.gamemenuobj[5].labelstr[20] != ""));
 		Assert.Equal(new[] { day, "8:30:00", type }, Row(5, 20, 3));
 		Assert.Equal("", workdacar.gamemenuobj[5].labelstr[30]);
@@ -156,8 +143,8 @@ public class ReportJobTests : AppServerTest
 	public void Job25_TheChosenMonthNeedsVipAndAnEmptyMonthIsMailedEmpty()
 	{
 		BossLogin();
-		Press(10, 11);
-		Press(16, 8);
+		Tap(10, 11);
+		Tap(16, 8);
 		Assert.Equal(workdacar.getlanguagestr(133), MapScreen.systeminfostr);
 		Engine.RunFrames(5);
 		Assert.Equal(0, workdacar.monthexportop);
@@ -165,17 +152,17 @@ public class ReportJobTests : AppServerTest
 
 		Paid("ACME01", "1", "");
 		BossLogin();
-		Press(10, 11);
+		Tap(10, 11);
 		DateTime before = today.AddMonths(-2);
 		workdacar.gamemenuobj[16].labelstr[7] = "" + before.Year;
 		workdacar.gamemenuobj[16].labelstr[8] = "" + before.Month;
-		Press(16, 8);
+		Tap(16, 8);
 		string link = MailedLink(1);
 		Assert.EndsWith("ACME01_" + before.ToString("yyyyMM") + ".csv", link);
 		Assert.Contains("(0)", Outbox().Last());
 		Assert.Single(Get(link).TrimEnd().Split("\r\n"));
 		workdacar.gamemenuobj[16].labelstr[8] = "13";
-		Press(16, 8);
+		Tap(16, 8);
 		Assert.Equal("年月輸入錯誤", MapScreen.systeminfostr);
 	}
 
@@ -184,8 +171,8 @@ public class ReportJobTests : AppServerTest
 	{
 		lock (srv.store) company.Set(29, "");
 		BossLogin();
-		Press(10, 11);
-		Press(16, 6);
+		Tap(10, 11);
+		Tap(16, 6);
 		Assert.True(Until(() => MapScreen.systeminfostr == "無認證email,無法輸出" && Idle()));
 		Assert.Equal("", workdacar.monthexportfilename);
 		Assert.Empty(Outbox());
@@ -204,20 +191,20 @@ public class ReportJobTests : AppServerTest
 		Visit("KB0002", "Kim", today.AddMonths(-1).ToString("yyyy-M-d"), "9:00:00", "到達");
 		Paid("ACME01", "10", "");
 		BossLogin();
-		Press(10, 19);
-		Press(10, 6);
+		Tap(10, 19);
+		Tap(10, 6);
 		Assert.True(Until(() => workdacar.gamemenuobj[39].closetype == 1 && Idle()));
 		workdacar.gamemenuobj[39].labelstr[7] = "" + today.Year;
 		workdacar.gamemenuobj[39].labelstr[8] = "" + today.Month;
-		Press(39, 8);
+		Tap(39, 8);
 		string link = MailedLink(1);
 		Assert.Equal("http://reports.example/workdacar/sales/ACME01_" + month + ".csv", link);
 		string[] csv = Get(link).TrimEnd().Split("\r\n");
 		Assert.Equal(new[] { day + ",10:00:00,KB0001,Ken,到達,Shop,121.5,25.04,", day + ",10:45:00,KB0001,Ken,離開,Shop,121.5,25.04," }, csv.Skip(1));
 
-		Press(39, 18);
+		Tap(39, 18);
 		Assert.True(Until(() => workdacar.gamemenuobj[17].closetype == 1 && Idle() && workdacar.gamemenuobj[17].labelstr[20] == "KB0001"));
-		Press(17, 21);
+		Tap(17, 21);
 		Assert.True(Until(() => workdacar.gamemenuobj[40].closetype == 1 && Idle() && workdacar.gamemenuobj[40].labelstr[30] != ""));
 		Assert.Equal(workdacar.getlanguagestr(115) + " 10:00:00", workdacar.gamemenuobj[40].labelstr[30]);
 		Assert.Equal(workdacar.getlanguagestr(118) + " 10:45:00", workdacar.gamemenuobj[40].labelstr[33]);
@@ -229,8 +216,8 @@ public class ReportJobTests : AppServerTest
 	{
 		Paid("ACME01", "5", "");
 		BossLogin();
-		Press(10, 19);
-		Press(10, 6);
+		Tap(10, 19);
+		Tap(10, 6);
 		Assert.Equal(workdacar.getlanguagestr(133), MapScreen.systeminfostr);
 		Assert.NotEqual(1, workdacar.gamemenuobj[39].closetype);
 	}
@@ -242,13 +229,13 @@ public class ReportJobTests : AppServerTest
 		Punch("KB0002", "Bob", day, "8:59:10", type);
 		Punch("KB0001", "Amy", day, "8:30:00", type);
 		Punch("KB0001", "Amy", today.AddDays(-1).ToString("yyyy-M-d"), "8:00:00", type);
-		Press(10, 8);
+		Tap(10, 8);
 		Assert.True(Until(() => workdacar.gamemenuobj[13].closetype == 1 && Idle() && workdacar.gamemenuobj[13].labelstr[30] != ""));
 		Assert.Equal(new[] { "KB0002", "E-KB0002", "Bob", "8:59:10", "25.04,121.5" }, Row(13, 20, 5));
 		Assert.Equal("KB0001", workdacar.gamemenuobj[13].labelstr[30]);
 		Assert.Equal("", workdacar.gamemenuobj[13].labelstr[40]);
 
-		Press(13, 8);
+		Tap(13, 8);
 		string link = W + "ACME01_" + today.ToString("yyyyMMdd") + ".csv";
 		Assert.True(Until(() => Application.openedURLs.Contains(link)));
 		string[] csv = Get(link).TrimEnd().Split("\r\n");
@@ -262,10 +249,10 @@ public class ReportJobTests : AppServerTest
 	{
 		Punch("KB0001", "Amy", today.AddDays(-1).ToString("yyyy-M-d"), "8:00:00", type);
 		BossLogin();
-		Press(10, 8);
+		Tap(10, 8);
 		Assert.True(Until(() => workdacar.gamemenuobj[13].closetype == 1 && Idle()));
 		Assert.Equal("", workdacar.gamemenuobj[13].labelstr[20]);
-		Press(13, 8);
+		Tap(13, 8);
 		string link = W + "ACME01_" + today.ToString("yyyyMMdd") + ".csv";
 		Assert.True(Until(() => Application.openedURLs.Contains(link)));
 		Assert.StartsWith("日期,時間,使用者代碼", Assert.Single(Get(link).TrimEnd().Split("\r\n")));
