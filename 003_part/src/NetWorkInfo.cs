@@ -119,7 +119,7 @@ public class NetWorkInfo : MonoBehaviour
 		  NetWorkInfo.runstep = 7;
 		  NetWorkInfo.wifiinfo[3] = "imei:" + SystemInfo.deviceUniqueIdentifier;
 		  NetWorkInfo.runstep = 8;
-		  NetWorkInfo.wifiinfo[4] = "getIpAddress:" + wifiManager.Call<AndroidJavaObject>("getConnectionInfo").Call<string>("getIpAddress");
+		  NetWorkInfo.wifiinfo[4] = "getIpAddress:" + wifiManager.Call<AndroidJavaObject>("getConnectionInfo").Call<int>("getIpAddress");
 		  NetWorkInfo.runstep = 9;
 		  
 		  // An empty BSSID counts as no wifi info, and the wifi MAC read above is then cleared.

@@ -23,7 +23,7 @@ namespace UnityEngine
         public static string wifiBSSID = "";
         public static string wifiSSID = "";
         public static string wifiMac = "";
-        public static string ipAddress = "0";
+        public static int ipAddress = 0;
         public static string phoneNumber = "";
     }
 
