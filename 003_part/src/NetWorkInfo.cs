@@ -63,7 +63,7 @@ public class NetWorkInfo : MonoBehaviour
 		Debug.Log(physicalAddress);
 	}
 	public static string getimeistr() {
-		AndroidJavaObject _album = new AndroidJavaObject("android.telephony.TelephonyManager"); 
+		AndroidJavaObject _album = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity").Call<AndroidJavaObject>("getSystemService", "phone"); 
 		if (_album != null) {
 		    // A null result becomes an empty string so callers can test Length without a null
 		    // check.
