@@ -454,8 +454,8 @@ public partial class workdacar : MonoBehaviour {
 										addbeaconurl = addbeaconurl + gamedata.workurl + "/workdacar/addrecord111.php?";
 									}
 									addbeaconurl = addbeaconurl + bossaccountid + "&" + "111" + "&" + addnum + "&" + "0" + "&" + allbeaconpoint[j].beaconid;
-									addbeaconurl = addbeaconurl + "&" + bossaccountid + "&" + "111" + "&" + addnum + "&" + "1" + "&" + allbeaconpoint[j].beaconname ;
-									addbeaconurl = addbeaconurl + "&" + bossaccountid + "&" + "111" + "&" + addnum + "&" + "2" + "&" + allbeaconpoint[j].beaconcode ;
+									addbeaconurl = addbeaconurl + "&" + bossaccountid + "&" + "111" + "&" + addnum + "&" + "1" + "&" + wwwarg(allbeaconpoint[j].beaconname) ;
+									addbeaconurl = addbeaconurl + "&" + bossaccountid + "&" + "111" + "&" + addnum + "&" + "2" + "&" + wwwarg(allbeaconpoint[j].beaconcode) ;
 								}
 								Debug.Log ("addbeaconurl:" + addbeaconurl);
 							}
@@ -538,8 +538,8 @@ public partial class workdacar : MonoBehaviour {
 										addwifiurl = addwifiurl + gamedata.workurl + "/workdacar/addrecord.php?";
 									}
 									addwifiurl = addwifiurl + bossaccountid + "&" + "112" + "&" + addnum + "&" + "0" + "&" + allwifipoint[j].wifiid;
-									addwifiurl = addwifiurl + "&" + bossaccountid + "&" + "112" + "&" + addnum + "&" + "1" + "&" + allwifipoint[j].wifiname ;
-									addwifiurl = addwifiurl + "&" + bossaccountid + "&" + "112" + "&" + addnum + "&" + "2" + "&" + allwifipoint[j].wificode ;
+									addwifiurl = addwifiurl + "&" + bossaccountid + "&" + "112" + "&" + addnum + "&" + "1" + "&" + wwwarg(allwifipoint[j].wifiname) ;
+									addwifiurl = addwifiurl + "&" + bossaccountid + "&" + "112" + "&" + addnum + "&" + "2" + "&" + wwwarg(allwifipoint[j].wificode) ;
 								}
 								Debug.Log ("addwifiurl:" + addwifiurl);
 							}
@@ -622,8 +622,8 @@ public partial class workdacar : MonoBehaviour {
 										addspecurl = addspecurl + gamedata.workurl + "/workdacar/addrecord.php?";
 									}
 									addspecurl = addspecurl + bossaccountid + "&" + "113" + "&" + addnum + "&" + "0" + "&" + allspecpoint[j].specid;
-									addspecurl = addspecurl + "&" + bossaccountid + "&" + "113" + "&" + addnum + "&" + "1" + "&" + allspecpoint[j].specname ;
-									addspecurl = addspecurl + "&" + bossaccountid + "&" + "113" + "&" + addnum + "&" + "2" + "&" + allspecpoint[j].speccode ;
+									addspecurl = addspecurl + "&" + bossaccountid + "&" + "113" + "&" + addnum + "&" + "1" + "&" + wwwarg(allspecpoint[j].specname) ;
+									addspecurl = addspecurl + "&" + bossaccountid + "&" + "113" + "&" + addnum + "&" + "2" + "&" + wwwarg(allspecpoint[j].speccode) ;
 								}
 								Debug.Log ("addspecurl:" + addspecurl);
 							}
