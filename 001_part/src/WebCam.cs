@@ -239,6 +239,7 @@ public static Texture gmainTexture;
 int width=Screen.width;
  int height=Screen.height;
 Debug.Log("TakeScreenshot0 t:"+Screenshot);
+if(Screenshot!=null)Destroy(Screenshot);
 Screenshot = new Texture2D (width,height);
  Screenshot.ReadPixels(new Rect(0,0,width,height),0,0);
  Screenshot.Apply();
@@ -269,6 +270,7 @@ Screenshot = new Texture2D (width,height);
   Debug.Log("Resize ok!");
 newt.SetPixels32(newpixels);
  newt.Apply();
+ Destroy(Screenshot);
  Screenshot=newt;
 System.GC.Collect();
  }

@@ -13,6 +13,8 @@ namespace UnityEngine
     {
         public string name = "";
         public static implicit operator bool(Object o) { return !ReferenceEquals(o, null); }
+        /// <summary>Releases the engine's side of an object; nothing here holds native memory.</summary>
+        public static void Destroy(Object obj) { }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
     }
 
