@@ -26,12 +26,15 @@ public partial class workdacar : MonoBehaviour {
 		// that matches none of "0", "1" or "2" keeps this full three-button layout.
 		gamemenuobj [menuid].btnrect [7] = new Rect (70, 873, 160, 108); 
 		gamemenuobj [menuid].btnpic [7 * 3] = gamedata.gamedatapic [184]; 
+		gamemenuobj [menuid].dontcheckbtn [7] = 0; 
 
 		gamemenuobj [menuid].btnrect [8] = new Rect (240, 873, 160, 108); 
 		gamemenuobj [menuid].btnpic [8 * 3] = gamedata.gamedatapic [182]; 
+		gamemenuobj [menuid].dontcheckbtn [8] = 0; 
 
 		gamemenuobj [menuid].btnrect [9] = new Rect (410, 873, 160, 108); 
 		gamemenuobj [menuid].btnpic [9 * 3] = gamedata.gamedatapic [183]; 
+		gamemenuobj [menuid].dontcheckbtn [9] = 0; 
 
 		// The status checks run in the order "0", "2", "1", and each later match overrides the
 		// button layout set by an earlier one. A value containing both "2" and "1" therefore ends
