@@ -127,8 +127,8 @@ public partial class workdacar : MonoBehaviour
                 if (rctemp != null && rctemp.recorddata != null && rctemp.recorddata.Count > 0)
                 {
                     recorddataclass gdtemp2 = rctemp.recorddata[0];
-                    // Needs 29 or more fields, which gives the indexes 6 and 29 used below.
-                    if (gdtemp2.fielddata.Count >= (30 - 1))
+                    // Needs 30 or more fields, which gives the indexes 6 and 29 used below.
+                    if (gdtemp2.fielddata.Count > (30 - 1))
                     {
                         Debug.Log("如果EMAIL已認證,不可修改2");
                         if (gdtemp2.fielddata[6] != null && gdtemp2.fielddata[(30 - 1)] != null && gdtemp2.fielddata[(30 - 1)].ToString().ToUpper().Length > 0)

@@ -149,6 +149,18 @@ public class CompanyJobTests : AppServerTest
 	}
 
 	[Fact]
+	public void ACompanyRecordOfTwentyNineFieldsOpensItsSettings()
+	{
+		Rec c = srv.store.AddCompany("ACME01", "pw123", "Acme", "");
+		c.f.RemoveRange(29, c.f.Count - 29);
+		Boot();
+		Login("ACME01", "pw123");
+		Tap(10, 6);
+		Tap(99, 1);
+		Assert.Equal("Acme", Menu(1)[32]);
+	}
+
+	[Fact]
 	public void CompanyFormIsRefusedWithABadEmailOrPassword()
 	{
 		string id = LoggedIn();
