@@ -1278,7 +1278,7 @@ public partial class workdacar : MonoBehaviour {
 					}
 					if (needrecordtypedata==112) {
 						checkwifipoint(1);
-						backallbeaconpoint();
+						backallwifipoint();
 						Debug.Log("112ok");
 						needrecordtypedata=0;
 					}

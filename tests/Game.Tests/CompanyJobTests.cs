@@ -259,6 +259,8 @@ public class CompanyJobTests : AppServerTest
 		Tap(10, 16);
 		Assert.Equal(("00:11:22:33:44:55", "Office"), (Menu(52)[16], Menu(52)[18]));
 		Tap(52, 2);
+		// Back keeps the points just read (the punch place check reads them).
+		Assert.Equal("00:11:22:33:44:55", workdacar.allwifipoint[0].wificode);
 		Tap(10, 9);
 		Assert.Equal(("SPOT-7", "Gate"), (Menu(53)[16], Menu(53)[18]));
 	}
