@@ -80,7 +80,9 @@ public partial class workdacar : MonoBehaviour {
 					gamemenuobj [i].btnrect [10 + j / 2] = new Rect (10, 150 + (j / 2) * 50, gamedata.standardResolutionX - 20, 50);
 					// btnpic uses three entries per button, so button b's picture starts at b * 3.
 					gamemenuobj [i].btnpic [(10 + j / 2) * 3] = gamedata.gamedatapic [0];
-					ruleurl[j/2] = string.Empty + stringList[j+1] ;
+					if (j + 1 < stringList.Length) {
+						ruleurl[j/2] = string.Empty + stringList[j+1] ;
+					}
 				}
 
 			}

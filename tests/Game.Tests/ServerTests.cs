@@ -92,6 +92,18 @@ public class ServerJobTests : AppServerTest
 	}
 
 	[Fact]
+	public void Job2_ATrailingTitleWithoutItsPageIsListedAndOpensNothing()
+	{
+		srv.store.Setting("rules", "使用者規範#rules.html#附註");
+		Boot(1);
+		Assert.True(Until(() => UnityEngine.Engine.LastScreen.Any(i => i.text == "附註") && Idle()));
+		Later();
+		Assert.True(UnityEngine.Engine.ClickText("附註"));
+		UnityEngine.Engine.RunFrames(3);
+		Assert.Empty(UnityEngine.Application.openedURLs);
+	}
+
+	[Fact]
 	public void Job3_AccountIsCreatedAndVerifiedByMail()
 	{
 		Boot(0, "userrulestr", "accepted");
