@@ -85,7 +85,7 @@ public partial class workdacar : MonoBehaviour {
 		}
 		if (allstr.Length==0)
 			return;
-		if (allstr.IndexOf("error:serverclose")>0) {
+		if (allstr.IndexOf("error:serverclose")>=0) {
 			MapScreen.systeminfostr="伺服器忙碌,請退出程式後重新執行";
 			MapScreen.systeminfomode=2000;
 			Debug.Log("伺服器忙碌,請退出程式後重新執行");

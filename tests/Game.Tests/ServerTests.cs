@@ -104,6 +104,16 @@ public class ServerJobTests : AppServerTest
 	}
 
 	[Fact]
+	public void Job1_ABusyServerIsToldAndItsReplyIsNotShown()
+	{
+		srv.store.Setting("rules", "error:serverclose");
+		Boot(1);
+		Assert.True(Until(() => MapScreen.systeminfomode == 2000));
+		Assert.Equal("伺服器忙碌,請退出程式後重新執行", MapScreen.systeminfostr);
+		Assert.Equal("", workdacar.gamemenuobj[2].labelstr[10]);
+	}
+
+	[Fact]
 	public void Job3_AccountIsCreatedAndVerifiedByMail()
 	{
 		Boot(0, "userrulestr", "accepted");
