@@ -879,10 +879,9 @@ public partial class workdacar : MonoBehaviour {
 											if (absdacar42btnid>0 || dacarshowmsg.IndexOf("到達")>=0 || dacarshowmsg.IndexOf("離開")>=0) {
 												MapScreen.systeminfostr=string.Empty+getlanguagestr(127)+" "+dacarshowmsg;
 												// The arrive and leave labels read the second ';'
-												// field of the reply. This relies on the reply
-												// holding a ';'.
+												// field of the reply, when the reply holds one.
 												string[] tempstrs2=tempstr.Split(";"[0]);
-												if (tempstrs2!=null) {
+												if (tempstrs2!=null && tempstrs2.Length>=2) {
 													string tempstr8=getsalesdacarpoint(salesmaxgpslen);
 													if (dacarshowmsg.IndexOf("到達")>=0 || dacarshowmsg.IndexOf("arrive")>=0) {
 													gamemenuobj[42].labelstr[3]=string.Empty+tempstrs2[1]+"\r\n"+tempstr8+" "+getsalesdacarpointlastname;

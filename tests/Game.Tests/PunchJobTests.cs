@@ -250,6 +250,19 @@ public class PunchJobTests : AppServerTest
 	}
 
 	[Fact]
+	public void Job13_AVisitAfterTheStaffRowIsDeletedIsNotRecorded()
+	{
+		Staff("amy");
+		Paid("ACME01", "10", "");
+		Boot(0, "amy@vendor.example");
+		Tap(3, 10);
+		Ask("delrecord104.php", company.acc + "&1");
+		Tap(42, 7);
+		Assert.Empty(Records(109));
+		Assert.Equal("", workdacar.gamemenuobj[42].labelstr[3]);
+	}
+
+	[Fact]
 	public void Job14_AVisitJustSentShowsInTheOwnSalesReport()
 	{
 		Staff("amy");
