@@ -672,7 +672,7 @@ public partial class workdacar : MonoBehaviour {
 			if (companyinfostrbeginpos.Length > 0) {
 				int strpos = 0; 
 				int strpos2 = 0; 
-				for (b = 0; b < companyinfostrbeginpos.Length; b++) {
+				for (b = 0; b < companyinfostrbeginpos.Length && b < defshowitems; b++) {
 					int beginpos = companyinfostrbeginpos [b]; 
 					int datas = 0; 
 					// datas is the length of this record in array cells. For example, starts at 0

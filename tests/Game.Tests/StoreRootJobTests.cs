@@ -186,6 +186,17 @@ public class StoreRootJobTests : AppServerTest
 	}
 
 	[Fact]
+	public void Job33_RootListsMoreCompaniesThanItsRowsHold()
+	{
+		for (int k = 0; k < 40; k++) srv.store.AddCompany("CO" + k, "pw", "Co" + k, "");
+		Boot(1);
+		Login("000", "", "r00t");
+		Assert.True(Until(() => Open(19) && Idle()));
+		Assert.Equal("ACME01", Label(19, 20));
+		Assert.Equal("CO35", Label(19, 390));
+	}
+
+	[Fact]
 	public void Job33_MonthlyAmountOnlyAtTheCompanyLevel()
 	{
 		srv.store.AddItem("10人一月", "300", "30", "10", "1", "http://pay.example/buy?10");
