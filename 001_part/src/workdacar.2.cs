@@ -225,17 +225,15 @@ public partial class workdacar : MonoBehaviour
             var upos = postype.IndexOf("B");
             if (upos >= 0)
             {
-                // Four or more characters take exactly the three characters after "B", so a "B"
-                // within the last three characters throws ArgumentOutOfRangeException.
-                if (postype.Length >= 4)
+                // Three or more characters after "B" give exactly the three after it; fewer give
+                // what follows it, so "B7" gives "7" and "AB12" gives "12".
+                if (postype.Length - upos >= 4)
                 {
                     htil = postype.Substring(upos + 1, 3);
                 }
                 else if (postype.Length > 1)
                 {
-                    // Shorter strings take everything after index 0, which only lines up when "B"
-                    // is the first character; "B7" gives "7".
-                    htil = postype.Substring(upos + 1, postype.Length - 1);
+                    htil = postype.Substring(upos + 1, postype.Length - upos - 1);
                 }
             }
         }
@@ -255,7 +253,7 @@ public partial class workdacar : MonoBehaviour
             var upos = postype.IndexOf("W");
             if (upos >= 0)
             {
-                if (postype.Length >= 4)
+                if (postype.Length - upos >= 4)
                 {
                     // Same rule as the beacon code but without number padding, so "W7" returns "7"
                     // and no "W" returns an empty string.
@@ -263,7 +261,7 @@ public partial class workdacar : MonoBehaviour
                 }
                 else if (postype.Length > 1)
                 {
-                    htil = postype.Substring(upos + 1, postype.Length - 1);
+                    htil = postype.Substring(upos + 1, postype.Length - upos - 1);
                 }
             }
         }
