@@ -64,7 +64,7 @@ public partial class workdacar : MonoBehaviour {
 					gamemenuobj[gamemenuobj_pos].labelmode[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=0;
 					gamemenuobj[gamemenuobj_pos].btnrect[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=new Rect (1210, 200+i*30, 60, 28);
 					gamemenuobj[gamemenuobj_pos].btnstr[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=string.Empty;
-					gamemenuobj[gamemenuobj_pos].btnpic[gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j]=null;
+					gamemenuobj[gamemenuobj_pos].btnpic[(gamemenuobj[gamemenuobj_pos].labarbegindatapos+i*10+j)*3]=null;
 					gamemenuobj[gamemenuobj_pos].btncolor[1]=gamedata.GetColor (0, 0, 0, 255);
 				}
 				if (j==2){
