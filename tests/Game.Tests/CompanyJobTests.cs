@@ -149,6 +149,18 @@ public class CompanyJobTests : AppServerTest
 	}
 
 	[Fact]
+	public void ACompanyRecordOfTwentyNineFieldsOpensItsSettings()
+	{
+		Rec c = srv.store.AddCompany("ACME01", "pw123", "Acme", "");
+		c.f.RemoveRange(29, c.f.Count - 29);
+		Boot();
+		Login("ACME01", "pw123");
+		Tap(10, 6);
+		Tap(99, 1);
+		Assert.Equal("Acme", Menu(1)[32]);
+	}
+
+	[Fact]
 	public void CompanyFormIsRefusedWithABadEmailOrPassword()
 	{
 		string id = LoggedIn();
@@ -247,6 +259,8 @@ public class CompanyJobTests : AppServerTest
 		Tap(10, 16);
 		Assert.Equal(("00:11:22:33:44:55", "Office"), (Menu(52)[16], Menu(52)[18]));
 		Tap(52, 2);
+		// Back keeps the points just read (the punch place check reads them).
+		Assert.Equal("00:11:22:33:44:55", workdacar.allwifipoint[0].wificode);
 		Tap(10, 9);
 		Assert.Equal(("SPOT-7", "Gate"), (Menu(53)[16], Menu(53)[18]));
 	}

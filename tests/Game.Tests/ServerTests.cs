@@ -92,6 +92,28 @@ public class ServerJobTests : AppServerTest
 	}
 
 	[Fact]
+	public void Job2_ATrailingTitleWithoutItsPageIsListedAndOpensNothing()
+	{
+		srv.store.Setting("rules", "使用者規範#rules.html#附註");
+		Boot(1);
+		Assert.True(Until(() => UnityEngine.Engine.LastScreen.Any(i => i.text == "附註") && Idle()));
+		Later();
+		Assert.True(UnityEngine.Engine.ClickText("附註"));
+		UnityEngine.Engine.RunFrames(3);
+		Assert.Empty(UnityEngine.Application.openedURLs);
+	}
+
+	[Fact]
+	public void Job1_ABusyServerIsToldAndItsReplyIsNotShown()
+	{
+		srv.store.Setting("rules", "error:serverclose");
+		Boot(1);
+		Assert.True(Until(() => MapScreen.systeminfomode == 2000));
+		Assert.Equal("伺服器忙碌,請退出程式後重新執行", MapScreen.systeminfostr);
+		Assert.Equal("", workdacar.gamemenuobj[2].labelstr[10]);
+	}
+
+	[Fact]
 	public void Job3_AccountIsCreatedAndVerifiedByMail()
 	{
 		Boot(0, "userrulestr", "accepted");
