@@ -200,8 +200,8 @@ public class GPSObj {
 					return 0;
 				}
 			}
-			// Busy flags 0 to 2 keep each request kind to one runner. An early return after this
-			// point leaves the flag at 1, so later calls time out on it.
+			// Busy flags 0 to 2 keep each request kind to one runner. A timed-out wait after this
+			// point clears the flag again before it returns.
 			nowrun2050update[0] = 1;
 			needlatlon = new Vector2(0,0);
 			// The field stays non-empty, so this branch runs again on every call until the caller
@@ -218,6 +218,7 @@ public class GPSObj {
 				if(waitcount >= 500)
 				{
 					Debug.Log("13 waitcount:"+waitcount);
+					nowrun2050update[0] = 0;
 					return 0;
 				}
 			}
@@ -255,6 +256,7 @@ public class GPSObj {
 				if(waitcount >= 500)
 				{
 					Debug.Log("15 waitcount:"+waitcount);
+					nowrun2050update[1] = 0;
 					return 0;
 				}
 			}
@@ -271,6 +273,7 @@ public class GPSObj {
 				if(waitcount >= 500)
 				{
 					Debug.Log("16 waitcount:"+waitcount);
+					nowrun2050update[1] = 0;
 					return 0;
 				}
 			}
@@ -311,6 +314,7 @@ public class GPSObj {
 				if(waitcount >= 500)
 				{
 					Debug.Log("18 waitcount:"+waitcount);
+					nowrun2050update[2] = 0;
 					return 0;
 				}
 			}

@@ -392,6 +392,30 @@ public class FrameworkNetTests
     }
 
     [Fact]
+    public void F8_a_geocode_that_times_out_leaves_the_next_call_free_to_ask_again()
+    {
+        Engine.Reset();
+        int asked = 0;
+        using (Responder r = new Responder(line => Interlocked.Increment(ref asked) == 1 ? null : Geocode))
+        {
+            Environment.SetEnvironmentVariable("http_proxy", r.url);
+            try
+            {
+                GPSObj.needlatlonaddress = "台北市重慶南路一段122號";
+                GPSObj.GPSObjUpdate();
+                Assert.Equal(Vector2.zero, GPSObj.needlatlon);
+                GPSObj.GPSObjUpdate();
+                Assert.Equal(new Vector2(25.0401f, 121.5121f), GPSObj.needlatlon);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("http_proxy", null);
+                GPSObj.needlatlonaddress = "";
+            }
+        }
+    }
+
+    [Fact]
     public void F15_polled_WWW_steps_to_4_with_the_reply_and_drives_the_game_clock()
     {
         Engine.Reset();
