@@ -204,8 +204,6 @@ public class GPSObj {
 			// point clears the flag again before it returns.
 			nowrun2050update[0] = 1;
 			needlatlon = new Vector2(0,0);
-			// The field stays non-empty, so this branch runs again on every call until the caller
-			// clears it.
 			astring = "http://maps.google.com/maps/api/geocode/json?sensor=true&address="+needlatlonaddress;
 			Debug.Log("2050 url:"+astring);
 			www = new WWW(astring);
@@ -225,6 +223,7 @@ public class GPSObj {
 			needlatlon = googletool.GetLatLonFromAddress(www);
 			nowstatus = "needlatlonx:"+needlatlon.x+",y:"+needlatlon.y+","+GoogleTool.retmsg+",ads:"+needlatlonaddress+","+astring;
 			Debug.Log("2050 needlatlon.x:"+needlatlon.x+" y:"+needlatlon.y+" needlatlonaddress:"+needlatlonaddress);
+			needlatlonaddress = string.Empty;
 			nowrun2050update[0] = 0;
 			gpsupdatestep = 1;
 		}

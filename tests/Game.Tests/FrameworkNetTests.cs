@@ -381,6 +381,8 @@ public class FrameworkNetTests
                 string[] asked = r.requests.Select(WebUtility.UrlDecode).ToArray();
                 Assert.Equal("GET http://maps.google.com/maps/api/geocode/json?sensor=true&address=台北市重慶南路一段122號 HTTP/1.1", asked[0]);
                 Assert.StartsWith("GET http://maps.google.com/maps/api/geocode/json?latlng=25.04,121.51&", asked[1]);
+                GPSObj.GPSObjUpdate();
+                Assert.Equal(2, r.requests.Count);
             }
             finally
             {
