@@ -78,10 +78,9 @@ public class GoogleTool
 			int first = www.text.IndexOf ("formatted_address");
 			// The +22 skips the 17-letter key plus five more characters, such as `" : "`.
 			string str = www.text.Substring (first + 22);
-			int last = str.IndexOf (",");
-			// The cut stops one character before the first comma. That comma may fall inside the
-			// address itself.
-			address = str.Substring (0, last - 1);
+			// The cut stops at the closing quote, so commas inside the address are kept.
+			int last = str.IndexOf ("\"");
+			address = str.Substring (0, last);
 		}
 		
 		return(address);

@@ -350,14 +350,17 @@ public class FrameworkNetTests
     public void F8_geocode_replies_give_the_place_and_the_address_and_failure_codes()
     {
         Engine.Reset();
-        using (Responder r = new Responder(line => line.Contains("slow") ? null : line.Contains("zero") ? "{ \"results\" : [], \"status\" : \"ZERO_RESULTS\" }" : Geocode))
+        using (Responder r = new Responder(line => line.Contains("slow") ? null : line.Contains("zero") ? "{ \"results\" : [], \"status\" : \"ZERO_RESULTS\" }" :
+            line.Contains("comma") ? Geocode.Replace("100台灣台北市中正區重慶南路一段122號", "122 Chongqing S. Rd., Taipei, Taiwan") : Geocode))
         {
             WWW ok = new WWW(r.url + "geocode");
             WWW zero = new WWW(r.url + "zero");
+            WWW comma = new WWW(r.url + "comma");
             Assert.Equal(new Vector2(-2, -1), GPSObj.googletool.GetLatLonFromAddress(new WWW(r.url + "slow")));
-            Assert.True(Engine.RunUntil(() => ok.isDone && zero.isDone));
+            Assert.True(Engine.RunUntil(() => ok.isDone && zero.isDone && comma.isDone));
             Assert.Equal(new Vector2(25.0401f, 121.5121f), GPSObj.googletool.GetLatLonFromAddress(ok));
             Assert.Equal("100台灣台北市中正區重慶南路一段122號", GPSObj.googletool.GetAddressFromlatlon(ok));
+            Assert.Equal("122 Chongqing S. Rd., Taipei, Taiwan", GPSObj.googletool.GetAddressFromlatlon(comma));
             Assert.Equal(new Vector2(-3, -1), GPSObj.googletool.GetLatLonFromAddress(zero));
             Assert.Equal("", GPSObj.googletool.GetAddressFromlatlon(zero));
         }
