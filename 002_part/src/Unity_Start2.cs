@@ -45,11 +45,11 @@ public class PlayerIndex
 		recvoff += 4;
 		
 		// Decodes 124 bytes, which is 62 UTF-16 chars, while the cursor advances by 128.
-		// nowgametype is then read from the last 4 bytes of that area, at offset 138. playstatus
+		// nowgametype is then read from the last 4 bytes of that area, at offset 136. playstatus
 		// is not read here.
 		playername = System.Text.Encoding.Unicode.GetString (recvbyte,recvoffset+recvoff,124);
 		recvoff += 128;
-		nowgametype = ReadInt (recvbyte,recvoffset+recvoff-2);
+		nowgametype = ReadInt (recvbyte,recvoffset+recvoff-4);
 		
 		if(playstatus<0)
 			playstatus = 0;

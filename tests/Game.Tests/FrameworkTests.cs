@@ -132,9 +132,10 @@ public class FrameworkTests
         BitConverter.GetBytes(7).CopyTo(index, 4);
         BitConverter.GetBytes(12).CopyTo(index, 8);
         Utf16("Amy", 124).CopyTo(index, 12);
+        BitConverter.GetBytes(3).CopyTo(index, 136);
         PlayerIndex p = new PlayerIndex();
         p.recvdata(index, 0);
-        Assert.Equal((501, 7, 12, "Amy"), (p.charid, p.guildid, p.nicepoint, p.playername.TrimEnd('\0')));
+        Assert.Equal((501, 7, 12, "Amy", 3), (p.charid, p.guildid, p.nicepoint, p.playername.TrimEnd('\0'), p.nowgametype));
 
         byte[] friend = new byte[150];
         BitConverter.GetBytes(2002).CopyTo(friend, 10);
