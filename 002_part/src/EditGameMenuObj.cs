@@ -31,8 +31,7 @@ public class EditGameMenuObj {
 	/// <summary>
 	/// Negative editbtnpos selects base image (-pos-1), so -1 is image 0. Zero or above selects a
 	/// button. "/" switches between base image 0 and button 0. "+" and "-" move further from or
-	/// back toward that start. The index has no upper limit, so pressing "+" too far goes past the
-	/// arrays.
+	/// back toward that start; "+" stops at the last base image or button of the menu.
 	/// </summary>
 	public virtual void DoUpdate () {
 		if(UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.KeypadDivide))
@@ -46,15 +45,17 @@ public class EditGameMenuObj {
 				editbtnpos = 0;
 			}
 		}
-		if(UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.KeypadPlus))
+		if(UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.KeypadPlus) && editgamemenu != null && editgamemenu[editmenupos] != null)
 		{
 			if(editbtnpos >= 0)
 			{
-				editbtnpos++;
+				if(editbtnpos+1 < editgamemenu[editmenupos].btnrect.Length)
+					editbtnpos++;
 			}
 			else
 			{
-				editbtnpos--;
+				if(-editbtnpos < editgamemenu[editmenupos].basepic.Length)
+					editbtnpos--;
 			}
 		}
 		if(UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.KeypadMinus))

@@ -123,4 +123,21 @@ public class GameMenuObjTests
 		}
 		Assert.Equal(new Rect(11, 20, 102, 48), m.btnrect[1]);
 	}
+
+	[Fact]
+	public void EditorPlusStopsAtTheLastBaseImage()
+	{
+		GameMenuObj m = Menu(1);
+		m.basepic[9] = new Texture2D(1, 1);
+		m.baserect[9] = new Rect(0, 0, 640, 1024);
+		Host(m);
+		MenuHost.editor = new EditGameMenuObj();
+		MenuHost.editor.SetEditGameMenuObj(new[] { m });
+		foreach (KeyCode k in Enumerable.Repeat(KeyCode.KeypadPlus, 10).Append(KeyCode.RightArrow))
+		{
+			Engine.Key(k);
+			Engine.Frame();
+		}
+		Assert.Equal(new Rect(1, 0, 640, 1024), m.baserect[9]);
+	}
 }
