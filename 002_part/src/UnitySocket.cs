@@ -153,14 +153,14 @@ renewtime = 0;
 client.Close();
 }
 /// <summary>
-/// A length that is not a multiple of 4 throws, because the loop still starts a read at the
-/// trailing partial group.
+/// Any trailing bytes beyond a multiple of 4 are not read, because the output length is rounded
+/// down.
 /// </summary>
 public virtual  float[] byteArrayToFloatArray( byte[] inputData ) {
 float[] temp = new float[(((System.Array)inputData).Length)/4];
 int tempint = 0;
 int i = 0;
-for (i = 0; ((i < ((System.Array)inputData).Length) && (false || ( (i < (((System.Array)inputData).Length+3)) ) ) ); i+=(int)4) {
+for (i = 0; ((i+3 < ((System.Array)inputData).Length) && (false || ( (i < (((System.Array)inputData).Length+3)) ) ) ); i+=(int)4) {
 temp[tempint]= System.BitConverter.ToSingle(inputData, i );
 tempint++;
 }

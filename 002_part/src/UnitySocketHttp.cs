@@ -248,8 +248,8 @@ public class UnitySocketHttp
 	
 	
 	/// <summary>
-	/// Input length should be a multiple of 4. A trailing partial group makes ToSingle throw,
-	/// because the loop still starts a read there.
+	/// Input length should be a multiple of 4. A trailing partial group is dropped, as the output
+	/// length is rounded down.
 	/// </summary>
 	public virtual float[] byteArrayToFloatArray (byte[] inputData)
 	{
@@ -259,7 +259,7 @@ public class UnitySocketHttp
 		
 		
 		i = 0;
-		while (i<((System.Array) inputData).Length) {
+		while (i+3<((System.Array) inputData).Length) {
 			floatArray[ii] = System.BitConverter.ToSingle (inputData, i);
 			ii++ ;
 			i += 4; 

@@ -253,7 +253,8 @@ public class FrameworkNetTests
         byte[] b = new byte[8];
         s.WriteInt(b, 0, -2);
         Assert.Equal((-2, 4294967297L), (s.ReadInt(b, 0), s.ReadLong(new byte[] { 1, 0, 0, 0, 1, 0, 0, 0 }, 0)));
-        Assert.Throws<ArgumentException>(() => s.byteArrayToFloatArray(new byte[5]));
+        Assert.Equal(new[] { 1f }, s.byteArrayToFloatArray(new byte[] { 0, 0, 0x80, 0x3F, 9 }));
+        Assert.Equal(new[] { 1f }, new UnitySocketHttp().byteArrayToFloatArray(new byte[] { 0, 0, 0x80, 0x3F, 9 }));
     }
 
     [Fact]
