@@ -347,8 +347,8 @@ public class UnitySocketHttp
 	//读长整数
 	public virtual System.Int64 ReadLong (byte[] databyte,int offset)
 	{
-		var tmpintvalue = 0;
-		var tmpintvalue1 = 0;
+		var tmpintvalue = 0L;
+		var tmpintvalue1 = 0L;
 		object tmpintvalue2 = null;
 		
 		tmpintvalue1 = ((int) (databyte[0+offset]));
@@ -360,23 +360,23 @@ public class UnitySocketHttp
 		tmpintvalue2 = (((int) (tmpintvalue1 << 16)));
 		tmpintvalue += ((int) (tmpintvalue2));
 		tmpintvalue1 = ((int) (databyte[3+offset]));
-		tmpintvalue2 =(((int) (tmpintvalue1 << 24)));
-		tmpintvalue += ((int) (tmpintvalue2));
+		tmpintvalue2 =(((long) (tmpintvalue1 << 24)));
+		tmpintvalue += ((long) (tmpintvalue2));
 		tmpintvalue1 = ((int) (databyte[4+offset]));
-		tmpintvalue2 =(((int) (tmpintvalue1 << 0)));
-		tmpintvalue += ((int) (tmpintvalue2));
+		tmpintvalue2 =(((long) (tmpintvalue1 << 32)));
+		tmpintvalue += ((long) (tmpintvalue2));
 		
 		tmpintvalue1 = ((int) (databyte[5+offset]));
-		tmpintvalue2 = (((int) (tmpintvalue1 << 8)));
-		tmpintvalue += ((int) (tmpintvalue2));		
+		tmpintvalue2 = (((long) (tmpintvalue1 << 40)));
+		tmpintvalue += ((long) (tmpintvalue2));		
 		
 		tmpintvalue1 = ((int) (databyte[6+offset]));
-		tmpintvalue2 = (((int) (tmpintvalue1 << 16)));
-		tmpintvalue += ((int) (tmpintvalue2));
+		tmpintvalue2 = (((long) (tmpintvalue1 << 48)));
+		tmpintvalue += ((long) (tmpintvalue2));
 		
 		tmpintvalue1 = ((int) (databyte[7+offset]));
-		tmpintvalue2 = (((int) (tmpintvalue1 << 24)));
-		tmpintvalue += ((int) (tmpintvalue2));		
+		tmpintvalue2 = (((long) (tmpintvalue1 << 56)));
+		tmpintvalue += ((long) (tmpintvalue2));		
 		
 		return tmpintvalue;
 	}

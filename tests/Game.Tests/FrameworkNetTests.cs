@@ -254,7 +254,9 @@ public class FrameworkNetTests
         s.WriteInt(b, 0, -2);
         Assert.Equal((-2, 4294967297L), (s.ReadInt(b, 0), s.ReadLong(new byte[] { 1, 0, 0, 0, 1, 0, 0, 0 }, 0)));
         Assert.Equal(new[] { 1f }, s.byteArrayToFloatArray(new byte[] { 0, 0, 0x80, 0x3F, 9 }));
-        Assert.Equal(new[] { 1f }, new UnitySocketHttp().byteArrayToFloatArray(new byte[] { 0, 0, 0x80, 0x3F, 9 }));
+        UnitySocketHttp h = new UnitySocketHttp();
+        Assert.Equal(new[] { 1f }, h.byteArrayToFloatArray(new byte[] { 0, 0, 0x80, 0x3F, 9 }));
+        Assert.Equal(0x180000001L, h.ReadLong(new byte[] { 1, 0, 0, 0x80, 1, 0, 0, 0 }, 0));
     }
 
     [Fact]
