@@ -386,9 +386,9 @@ runstep = 25;
 SendOpData(0u ,2u ,0u ,0u ,0u ,0u ,null ,0 );
 sendop2text = "1 sendop2:"+gametime.nowgametime;
 runstep = 26;
-}
 jsconnectok = 1;
 recvoffset = 0;
+}
 }
 }else{ 
 if( ((int)updatecount%1)==0  ){ 
@@ -550,8 +550,8 @@ if( jsconnectok == 0 ){
 runstep = 21;
 if( theStream.DataAvailable == true  ){ 
 runstep = 22;
-// The server's connect reply is three bytes. jsconnectok is set after the first read even if fewer
-// than three arrived.
+// The server's connect reply is three bytes, which may arrive over several reads. jsconnectok is
+// set once all three are in.
 bytesize2 = ((uint)theStream.Read(recvByte, recvoffset , 3 -recvoffset ));
 recvoffset = recvoffset+ (int)bytesize2;
 Debug.Log( ("connect ok check:")+(recvoffset) );
@@ -564,9 +564,9 @@ runstep = 25;
 SendOpData(0u ,2u ,0u ,0u ,0u ,0u ,null ,0 );
 sendop2text = "3 sendop2:"+gametime.nowgametime;
 runstep = 26;
-}
 jsconnectok = 1;
 recvoffset = 0;
+}
 
 
 }else{

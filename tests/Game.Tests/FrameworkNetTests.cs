@@ -238,6 +238,38 @@ public class FrameworkNetTests
     }
 
     [Fact]
+    public void F6_a_connect_reply_in_two_pieces_completes_the_handshake_and_keeps_the_packets_framed()
+    {
+        Engine.Reset();
+        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        UnitySocket sock = new UnitySocket { ip = "127.0.0.1", port = ((IPEndPoint)l.LocalEndpoint).Port };
+        OpHandler alive = new OpHandler();
+        sock.AddOpFunction(2, alive);
+        gametime.DoUpdate();
+        sock.Start();
+        using (TcpClient c = l.AcceptTcpClient())
+        {
+            NetworkStream s = c.GetStream();
+            byte[] b = new byte[24];
+            for (int got = 0; got < 24; ) got += s.Read(b, got, 24 - got);
+            s.Write(new byte[] { 1 }, 0, 1);
+            Assert.True(Pump(() => sock.recvoffset == 1 || sock.jsconnectok == 1, 0.02f));
+            s.Write(new byte[] { 0, 0 }, 0, 2);
+            Assert.True(Pump(() => sock.sendop2text != "", 0.02f));
+            Assert.StartsWith("3 sendop2:", sock.sendop2text);
+            for (int got = 0; got < 24; ) got += s.Read(b, got, 24 - got);
+            sock.DataDeCode(b, 4, 20);
+            sock.DataDeCode(b, 24);
+            s.Write(b, 0, 24);
+            Assert.True(Pump(() => alive.calls.Count == 1, 0.02f));
+            Assert.Equal(2u, (uint)alive.calls[0][1]);
+        }
+        l.Stop();
+        Assert.True(Pump(() => sock.runstep == -1));
+    }
+
+    [Fact]
     public void F6_packet_scrambling_reverses_and_inverts_and_undoes_itself()
     {
         UnitySocket s = new UnitySocket();
