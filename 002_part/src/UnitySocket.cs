@@ -284,8 +284,8 @@ return ;
 if( runstep < 25 )
 return ;
 // Waits until no other send is in progress so that header and payload from two threads never
-// interleave. The check of nowsendop and the set that follows are not atomic.
-while( 0<nowsendop ) {
+// interleave. The check of nowsendop and its set to 1 are one atomic step.
+while( Interlocked.CompareExchange(ref nowsendop, 1, 0) != 0 ) {
  Debug.Log( ("Wait SendOpData sendopcount:")+(sendopcount)+(" nowsafecode1:")+(safecode1) );
 
 Thread.Sleep(5);
