@@ -291,6 +291,7 @@ while( Interlocked.CompareExchange(ref nowsendop, 1, 0) != 0 ) {
 Thread.Sleep(5);
 }
 nowsendop = 1;
+try {
 // Each packet carries a counter that rises by one per send, starting from the value set in
 // Start().
 sendopsafecode0++;
@@ -321,7 +322,10 @@ if( 8192<(int)packsize )
 theBWriter.Flush();
 sendoptime = gametime.nowgametime;
 sendopcount++;
+}finally {
+// Cleared also when a write throws, so later sends do not wait forever.
 nowsendop = 0;
+}
 } 
 public virtual  void Update() {
 bool b = true ;

@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -235,6 +236,24 @@ public class FrameworkNetTests
             server.Stop();
         }
         Assert.True(Pump(() => sock.runstep == -1));
+    }
+
+    [Fact]
+    public void F6_a_send_that_fails_on_a_dropped_connection_does_not_block_the_next_send()
+    {
+        Engine.Reset();
+        GameServer server = new GameServer();
+        UnitySocket sock = new UnitySocket { ip = "127.0.0.1", port = server.Start(0) };
+        OpHandler alive = new OpHandler();
+        sock.AddOpFunction(2, alive);
+        gametime.DoUpdate();
+        sock.Start();
+        Assert.True(Pump(() => alive.calls.Count == 1, 0.02f));
+        server.Stop();
+        Assert.Throws<IOException>(() => { for (int i = 0; i < 100; i++) { sock.LeaveMjTable(); Thread.Sleep(20); } });
+        Task next = Task.Run(() => Assert.Throws<IOException>(() => sock.LeaveMjTable()));
+        Assert.True(next.Wait(2000));
+        sock.Stop();
     }
 
     [Fact]
