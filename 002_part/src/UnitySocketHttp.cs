@@ -465,6 +465,7 @@ public class UnitySocketHttp
 
 			theStream = client.GetStream ();
 			theWriter = new StreamWriter(theStream);
+			theBWriter = new BinaryWriter(theStream);
 
 			
 				

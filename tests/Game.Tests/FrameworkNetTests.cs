@@ -350,6 +350,36 @@ public class FrameworkNetTests
         Assert.Equal(9999996, refused.runstep);
     }
 
+    /// <summary>Reads a request head off a raw connection, up to its blank line.</summary>
+    static string ReadHead(NetworkStream s)
+    {
+        string head = "";
+        byte[] b = new byte[1];
+        while (!head.EndsWith("\r\n\r\n") && s.Read(b, 0, 1) == 1) head += (char)b[0];
+        return head;
+    }
+
+    [Fact]
+    public void F7_binary_writes_follow_the_GET_on_its_connection()
+    {
+        Engine.Reset();
+        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        UnitySocketHttp http = new UnitySocketHttp { ip = "127.0.0.1", port = ((IPEndPoint)l.LocalEndpoint).Port, httpsendstr = "x.php" };
+        http.Start();
+        using (TcpClient c = l.AcceptTcpClient())
+        {
+            NetworkStream s = c.GetStream();
+            Assert.StartsWith("GET /x.php HTTP/1.1", ReadHead(s));
+            http.writeBSocket(new byte[] { 1, 2, 3 }, 3);
+            byte[] b = new byte[3];
+            for (int got = 0; got < 3; ) got += s.Read(b, got, 3 - got);
+            Assert.Equal(new byte[] { 1, 2, 3 }, b);
+        }
+        http.Stop();
+        l.Stop();
+    }
+
     [Fact]
     public void F8_location_service_steps_to_a_fix_from_the_device_values()
     {
