@@ -452,11 +452,12 @@ public class UnitySocketHttp
 				ip = ipstr;
 			}
 			hostInfo = Dns.GetHostEntry(""+ip);
-			ip = ""+hostInfo.AddressList[0];
+			// ip keeps the host name, which the Host header below names.
+			var hostip = ""+hostInfo.AddressList[0];
 
 			runstep = 11;
 			UnityEngine.Debug.Log ("UnitySocketHttp connect to ip:" + ip + " port:" + port);
-			client.Connect(ip,port);
+			client.Connect(hostip,port);
 			UnityEngine.Debug.Log ("UnitySocketHttp connect to ip:" + ip + " port:" + port + " ok!!");
 			runstep= 12;
 			running = true;

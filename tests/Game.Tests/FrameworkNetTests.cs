@@ -360,17 +360,17 @@ public class FrameworkNetTests
     }
 
     [Fact]
-    public void F7_binary_writes_follow_the_GET_on_its_connection()
+    public void F7_the_GET_names_its_host_and_binary_writes_follow_it_on_its_connection()
     {
         Engine.Reset();
         TcpListener l = new TcpListener(IPAddress.Loopback, 0);
         l.Start();
-        UnitySocketHttp http = new UnitySocketHttp { ip = "127.0.0.1", port = ((IPEndPoint)l.LocalEndpoint).Port, httpsendstr = "x.php" };
+        UnitySocketHttp http = new UnitySocketHttp { ip = "http://localhost", port = ((IPEndPoint)l.LocalEndpoint).Port, httpsendstr = "x.php" };
         http.Start();
         using (TcpClient c = l.AcceptTcpClient())
         {
             NetworkStream s = c.GetStream();
-            Assert.StartsWith("GET /x.php HTTP/1.1", ReadHead(s));
+            Assert.Contains("\nHost: localhost\r\n", ReadHead(s));
             http.writeBSocket(new byte[] { 1, 2, 3 }, 3);
             byte[] b = new byte[3];
             for (int got = 0; got < 3; ) got += s.Read(b, got, 3 - got);
