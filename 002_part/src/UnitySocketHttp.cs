@@ -470,8 +470,8 @@ public class UnitySocketHttp
 
 			
 				
-			// The buffer holds 10240 bytes, and each Read may add up to 512 at recvoffset. The
-			// whole response must fit in that space.
+			// The buffer holds 10240 bytes, and each Read may add up to 512 at recvoffset. It
+			// doubles when a Read would not fit, so a longer response is kept whole.
 			var tmprecvbyteszie  = 1024*10;
 			recvByte = new byte[tmprecvbyteszie];
 			testByte2 = new byte[tmprecvbyteszie];
@@ -524,6 +524,8 @@ public class UnitySocketHttp
 				if (theStream.DataAvailable==true) {
 					renewtime = gametime.nowgametime;
 					runstep = 22;
+					if(recvoffset+512>recvByte.Length)
+						System.Array.Resize(ref recvByte, recvByte.Length*2);
 					allreadbits = ((uint)theStream.Read (recvByte,recvoffset,512));
 					
 					Debug.Log(updatecount + ",UnitySocketHttp recvoffset:"+recvoffset+",readsize:"+allreadbits);

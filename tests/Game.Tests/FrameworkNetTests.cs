@@ -327,6 +327,20 @@ public class FrameworkNetTests
     }
 
     [Fact]
+    public void F7_a_reply_longer_than_the_first_buffer_is_kept_whole()
+    {
+        Engine.Reset();
+        string body = "result=ok;" + new string('x', 12000);
+        using (Responder r = new Responder(line => body))
+        {
+            UnitySocketHttp http = new UnitySocketHttp { ip = "127.0.0.1", port = r.port };
+            http.Start();
+            Assert.True(Pump(() => http.runstep == 0 && http.httprecvlen == 6));
+            Assert.EndsWith("\r\n\r\n" + body, http.httpretstr);
+        }
+    }
+
+    [Fact]
     public void F7_a_reply_without_result_or_a_closed_port_fails_with_its_code_and_a_retry_works()
     {
         Engine.Reset();
