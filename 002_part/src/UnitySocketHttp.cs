@@ -544,7 +544,9 @@ public class UnitySocketHttp
 						{
 							var laststr = checkrecvmsg.Substring(keypos+"Content-Length:".Length,checkrecvmsg.Length-keypos-"Content-Length:".Length);
 							var keypos2 = laststr.IndexOf("\n");
-							var checkpos = laststr.Substring(0,keypos2);
+							// Until the line's newline arrives the length is taken as empty, so the
+							// next pass reads on.
+							var checkpos = laststr.Substring(0,keypos2>=0?keypos2:0);
 							if(checkpos.Length>0)
 							{
 								var i = 0;

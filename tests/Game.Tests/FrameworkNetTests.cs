@@ -395,6 +395,29 @@ public class FrameworkNetTests
     }
 
     [Fact]
+    public void F7_a_reply_whose_length_line_arrives_in_two_pieces_is_read_whole()
+    {
+        Engine.Reset();
+        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        UnitySocketHttp http = new UnitySocketHttp { ip = "127.0.0.1", port = ((IPEndPoint)l.LocalEndpoint).Port };
+        http.Start();
+        using (TcpClient c = l.AcceptTcpClient())
+        {
+            NetworkStream s = c.GetStream();
+            ReadHead(s);
+            byte[] first = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nServer: Apache/2.4.41 (Ubuntu)\r\nContent-Type: text/html; charset=UTF-8\r\nContent-Length: 9");
+            s.Write(first, 0, first.Length);
+            Assert.True(Pump(() => http.recvoffset > 0));
+            byte[] rest = Encoding.ASCII.GetBytes("\r\nConnection: close\r\n\r\nresult=ok");
+            s.Write(rest, 0, rest.Length);
+            Assert.True(Pump(() => http.runstep == 0 && http.httprecvlen == 6));
+            Assert.EndsWith("\r\n\r\nresult=ok", http.httpretstr);
+        }
+        l.Stop();
+    }
+
+    [Fact]
     public void F8_location_service_steps_to_a_fix_from_the_device_values()
     {
         Engine.Reset();
