@@ -574,7 +574,7 @@ public class UnitySocketHttp
 
 								// Completion requires the buffer to hold at least 97 bytes more
 								// than the declared body length.
-								if((checkpos.Length>0)&&(httprecvlen>0)&&(recvoffset>=97+httprecvlen))
+								if((checkpos.Length>0)&&(httprecvlen>=0)&&(recvoffset>=97+httprecvlen))
 								{
 									if(int.Parse(checkpos)==0)
 									{
