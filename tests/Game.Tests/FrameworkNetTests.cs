@@ -334,8 +334,9 @@ public class FrameworkNetTests
         using (Responder r = new Responder(line => body))
         {
             UnitySocketHttp http = new UnitySocketHttp { ip = "127.0.0.1", port = r.port };
+            gametime.DoUpdate();
             http.Start();
-            Assert.True(Pump(() => http.runstep == 0 && http.httprecvlen == 6));
+            Assert.True(Pump(() => http.runstep == 0 && http.httprecvlen == 6, 0.02f));
             Assert.EndsWith("\r\n\r\n" + body, http.httpretstr);
         }
     }
@@ -401,6 +402,7 @@ public class FrameworkNetTests
         TcpListener l = new TcpListener(IPAddress.Loopback, 0);
         l.Start();
         UnitySocketHttp http = new UnitySocketHttp { ip = "127.0.0.1", port = ((IPEndPoint)l.LocalEndpoint).Port };
+        gametime.DoUpdate();
         http.Start();
         using (TcpClient c = l.AcceptTcpClient())
         {
@@ -408,10 +410,10 @@ public class FrameworkNetTests
             ReadHead(s);
             byte[] first = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nServer: Apache/2.4.41 (Ubuntu)\r\nContent-Type: text/html; charset=UTF-8\r\nContent-Length: 9");
             s.Write(first, 0, first.Length);
-            Assert.True(Pump(() => http.recvoffset > 0));
+            Assert.True(Pump(() => http.recvoffset > 0, 0.02f));
             byte[] rest = Encoding.ASCII.GetBytes("\r\nConnection: close\r\n\r\nresult=ok");
             s.Write(rest, 0, rest.Length);
-            Assert.True(Pump(() => http.runstep == 0 && http.httprecvlen == 6));
+            Assert.True(Pump(() => http.runstep == 0 && http.httprecvlen == 6, 0.02f));
             Assert.EndsWith("\r\n\r\nresult=ok", http.httpretstr);
         }
         l.Stop();
