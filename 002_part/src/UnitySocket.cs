@@ -153,14 +153,14 @@ renewtime = 0;
 client.Close();
 }
 /// <summary>
-/// A length that is not a multiple of 4 throws, because the loop still starts a read at the
-/// trailing partial group.
+/// Any trailing bytes beyond a multiple of 4 are not read, because the output length is rounded
+/// down.
 /// </summary>
 public virtual  float[] byteArrayToFloatArray( byte[] inputData ) {
 float[] temp = new float[(((System.Array)inputData).Length)/4];
 int tempint = 0;
 int i = 0;
-for (i = 0; ((i < ((System.Array)inputData).Length) && (false || ( (i < (((System.Array)inputData).Length+3)) ) ) ); i+=(int)4) {
+for (i = 0; ((i+3 < ((System.Array)inputData).Length) && (false || ( (i < (((System.Array)inputData).Length+3)) ) ) ); i+=(int)4) {
 temp[tempint]= System.BitConverter.ToSingle(inputData, i );
 tempint++;
 }
@@ -284,13 +284,14 @@ return ;
 if( runstep < 25 )
 return ;
 // Waits until no other send is in progress so that header and payload from two threads never
-// interleave. The check of nowsendop and the set that follows are not atomic.
-while( 0<nowsendop ) {
+// interleave. The check of nowsendop and its set to 1 are one atomic step.
+while( Interlocked.CompareExchange(ref nowsendop, 1, 0) != 0 ) {
  Debug.Log( ("Wait SendOpData sendopcount:")+(sendopcount)+(" nowsafecode1:")+(safecode1) );
 
 Thread.Sleep(5);
 }
 nowsendop = 1;
+try {
 // Each packet carries a counter that rises by one per send, starting from the value set in
 // Start().
 sendopsafecode0++;
@@ -321,7 +322,10 @@ if( 8192<(int)packsize )
 theBWriter.Flush();
 sendoptime = gametime.nowgametime;
 sendopcount++;
+}finally {
+// Cleared also when a write throws, so later sends do not wait forever.
 nowsendop = 0;
+}
 } 
 public virtual  void Update() {
 bool b = true ;
@@ -386,9 +390,9 @@ runstep = 25;
 SendOpData(0u ,2u ,0u ,0u ,0u ,0u ,null ,0 );
 sendop2text = "1 sendop2:"+gametime.nowgametime;
 runstep = 26;
-}
 jsconnectok = 1;
 recvoffset = 0;
+}
 }
 }else{ 
 if( ((int)updatecount%1)==0  ){ 
@@ -550,8 +554,8 @@ if( jsconnectok == 0 ){
 runstep = 21;
 if( theStream.DataAvailable == true  ){ 
 runstep = 22;
-// The server's connect reply is three bytes. jsconnectok is set after the first read even if fewer
-// than three arrived.
+// The server's connect reply is three bytes, which may arrive over several reads. jsconnectok is
+// set once all three are in.
 bytesize2 = ((uint)theStream.Read(recvByte, recvoffset , 3 -recvoffset ));
 recvoffset = recvoffset+ (int)bytesize2;
 Debug.Log( ("connect ok check:")+(recvoffset) );
@@ -564,9 +568,9 @@ runstep = 25;
 SendOpData(0u ,2u ,0u ,0u ,0u ,0u ,null ,0 );
 sendop2text = "3 sendop2:"+gametime.nowgametime;
 runstep = 26;
-}
 jsconnectok = 1;
 recvoffset = 0;
+}
 
 
 }else{

@@ -248,8 +248,8 @@ public class UnitySocketHttp
 	
 	
 	/// <summary>
-	/// Input length should be a multiple of 4. A trailing partial group makes ToSingle throw,
-	/// because the loop still starts a read there.
+	/// Input length should be a multiple of 4. A trailing partial group is dropped, as the output
+	/// length is rounded down.
 	/// </summary>
 	public virtual float[] byteArrayToFloatArray (byte[] inputData)
 	{
@@ -259,7 +259,7 @@ public class UnitySocketHttp
 		
 		
 		i = 0;
-		while (i<((System.Array) inputData).Length) {
+		while (i+3<((System.Array) inputData).Length) {
 			floatArray[ii] = System.BitConverter.ToSingle (inputData, i);
 			ii++ ;
 			i += 4; 
@@ -347,8 +347,8 @@ public class UnitySocketHttp
 	//读长整数
 	public virtual System.Int64 ReadLong (byte[] databyte,int offset)
 	{
-		var tmpintvalue = 0;
-		var tmpintvalue1 = 0;
+		var tmpintvalue = 0L;
+		var tmpintvalue1 = 0L;
 		object tmpintvalue2 = null;
 		
 		tmpintvalue1 = ((int) (databyte[0+offset]));
@@ -360,23 +360,23 @@ public class UnitySocketHttp
 		tmpintvalue2 = (((int) (tmpintvalue1 << 16)));
 		tmpintvalue += ((int) (tmpintvalue2));
 		tmpintvalue1 = ((int) (databyte[3+offset]));
-		tmpintvalue2 =(((int) (tmpintvalue1 << 24)));
-		tmpintvalue += ((int) (tmpintvalue2));
+		tmpintvalue2 =(((long) (tmpintvalue1 << 24)));
+		tmpintvalue += ((long) (tmpintvalue2));
 		tmpintvalue1 = ((int) (databyte[4+offset]));
-		tmpintvalue2 =(((int) (tmpintvalue1 << 0)));
-		tmpintvalue += ((int) (tmpintvalue2));
+		tmpintvalue2 =(((long) (tmpintvalue1 << 32)));
+		tmpintvalue += ((long) (tmpintvalue2));
 		
 		tmpintvalue1 = ((int) (databyte[5+offset]));
-		tmpintvalue2 = (((int) (tmpintvalue1 << 8)));
-		tmpintvalue += ((int) (tmpintvalue2));		
+		tmpintvalue2 = (((long) (tmpintvalue1 << 40)));
+		tmpintvalue += ((long) (tmpintvalue2));		
 		
 		tmpintvalue1 = ((int) (databyte[6+offset]));
-		tmpintvalue2 = (((int) (tmpintvalue1 << 16)));
-		tmpintvalue += ((int) (tmpintvalue2));
+		tmpintvalue2 = (((long) (tmpintvalue1 << 48)));
+		tmpintvalue += ((long) (tmpintvalue2));
 		
 		tmpintvalue1 = ((int) (databyte[7+offset]));
-		tmpintvalue2 = (((int) (tmpintvalue1 << 24)));
-		tmpintvalue += ((int) (tmpintvalue2));		
+		tmpintvalue2 = (((long) (tmpintvalue1 << 56)));
+		tmpintvalue += ((long) (tmpintvalue2));		
 		
 		return tmpintvalue;
 	}
@@ -452,11 +452,12 @@ public class UnitySocketHttp
 				ip = ipstr;
 			}
 			hostInfo = Dns.GetHostEntry(""+ip);
-			ip = ""+hostInfo.AddressList[0];
+			// ip keeps the host name, which the Host header below names.
+			var hostip = ""+hostInfo.AddressList[0];
 
 			runstep = 11;
 			UnityEngine.Debug.Log ("UnitySocketHttp connect to ip:" + ip + " port:" + port);
-			client.Connect(ip,port);
+			client.Connect(hostip,port);
 			UnityEngine.Debug.Log ("UnitySocketHttp connect to ip:" + ip + " port:" + port + " ok!!");
 			runstep= 12;
 			running = true;
@@ -465,11 +466,12 @@ public class UnitySocketHttp
 
 			theStream = client.GetStream ();
 			theWriter = new StreamWriter(theStream);
+			theBWriter = new BinaryWriter(theStream);
 
 			
 				
-			// The buffer holds 10240 bytes, and each Read may add up to 512 at recvoffset. The
-			// whole response must fit in that space.
+			// The buffer holds 10240 bytes, and each Read may add up to 512 at recvoffset. It
+			// doubles when a Read would not fit, so a longer response is kept whole.
 			var tmprecvbyteszie  = 1024*10;
 			recvByte = new byte[tmprecvbyteszie];
 			testByte2 = new byte[tmprecvbyteszie];
@@ -522,6 +524,8 @@ public class UnitySocketHttp
 				if (theStream.DataAvailable==true) {
 					renewtime = gametime.nowgametime;
 					runstep = 22;
+					if(recvoffset+512>recvByte.Length)
+						System.Array.Resize(ref recvByte, recvByte.Length*2);
 					allreadbits = ((uint)theStream.Read (recvByte,recvoffset,512));
 					
 					Debug.Log(updatecount + ",UnitySocketHttp recvoffset:"+recvoffset+",readsize:"+allreadbits);
@@ -540,7 +544,9 @@ public class UnitySocketHttp
 						{
 							var laststr = checkrecvmsg.Substring(keypos+"Content-Length:".Length,checkrecvmsg.Length-keypos-"Content-Length:".Length);
 							var keypos2 = laststr.IndexOf("\n");
-							var checkpos = laststr.Substring(0,keypos2);
+							// Until the line's newline arrives the length is taken as empty, so the
+							// next pass reads on.
+							var checkpos = laststr.Substring(0,keypos2>=0?keypos2:0);
 							if(checkpos.Length>0)
 							{
 								var i = 0;
@@ -568,7 +574,7 @@ public class UnitySocketHttp
 
 								// Completion requires the buffer to hold at least 97 bytes more
 								// than the declared body length.
-								if((checkpos.Length>0)&&(httprecvlen>0)&&(recvoffset>=97+httprecvlen))
+								if((checkpos.Length>0)&&(httprecvlen>=0)&&(recvoffset>=97+httprecvlen))
 								{
 									if(int.Parse(checkpos)==0)
 									{

@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -238,6 +239,56 @@ public class FrameworkNetTests
     }
 
     [Fact]
+    public void F6_a_send_that_fails_on_a_dropped_connection_does_not_block_the_next_send()
+    {
+        Engine.Reset();
+        GameServer server = new GameServer();
+        UnitySocket sock = new UnitySocket { ip = "127.0.0.1", port = server.Start(0) };
+        OpHandler alive = new OpHandler();
+        sock.AddOpFunction(2, alive);
+        gametime.DoUpdate();
+        sock.Start();
+        Assert.True(Pump(() => alive.calls.Count == 1, 0.02f));
+        server.Stop();
+        Assert.Throws<IOException>(() => { for (int i = 0; i < 100; i++) { sock.LeaveMjTable(); Thread.Sleep(20); } });
+        Task next = Task.Run(() => Assert.Throws<IOException>(() => sock.LeaveMjTable()));
+        Assert.True(next.Wait(2000));
+        sock.Stop();
+    }
+
+    [Fact]
+    public void F6_a_connect_reply_in_two_pieces_completes_the_handshake_and_keeps_the_packets_framed()
+    {
+        Engine.Reset();
+        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        UnitySocket sock = new UnitySocket { ip = "127.0.0.1", port = ((IPEndPoint)l.LocalEndpoint).Port };
+        OpHandler alive = new OpHandler();
+        sock.AddOpFunction(2, alive);
+        gametime.DoUpdate();
+        sock.Start();
+        using (TcpClient c = l.AcceptTcpClient())
+        {
+            NetworkStream s = c.GetStream();
+            byte[] b = new byte[24];
+            for (int got = 0; got < 24; ) got += s.Read(b, got, 24 - got);
+            s.Write(new byte[] { 1 }, 0, 1);
+            Assert.True(Pump(() => sock.recvoffset == 1 || sock.jsconnectok == 1, 0.02f));
+            s.Write(new byte[] { 0, 0 }, 0, 2);
+            Assert.True(Pump(() => sock.sendop2text != "", 0.02f));
+            Assert.StartsWith("3 sendop2:", sock.sendop2text);
+            for (int got = 0; got < 24; ) got += s.Read(b, got, 24 - got);
+            sock.DataDeCode(b, 4, 20);
+            sock.DataDeCode(b, 24);
+            s.Write(b, 0, 24);
+            Assert.True(Pump(() => alive.calls.Count == 1, 0.02f));
+            Assert.Equal(2u, (uint)alive.calls[0][1]);
+        }
+        l.Stop();
+        Assert.True(Pump(() => sock.runstep == -1));
+    }
+
+    [Fact]
     public void F6_packet_scrambling_reverses_and_inverts_and_undoes_itself()
     {
         UnitySocket s = new UnitySocket();
@@ -253,7 +304,10 @@ public class FrameworkNetTests
         byte[] b = new byte[8];
         s.WriteInt(b, 0, -2);
         Assert.Equal((-2, 4294967297L), (s.ReadInt(b, 0), s.ReadLong(new byte[] { 1, 0, 0, 0, 1, 0, 0, 0 }, 0)));
-        Assert.Throws<ArgumentException>(() => s.byteArrayToFloatArray(new byte[5]));
+        Assert.Equal(new[] { 1f }, s.byteArrayToFloatArray(new byte[] { 0, 0, 0x80, 0x3F, 9 }));
+        UnitySocketHttp h = new UnitySocketHttp();
+        Assert.Equal(new[] { 1f }, h.byteArrayToFloatArray(new byte[] { 0, 0, 0x80, 0x3F, 9 }));
+        Assert.Equal(0x180000001L, h.ReadLong(new byte[] { 1, 0, 0, 0x80, 1, 0, 0, 0 }, 0));
     }
 
     [Fact]
@@ -269,6 +323,21 @@ public class FrameworkNetTests
             Assert.Equal("GET /getinfo.php?id=5 HTTP/1.1", r.requests.Single());
             Assert.StartsWith("HTTP/1.1 200 OK", http.httpretstr);
             Assert.EndsWith("\r\n\r\nresult=ok;2024-01-05 09:00", http.httpretstr);
+        }
+    }
+
+    [Fact]
+    public void F7_a_reply_longer_than_the_first_buffer_is_kept_whole()
+    {
+        Engine.Reset();
+        string body = "result=ok;" + new string('x', 12000);
+        using (Responder r = new Responder(line => body))
+        {
+            UnitySocketHttp http = new UnitySocketHttp { ip = "127.0.0.1", port = r.port };
+            gametime.DoUpdate();
+            http.Start();
+            Assert.True(Pump(() => http.runstep == 0 && http.httprecvlen == 6, 0.02f));
+            Assert.EndsWith("\r\n\r\n" + body, http.httpretstr);
         }
     }
 
@@ -294,6 +363,60 @@ public class FrameworkNetTests
         refused.Start();
         Assert.True(Pump(() => refused.httprecvlen == 6));
         Assert.Equal(9999996, refused.runstep);
+    }
+
+    /// <summary>Reads a request head off a raw connection, up to its blank line.</summary>
+    static string ReadHead(NetworkStream s)
+    {
+        string head = "";
+        byte[] b = new byte[1];
+        while (!head.EndsWith("\r\n\r\n") && s.Read(b, 0, 1) == 1) head += (char)b[0];
+        return head;
+    }
+
+    [Fact]
+    public void F7_the_GET_names_its_host_and_binary_writes_follow_it_on_its_connection()
+    {
+        Engine.Reset();
+        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        UnitySocketHttp http = new UnitySocketHttp { ip = "http://localhost", port = ((IPEndPoint)l.LocalEndpoint).Port, httpsendstr = "x.php" };
+        http.Start();
+        using (TcpClient c = l.AcceptTcpClient())
+        {
+            NetworkStream s = c.GetStream();
+            Assert.Contains("\nHost: localhost\r\n", ReadHead(s));
+            http.writeBSocket(new byte[] { 1, 2, 3 }, 3);
+            byte[] b = new byte[3];
+            for (int got = 0; got < 3; ) got += s.Read(b, got, 3 - got);
+            Assert.Equal(new byte[] { 1, 2, 3 }, b);
+        }
+        http.Stop();
+        l.Stop();
+    }
+
+    [Fact]
+    public void F7_a_reply_whose_length_line_arrives_in_two_pieces_is_read_whole()
+    {
+        Engine.Reset();
+        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        UnitySocketHttp http = new UnitySocketHttp { ip = "127.0.0.1", port = ((IPEndPoint)l.LocalEndpoint).Port };
+        gametime.DoUpdate();
+        http.Start();
+        using (TcpClient c = l.AcceptTcpClient())
+        {
+            NetworkStream s = c.GetStream();
+            ReadHead(s);
+            byte[] first = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nServer: Apache/2.4.41 (Ubuntu)\r\nContent-Type: text/html; charset=UTF-8\r\nContent-Length: 9");
+            s.Write(first, 0, first.Length);
+            Assert.True(Pump(() => http.recvoffset > 0, 0.02f));
+            byte[] rest = Encoding.ASCII.GetBytes("\r\nConnection: close\r\n\r\nresult=ok");
+            s.Write(rest, 0, rest.Length);
+            Assert.True(Pump(() => http.runstep == 0 && http.httprecvlen == 6, 0.02f));
+            Assert.EndsWith("\r\n\r\nresult=ok", http.httpretstr);
+        }
+        l.Stop();
     }
 
     [Fact]
@@ -350,14 +473,17 @@ public class FrameworkNetTests
     public void F8_geocode_replies_give_the_place_and_the_address_and_failure_codes()
     {
         Engine.Reset();
-        using (Responder r = new Responder(line => line.Contains("slow") ? null : line.Contains("zero") ? "{ \"results\" : [], \"status\" : \"ZERO_RESULTS\" }" : Geocode))
+        using (Responder r = new Responder(line => line.Contains("slow") ? null : line.Contains("zero") ? "{ \"results\" : [], \"status\" : \"ZERO_RESULTS\" }" :
+            line.Contains("comma") ? Geocode.Replace("100台灣台北市中正區重慶南路一段122號", "122 Chongqing S. Rd., Taipei, Taiwan") : Geocode))
         {
             WWW ok = new WWW(r.url + "geocode");
             WWW zero = new WWW(r.url + "zero");
+            WWW comma = new WWW(r.url + "comma");
             Assert.Equal(new Vector2(-2, -1), GPSObj.googletool.GetLatLonFromAddress(new WWW(r.url + "slow")));
-            Assert.True(Engine.RunUntil(() => ok.isDone && zero.isDone));
+            Assert.True(Engine.RunUntil(() => ok.isDone && zero.isDone && comma.isDone));
             Assert.Equal(new Vector2(25.0401f, 121.5121f), GPSObj.googletool.GetLatLonFromAddress(ok));
             Assert.Equal("100台灣台北市中正區重慶南路一段122號", GPSObj.googletool.GetAddressFromlatlon(ok));
+            Assert.Equal("122 Chongqing S. Rd., Taipei, Taiwan", GPSObj.googletool.GetAddressFromlatlon(comma));
             Assert.Equal(new Vector2(-3, -1), GPSObj.googletool.GetLatLonFromAddress(zero));
             Assert.Equal("", GPSObj.googletool.GetAddressFromlatlon(zero));
         }
@@ -381,12 +507,38 @@ public class FrameworkNetTests
                 string[] asked = r.requests.Select(WebUtility.UrlDecode).ToArray();
                 Assert.Equal("GET http://maps.google.com/maps/api/geocode/json?sensor=true&address=台北市重慶南路一段122號 HTTP/1.1", asked[0]);
                 Assert.StartsWith("GET http://maps.google.com/maps/api/geocode/json?latlng=25.04,121.51&", asked[1]);
+                GPSObj.GPSObjUpdate();
+                Assert.Equal(2, r.requests.Count);
             }
             finally
             {
                 Environment.SetEnvironmentVariable("http_proxy", null);
                 GPSObj.needlatlonaddress = "";
                 GPSObj.needaddresslatlon = Vector2.zero;
+            }
+        }
+    }
+
+    [Fact]
+    public void F8_a_geocode_that_times_out_leaves_the_next_call_free_to_ask_again()
+    {
+        Engine.Reset();
+        int asked = 0;
+        using (Responder r = new Responder(line => Interlocked.Increment(ref asked) == 1 ? null : Geocode))
+        {
+            Environment.SetEnvironmentVariable("http_proxy", r.url);
+            try
+            {
+                GPSObj.needlatlonaddress = "台北市重慶南路一段122號";
+                GPSObj.GPSObjUpdate();
+                Assert.Equal(Vector2.zero, GPSObj.needlatlon);
+                GPSObj.GPSObjUpdate();
+                Assert.Equal(new Vector2(25.0401f, 121.5121f), GPSObj.needlatlon);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("http_proxy", null);
+                GPSObj.needlatlonaddress = "";
             }
         }
     }
