@@ -399,7 +399,7 @@ public partial class workdacar : MonoBehaviour
                                 if (recvrecorddataclass.fielddata.Count > k + 1)
                                 {
                                     gamemenuobj[i].labelstr[gamemenuobj[i].labarbegindatapos + (useradd * 10) + k] = string.Empty + recvrecorddataclass.fielddata[k + 1];
-                                    print("j:" + j + ",k:" + k + "," + gamemenuobj[i].labelstr[gamemenuobj[i].labarbegindatapos + (useradd * 10) + k]);
+                                    print("j:" + j + ",k:" + k + "," + (k == 4 ? "***" : gamemenuobj[i].labelstr[gamemenuobj[i].labarbegindatapos + (useradd * 10) + k]));
                                     if (k == 4)
                                     {
                                         gamemenuobj[i].labelrect[gamemenuobj[i].labarbegindatapos + (useradd * 10) + k] = new Rect(-1000, 0, 500, 50);

@@ -3,6 +3,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Http;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -57,6 +58,18 @@ public abstract class AppServerTest : IDisposable
 		Engine.Click(r.x + r.width / 2, r.y + r.height / 2);
 		Engine.RunFrames(3);
 		Assert.True(Engine.RunUntil(Idle, 15));
+	}
+
+	/// What the app writes to its log (Debug.Log, player.log of a run) while run runs.
+	protected static string Logged(Action run)
+	{
+		FieldInfo f = typeof(Debug).GetField("log", BindingFlags.NonPublic | BindingFlags.Static);
+		object old = f.GetValue(null);
+		StringWriter log = new StringWriter();
+		f.SetValue(null, TextWriter.Synchronized(log));
+		try { run(); }
+		finally { f.SetValue(null, old); }
+		return log.ToString();
 	}
 
 	static bool Idle() { return workdacar.RunWwwOpId == 0 && workdacar.WwwObject.nowwww == 0 && workdacar.needrecordtypedata == 0 && workdacar.userallrecvstr.Length == 0; }

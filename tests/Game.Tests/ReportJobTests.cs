@@ -140,6 +140,18 @@ public class ReportJobTests : AppServerTest
 	}
 
 	[Fact]
+	public void Job25_TheEmployeeListLogsNoWebPassword()
+	{
+		string amy = Employee("amy@mail.example", "Amy");
+		Get(W + "saveuser.php?" + amy + "&ACME01&E-" + amy + "&Amy&&wp4711&0&dev0");
+		BossLogin();
+		Tap(10, 11);
+		string log = Logged(() => { Tap(16, 20); Assert.True(Until(() => workdacar.gamemenuobj[17].closetype == 1 && Idle() && workdacar.gamemenuobj[17].labelstr[20] == amy)); });
+		Assert.Contains("員工網頁密碼: ***", log);
+		Assert.DoesNotContain("k:4,wp4711", log);
+	}
+
+	[Fact]
 	public void Job25_TheChosenMonthNeedsVipAndAnEmptyMonthIsMailedEmpty()
 	{
 		BossLogin();
