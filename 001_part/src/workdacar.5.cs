@@ -277,7 +277,7 @@ public partial class workdacar : MonoBehaviour {
 					Debug.Log("7:" + recvrecorddataclass.fielddata.Count);
 				}
 				for (j = 0; j < recvrecorddataclass.fielddata.Count; j++) {
-					Debug.Log("7:" + j + "," + recvrecorddataclass.fielddata[j]);
+					Debug.Log("7:" + j + "," + (j == 18 || (j == 17 && recvrecorddataclass.fielddata[16].IndexOf(";") < 0) ? "***" : recvrecorddataclass.fielddata[j]));
 				}
 
 				// When field 16 holds the ';' flag list, the web password sits in field 18.

@@ -175,11 +175,13 @@ public class ServerJobTests : AppServerTest
 		Tap("選單");
 		Tap("個人資料");
 		TypeInto(1, "acme01");
-		Tap("加入公司");
+		string log = Logged(() => Tap("加入公司"));
 		Tap("首頁");
 		Tap("網頁帳號");
 		server::Rec staff = srv.store.data.records.Single(r => r.type == 104);
 		Assert.Matches("^[1-8][0-9]{5}$", staff.Get(5));
+		Assert.Contains("網頁密碼: ***", log);
+		Assert.DoesNotContain("7:18," + staff.Get(5), log);
 		Assert.Equal(new[] { code, staff.Get(5) }, new[] { 3, 5 }.Select(k => workdacar.gamemenuobj[60].labelstr[k]));
 		TypeInto(0, "777888");
 		Tap("修改密碼");
