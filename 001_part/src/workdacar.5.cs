@@ -531,10 +531,10 @@ public partial class workdacar : MonoBehaviour {
 
 	public static double DistanceOfTwoPointsM(double lat1, double lng1, double lat2, double lng2)
 	{
-		double radLat1 = (lng1*Math.PI/180);
-		double radLng1 = (lat1*Math.PI/180);
-		double radLat2 = (lng2*Math.PI/180);
-		double radLng2 = (lat2*Math.PI/180);
+		double radLat1 = (lat1*Math.PI/180);
+		double radLng1 = (lng1*Math.PI/180);
+		double radLat2 = (lat2*Math.PI/180);
+		double radLng2 = (lng2*Math.PI/180);
 		double a = radLat1 - radLat2;
 		double b = radLng1 - radLng2;
 		// Haversine on the WGS84 equatorial radius of 6378.137 km. Rounding to four decimals in km

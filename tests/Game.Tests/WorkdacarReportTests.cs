@@ -282,6 +282,7 @@ public class WorkdacarReportTests : IDisposable
         Assert.InRange(cu.distance(25.0340, 121.5645, 25.0478, 121.5170) / g, 0.998, 1.002);
         Assert.Equal(0, cu.distance(24.935992, 121.369084, 24.935992, 121.369084));
         Assert.Equal(g, workdacar.GetGPSLenM(25.0340, 121.5645, 25.0478, 121.5170));
+        Assert.InRange(workdacar.DistanceOfTwoPointsM(25.0340, 121.5645, 25.0478, 121.5170) / g, 0.998, 1.002);
     }
 
     // A one-request HTTP server on loopback that the http_proxy setting points the app's hosts at.
