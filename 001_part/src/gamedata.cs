@@ -146,6 +146,10 @@ public class gamedata2
             recvrecordid = 0;
             recvfieldname = 0;
             string recvstr = string.Empty;
+            if (i + 2 >= recvdata2.Length)
+            {
+                break;
+            }
             int.TryParse(recvdata2[i + 1], out recvrecordid);
             int.TryParse(recvdata2[i + 2], out recvfieldname);
 
@@ -280,9 +284,16 @@ public class gamedata2
             int fieldname = 0;
             string fieldnamestr = string.Empty;
             string unitstr = string.Empty;
+            if (i + 2 >= recordnamestr.Length)
+            {
+                break;
+            }
             int.TryParse(recordnamestr[i + 1], out fieldname);
             fieldnamestr = "" + recordnamestr[i + 2];
+            if (i + 3 < recordnamestr.Length)
+            {
             unitstr = "" + recordnamestr[i + 3];
+            }
             if (fieldname < 0)
             {
                 ((recordnameclass)(allrecordname[recordtype])).recordname = "" + fieldnamestr;

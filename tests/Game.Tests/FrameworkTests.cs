@@ -62,6 +62,18 @@ public class FrameworkTests
     }
 
     [Fact]
+    public void F1_a_reply_that_ends_in_a_short_tuple_keeps_what_came_before()
+    {
+        ClearRecords();
+        gamedata2.recvrecordname("3,-1,Staff,,3,0,Name,,3,1,Hours");
+        gamedata2.recvrecord("5,1,0,Alice,5,1,1,09:00,");
+        Assert.Equal(new[] { "Name", "Hours" }, gamedata2.allrecordname[3].fieldname);
+        Assert.Equal("Alice,09:00", string.Join(",", gamedata2.allrecord[5].recorddata[0].fielddata));
+        gamedata2.recvrecordname("3,2,Note,,3");
+        Assert.Equal("Note", gamedata2.allrecordname[3].fieldname[2]);
+    }
+
+    [Fact]
     public void F2_transport_encoding_round_trips_and_rejects_a_changed_text()
     {
         StringCode.initcharrndtable();
