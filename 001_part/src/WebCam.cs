@@ -201,6 +201,7 @@ static public void StartCam()
      nowwebcam.TextureTarget.GetComponent<Renderer>().material.mainTexture=gmainTexture;
     }
    camview=1;
+   webcamstarttime=gametime.nowgametime;
    if (Application.HasUserAuthorization(UserAuthorization.WebCam))
    {
 	   camplane.transform.position=camplanepos;

@@ -120,6 +120,28 @@ public class PunchJobTests : AppServerTest
 	}
 
 	[Fact]
+	public void Job8_ThePhotoWaitsWhileTheCameraIsAskedFor()
+	{
+		Staff("amy");
+		Paid("ACME01", "", "1");
+		Boot(0, "amy@vendor.example");
+		Until(Ready);
+		Engine.AdvanceTime(10);                       // the app has run for more than the photo's 10 seconds
+		Application.granted = 0;
+		try {
+			Rect r = workdacar.gamemenuobj[3].btnrect[1];
+			Engine.Click(r.x + r.width / 2, r.y + r.height / 2);
+			Assert.True(Until(() => WebCam.hasauthor == 1));
+			Application.granted = UserAuthorization.WebCam;    // the person allows the camera
+			Engine.RunFrames(3);
+			Assert.True(WebCam.camview > 0);
+			Assert.True(Engine.ClickText(workdacar.getlanguagestr(147)));
+			Assert.True(Until(() => Records(103).Length == 1 && Idle() && Directory.Exists(srv.store.OutboxFolder) && Directory.GetFiles(srv.store.OutboxFolder, "*.jpg").Length == 1));
+		}
+		finally { Application.granted = UserAuthorization.WebCam; }
+	}
+
+	[Fact]
 	public void Job9_Job31_ProxyPunchNeedsTheBoundTerminal()
 	{
 		string code = Staff("amy");
