@@ -190,8 +190,8 @@ public partial class workdacar : MonoBehaviour {
 					// Fields 3 to 6 hold the first four clock types as "hour:minute:flag". From j
 					// 4 on, the fields come from j+9, so 13 and 14. A field that is missing leaves
 					// that clock type untouched.
-					string[] settimestr = recvrecorddataclass.fielddata[j+3].Split(':');
-					Debug.Log(""+settimestr.Length+","+recvrecorddataclass.fielddata[j+3]);
+					string[] settimestr = (j < 4 ? recvrecorddataclass.fielddata[j+3] : "").Split(':');
+					Debug.Log(""+settimestr.Length+","+(j < 4 ? recvrecorddataclass.fielddata[j+3] : ""));
 					Debug.Log("j:" + j+",settimestr:" + settimestr);
 					if (j >= 4) {
 						if (j + 9 < recvrecorddataclass.fielddata.Count) {
@@ -504,12 +504,16 @@ public partial class workdacar : MonoBehaviour {
 					needrecordtypedata = 101;
 				}
 				// Without a valid company code, the location, Wi-Fi and every check-in restriction
-				// are cleared. This includes the record's fields 9 and 10, so later reads see them
-				// empty.
+				// are cleared. This includes the record's fields 9 and 10 where it has them, so later
+				// reads see them empty.
 				if(gamemenuobj[7].labelstr[13].Length < 6) {
-					recvrecorddataclass.fielddata[9] = "";
+					if(recvrecorddataclass.fielddata.Count > 9) {
+						recvrecorddataclass.fielddata[9] = "";
+					}
 					companylongitude = 0;
-					recvrecorddataclass.fielddata[10] = "";
+					if(recvrecorddataclass.fielddata.Count > 10) {
+						recvrecorddataclass.fielddata[10] = "";
+					}
 					companylatitude = 0;
 					companywifimac = "";
 					GPSLockCanDaCar0 = 0;

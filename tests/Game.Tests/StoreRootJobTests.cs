@@ -256,6 +256,19 @@ public class StoreRootJobTests : AppServerTest
 	}
 
 	[Fact]
+	public void Job15_AShortProfileSetsTheFirstFourClockTypes()
+	{
+		Get(W + "createmember.php?amy%40vendor.example&dev0");
+		string code = StringCode.decodebase64str(Get(W + "getuserid.php?amy%40vendor.example&dev0"));
+		server::Rec profile = srv.store.data.records.Single(r => r.type == 101);
+		profile.f.RemoveRange(8, profile.f.Count - 8);    // user code, company, its name, four clock types, staff no.
+		Boot(0, "phoneid", "amy@vendor.example", "showhelpmenu3", "2");
+		Assert.True(Until(() => workdacar.userid == code && Idle()));
+		Assert.Equal("08", Label(4, 22));
+		Assert.Equal("17", Label(4, 23));
+	}
+
+	[Fact]
 	public void Job16_InformationPageShowsCodesVersionAndBothPlaces()
 	{
 		Company("ACME01").Set(7, "121.5"); Company("ACME01").Set(8, "25.04");
