@@ -190,8 +190,8 @@ public partial class workdacar : MonoBehaviour {
 					// Fields 3 to 6 hold the first four clock types as "hour:minute:flag". From j
 					// 4 on, the fields come from j+9, so 13 and 14. A field that is missing leaves
 					// that clock type untouched.
-					string[] settimestr = recvrecorddataclass.fielddata[j+3].Split(':');
-					Debug.Log(""+settimestr.Length+","+recvrecorddataclass.fielddata[j+3]);
+					string[] settimestr = (j < 4 ? recvrecorddataclass.fielddata[j+3] : "").Split(':');
+					Debug.Log(""+settimestr.Length+","+(j < 4 ? recvrecorddataclass.fielddata[j+3] : ""));
 					Debug.Log("j:" + j+",settimestr:" + settimestr);
 					if (j >= 4) {
 						if (j + 9 < recvrecorddataclass.fielddata.Count) {
@@ -277,7 +277,7 @@ public partial class workdacar : MonoBehaviour {
 					Debug.Log("7:" + recvrecorddataclass.fielddata.Count);
 				}
 				for (j = 0; j < recvrecorddataclass.fielddata.Count; j++) {
-					Debug.Log("7:" + j + "," + recvrecorddataclass.fielddata[j]);
+					Debug.Log("7:" + j + "," + (j == 18 || (j == 17 && recvrecorddataclass.fielddata[16].IndexOf(";") < 0) ? "***" : recvrecorddataclass.fielddata[j]));
 				}
 
 				// When field 16 holds the ';' flag list, the web password sits in field 18.
@@ -504,12 +504,16 @@ public partial class workdacar : MonoBehaviour {
 					needrecordtypedata = 101;
 				}
 				// Without a valid company code, the location, Wi-Fi and every check-in restriction
-				// are cleared. This includes the record's fields 9 and 10, so later reads see them
-				// empty.
+				// are cleared. This includes the record's fields 9 and 10 where it has them, so later
+				// reads see them empty.
 				if(gamemenuobj[7].labelstr[13].Length < 6) {
-					recvrecorddataclass.fielddata[9] = "";
+					if(recvrecorddataclass.fielddata.Count > 9) {
+						recvrecorddataclass.fielddata[9] = "";
+					}
 					companylongitude = 0;
-					recvrecorddataclass.fielddata[10] = "";
+					if(recvrecorddataclass.fielddata.Count > 10) {
+						recvrecorddataclass.fielddata[10] = "";
+					}
 					companylatitude = 0;
 					companywifimac = "";
 					GPSLockCanDaCar0 = 0;
@@ -531,10 +535,10 @@ public partial class workdacar : MonoBehaviour {
 
 	public static double DistanceOfTwoPointsM(double lat1, double lng1, double lat2, double lng2)
 	{
-		double radLat1 = (lng1*Math.PI/180);
-		double radLng1 = (lat1*Math.PI/180);
-		double radLat2 = (lng2*Math.PI/180);
-		double radLng2 = (lat2*Math.PI/180);
+		double radLat1 = (lat1*Math.PI/180);
+		double radLng1 = (lng1*Math.PI/180);
+		double radLat2 = (lat2*Math.PI/180);
+		double radLng2 = (lng2*Math.PI/180);
 		double a = radLat1 - radLat2;
 		double b = radLng1 - radLng2;
 		// Haversine on the WGS84 equatorial radius of 6378.137 km. Rounding to four decimals in km
