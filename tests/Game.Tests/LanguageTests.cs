@@ -30,8 +30,8 @@ public class LanguageTests
     public void EveryIdTheCodeAsksForHasTextInAllThree()
     {
         string dir = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "001_part/src"))) dir = Path.GetDirectoryName(dir);
-        string code = string.Concat(Directory.GetFiles(Path.Combine(dir, "001_part/src"), "*.cs").Select(File.ReadAllText));
+        while (!Directory.Exists(Path.Combine(dir, "src"))) dir = Path.GetDirectoryName(dir);
+        string code = string.Concat(Directory.GetFiles(Path.Combine(dir, "src"), "*.cs").Select(File.ReadAllText));
         var ids = Regex.Matches(code, @"getlanguagestr\s*\(\s*(\d+)").Select(m => int.Parse(m.Groups[1].Value))
             .Concat(Regex.Matches(code, @"languagestr\[languagepos \* maxlanguagestrs\s*(?:\+\s*(\d+))?\]")
                 .Select(m => m.Groups[1].Success ? int.Parse(m.Groups[1].Value) : 0))

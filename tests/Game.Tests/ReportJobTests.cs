@@ -13,7 +13,7 @@ using WorkServer = server::WorkServer;
 using Rec = server::Rec;
 
 /// Jobs 10, 24, 25 and 30 (reports and exports), through the start, the sender, decodewww() and the
-/// server; punches and visits are put into the server's store in the layout workdacar.11.cs reads.
+/// server; punches and visits are put into the server's store in the layout workdacar.Reports.cs reads.
 [Collection("engine")]
 public class ReportJobTests : AppServerTest
 {

@@ -7,7 +7,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// The report builders of workdacar.11.cs over record replies parsed by gamedata2, the distances,
+// The report builders of workdacar.Reports.cs over record replies parsed by gamedata2, the distances,
 // the MAC form of fixwifistr, and the export through MyObject.
 [Collection("engine")]
 public class WorkdacarReportTests : IDisposable
