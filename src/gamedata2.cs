@@ -42,9 +42,9 @@ public class gamedata2
         int j = 0;
         for (j = 0; j < allrecord.Count; j++)
         {
-            if (allrecord[j] != null && ((recordclass)(allrecord[j])).recordtype == delrecordtype)
+            if (allrecord[j] != null && allrecord[j].recordtype == delrecordtype)
             {
-                ((recordclass)(allrecord[j])).recorddata = null;
+                allrecord[j].recorddata = null;
                 allrecord[j] = null;
                 break;
             }
@@ -72,8 +72,8 @@ public class gamedata2
         int recvrecordid = -1;
         int recvfieldname = -1;
         int findjrecorddata = -1;
-        int recvfieldname2 = -1;
-        int recvfieldname3 = -1;
+        int lastrecordid = -1;
+        int lastfieldname = -1;
 
         for (doi = 0; doi < recvdata2.Length; doi += 4)
         {
@@ -134,12 +134,12 @@ public class gamedata2
                         }
 
                         
-                        ((recordclass)(allrecord[j])).recordtype = j;
+                        allrecord[j].recordtype = j;
 
                     }
                 }
                 allrecord[readrecordtype] = new recordclass();
-                ((recordclass)(allrecord[readrecordtype])).recordtype = readrecordtype;
+                allrecord[readrecordtype].recordtype = readrecordtype;
             }
 
            
@@ -162,9 +162,9 @@ public class gamedata2
             {
                 jindex = -1;
 
-                for (j = 0; j < ((recordclass)(allrecord[readrecordtype])).recorddata.Count; j++)
+                for (j = 0; j < allrecord[readrecordtype].recorddata.Count; j++)
                 {
-                    if (((recorddataclass)(((recordclass)(allrecord[readrecordtype])).recorddata[j])).recordid == recvrecordid)
+                    if (allrecord[readrecordtype].recorddata[j].recordid == recvrecordid)
                     {
                         jindex = j;
 
@@ -175,12 +175,12 @@ public class gamedata2
                 {
                     jindex = findjrecorddata;
                 }
-                if (jindex == findjrecorddata && recvrecordid == recvfieldname2 && recvfieldname < recvfieldname3)
+                if (jindex == findjrecorddata && recvrecordid == lastrecordid && recvfieldname < lastfieldname)
                 {
                     jindex = -1;
 
                 }
-                if (jindex == findjrecorddata && recvfieldname == 0 && recvfieldname < recvfieldname3)
+                if (jindex == findjrecorddata && recvfieldname == 0 && recvfieldname < lastfieldname)
                 {
                     jindex = -1;
 
@@ -188,40 +188,40 @@ public class gamedata2
                 }
                 if (jindex < 0)
                 {
-                    jindex = ((recordclass)(allrecord[readrecordtype])).recorddata.Count;
+                    jindex = allrecord[readrecordtype].recorddata.Count;
 
-                    if (((recordclass)(allrecord[readrecordtype])).recorddata.Count <= jindex)
+                    if (allrecord[readrecordtype].recorddata.Count <= jindex)
                     {
                         for (j = 0; j < jindex + 1; j++)
                         {
-                            if (((recordclass)(allrecord[readrecordtype])).recorddata.Count <= j || ((recordclass)(allrecord[readrecordtype])).recorddata[j] == null)
+                            if (allrecord[readrecordtype].recorddata.Count <= j || allrecord[readrecordtype].recorddata[j] == null)
                             {
                                 recorddataclass newrecord2 = new recorddataclass();
-                                ((recordclass)(allrecord[readrecordtype])).recorddata.Add(newrecord2);
+                                allrecord[readrecordtype].recorddata.Add(newrecord2);
                             }
                         }
 
                     }
-                    ((recorddataclass)(((recordclass)(allrecord[readrecordtype])).recorddata[jindex])).recordid = recvrecordid;
+                    allrecord[readrecordtype].recorddata[jindex].recordid = recvrecordid;
                 }
                 if (jindex >= 0)
                 {
-                    if (((recorddataclass)(((recordclass)(allrecord[readrecordtype])).recorddata[jindex])).fielddata.Count <= recvfieldname)
+                    if (allrecord[readrecordtype].recorddata[jindex].fielddata.Count <= recvfieldname)
                     {
                         for (j = 0; j < recvfieldname + 1; j++)
                         {
-                            if (((recorddataclass)(((recordclass)(allrecord[readrecordtype])).recorddata[jindex])).fielddata.Count <= j || ((recorddataclass)(((recordclass)(allrecord[readrecordtype])).recorddata[jindex])).fielddata[j] == null)
+                            if (allrecord[readrecordtype].recorddata[jindex].fielddata.Count <= j || allrecord[readrecordtype].recorddata[jindex].fielddata[j] == null)
                             {
-                                ((recorddataclass)(((recordclass)(allrecord[readrecordtype])).recorddata[jindex])).fielddata.Add(string.Empty);
+                                allrecord[readrecordtype].recorddata[jindex].fielddata.Add(string.Empty);
                             }
                         }
                     }
-                    ((recorddataclass)(((recordclass)(allrecord[readrecordtype])).recorddata[jindex])).fielddata[recvfieldname] = "" + recvstr;
+                    allrecord[readrecordtype].recorddata[jindex].fielddata[recvfieldname] = "" + recvstr;
 
 
 
-                    recvfieldname3 = recvfieldname;
-                    recvfieldname2 = recvrecordid;
+                    lastfieldname = recvfieldname;
+                    lastrecordid = recvrecordid;
                     findjrecorddata = jindex;
                 }
             }
@@ -244,7 +244,6 @@ public class gamedata2
             i = doi;
            
 
-            int recordtype0 = 0;
             if (i == 0)
             {
 
@@ -261,9 +260,7 @@ public class gamedata2
                 }
             }
 
-            int.TryParse(recordnamestr[i], out recordtype0);
-
-            recordtype = recordtype0;
+            int.TryParse(recordnamestr[i], out recordtype);
 
             if (allrecordname.Count <= recordtype || allrecordname[recordtype] == null)
             {
@@ -275,11 +272,11 @@ public class gamedata2
                         allrecordname.Add(new recordnameclass());
                        
 
-                        ((recordnameclass)(allrecordname[j])).recordtype = j;
+                        allrecordname[j].recordtype = j;
                         Debug.Log("j:" + j + "," + allrecordname[j]);
                     }
                 }
-                ((recordnameclass)(allrecordname[recordtype])).recordtype = recordtype;
+                allrecordname[recordtype].recordtype = recordtype;
             }
             int fieldname = 0;
             string fieldnamestr = string.Empty;
@@ -296,12 +293,12 @@ public class gamedata2
             }
             if (fieldname < 0)
             {
-                ((recordnameclass)(allrecordname[recordtype])).recordname = "" + fieldnamestr;
-                ((recordnameclass)(allrecordname[recordtype])).runtype = fieldname;
-                Debug.Log("runtype:" + ((recordnameclass)(allrecordname[recordtype])).runtype + ",recordtype:" + recordtype);
-                if (((recordnameclass)(allrecordname[recordtype])).runtype == footruntype)
+                allrecordname[recordtype].recordname = "" + fieldnamestr;
+                allrecordname[recordtype].runtype = fieldname;
+                Debug.Log("runtype:" + allrecordname[recordtype].runtype + ",recordtype:" + recordtype);
+                if (allrecordname[recordtype].runtype == footruntype)
                 {
-                    Debug.Log("runtype:" + ((recordnameclass)(allrecordname[recordtype])).runtype + ",footrecordtype:" + recordtype);
+                    Debug.Log("runtype:" + allrecordname[recordtype].runtype + ",footrecordtype:" + recordtype);
                     footrecordtype = recordtype;
                 }
                
@@ -309,23 +306,23 @@ public class gamedata2
             else
             {
 
-                if (((recordnameclass)(allrecordname[recordtype])).fieldname.Count <= fieldname || ((recordnameclass)(allrecordname[recordtype])).fieldname[fieldname] == null)
+                if (allrecordname[recordtype].fieldname.Count <= fieldname || allrecordname[recordtype].fieldname[fieldname] == null)
                 {
-                    if (((recordnameclass)(allrecordname[recordtype])).fieldname.Count <= fieldname)
+                    if (allrecordname[recordtype].fieldname.Count <= fieldname)
                     {
                         for (j = 0; j < fieldname + 1; j++)
                         {
-                            if (((recordnameclass)(allrecordname[recordtype])).fieldname.Count <= j || ((recordnameclass)(allrecordname[recordtype])).fieldname[j] == null)
+                            if (allrecordname[recordtype].fieldname.Count <= j || allrecordname[recordtype].fieldname[j] == null)
                             {
-                                ((recordnameclass)(allrecordname[recordtype])).fieldname.Add(string.Empty);
-                                ((recordnameclass)(allrecordname[recordtype])).unit.Add(string.Empty);
+                                allrecordname[recordtype].fieldname.Add(string.Empty);
+                                allrecordname[recordtype].unit.Add(string.Empty);
 
                             }
                         }
                     }
                 }
-                ((recordnameclass)(allrecordname[recordtype])).fieldname[fieldname] = "" + fieldnamestr;
-                ((recordnameclass)(allrecordname[recordtype])).unit[fieldname] = "" + unitstr;
+                allrecordname[recordtype].fieldname[fieldname] = "" + fieldnamestr;
+                allrecordname[recordtype].unit[fieldname] = "" + unitstr;
                  
             }
 
