@@ -8,7 +8,7 @@ public partial class workdacar : MonoBehaviour {
 			languagestr[j] = string.Empty;
 		}
 		TextAsset languagetext = Resources.Load("language") as TextAsset;
-		if (languagetext == (TextAsset)null) {
+		if (languagetext == null) {
 			return;
 		}
 		string strSplit = "\r\n";

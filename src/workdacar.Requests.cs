@@ -6,7 +6,7 @@ using System.Collections.Generic;
 public partial class workdacar : MonoBehaviour {
 
 	// The request sender. decodewww() reads each reply from WwwObject; this part starts the request
-	// that the pending op, record type or press asks for. URL paths: server-paths.md in the README.
+	// that the pending op, record type or press asks for. URL paths: the request table in the README.
 	static int sentwwwopid = 0;
 	static int sendverstep = 0;
 	static int sendnamestep = 0;
@@ -207,7 +207,7 @@ public partial class workdacar : MonoBehaviour {
 		}
 	}
 
-	/// Builds and starts the request of one op (server-paths.md).
+	/// Builds and starts the request of one op.
 	static void sendopwww(int opid, string workurl) {
 		string datestr = string.Empty + DateTime.Now.Year + "-" + DateTime.Now.Month + "-" + DateTime.Now.Day + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute + ":" + DateTime.Now.Second;
 		switch (opid) {
@@ -316,7 +316,7 @@ public partial class workdacar : MonoBehaviour {
 	}
 
 	/// The month export (menus 16, 39): a queued monthexportrunurl (monthexportop 1) is downloaded by
-	/// StreamLargeFileTest as op 13, whose callback ends it and leaves op 23 with the mail request in
+	/// StreamMonthExport as op 13, whose callback ends it and leaves op 23 with the mail request in
 	/// monthexportfilename; op 23 sends it and its reply is op 24. True while the export holds the sender.
 	static bool sendexportwww() {
 		if (RunWwwOpId == 13) return true;
@@ -328,11 +328,11 @@ public partial class workdacar : MonoBehaviour {
 		GameObject obj = GameObject.Find("workdacar");
 		if (obj == null) return false;
 		RunWwwOpId = 13;
-		obj.GetComponent<workdacar>().StreamLargeFileTest();
+		obj.GetComponent<workdacar>().StreamMonthExport();
 		return true;
 	}
 
-	// ---- company setup (issue 8): company form, punch sites, checkpoints, staff ----
+	// ---- company setup: company form, punch sites, checkpoints, staff ----
 	static int companysavestep = 0;
 	static int companycreatedone = 0;
 	static int pointsaveop = 0;
@@ -340,7 +340,7 @@ public partial class workdacar : MonoBehaviour {
 	static int staffeditrow = -1;
 	static int staffeditid = -1;
 
-	/// The company jobs' requests and the steps after their replies: a new company's id (op 33), the
+	/// The company setup's requests and the steps after their replies: a new company's id (op 33), the
 	/// wizard's finish (menu 50) to the login, the checkpoint uploads (ops 35, 36, 37, 30) and the staff
 	/// writes (op 10) followed by a fresh download of their record; menu 1's pending presses 40 (position),
 	/// 41 (Wi-Fi), 42 (GPS lock), 121 (save) and menu 11's staff presses. True when it acted this frame.
@@ -559,8 +559,8 @@ public partial class workdacar : MonoBehaviour {
 		int menu = gamemenuobj[3].closetype == 1 ? 3 : gamemenuobj[9].closetype == 1 ? 9 : 0;
 		if (menu > 0 && gamemenuobj[menu].pushbtnid >= 2 && gamemenuobj[menu].pushbtnid <= 9) {
 			int k = gamemenuobj[menu].pushbtnid - 2;
-			if (k > 5 || (menu == 9 && gamemenuobj[9].labelstr[11].Length == 0) || !punchphoto(menu)) {
-				if (k > 5 || menu == 9 && gamemenuobj[9].labelstr[11].Length == 0 || punchcamstep == 0) gamemenuobj[menu].pushbtnid = 0;
+			if (k >= clocktypes || (menu == 9 && gamemenuobj[9].labelstr[11].Length == 0) || !punchphoto(menu)) {
+				if (k >= clocktypes || menu == 9 && gamemenuobj[9].labelstr[11].Length == 0 || punchcamstep == 0) gamemenuobj[menu].pushbtnid = 0;
 				return false;
 			}
 			gamemenuobj[menu].pushbtnid = 0;
@@ -574,7 +574,7 @@ public partial class workdacar : MonoBehaviour {
 			return true;
 		}
 		int n = MapScreen.systeminfopushbtnmode - 2202;
-		if (n >= 0 && n <= 5 && gamemenuobj[36].labelstr[11].Length > 0) {
+		if (n >= 0 && n < clocktypes && gamemenuobj[36].labelstr[11].Length > 0) {
 			MapScreen.systeminfopushbtnmode = 0;
 			string day = gamemenuobj[36].labelstr[18].Length > 0 ? gamemenuobj[36].labelstr[18] : string.Empty + ReDaCarDateTime.Year + "-" + ReDaCarDateTime.Month + "-" + ReDaCarDateTime.Day;
 			dacarshowmsg = getbtnshowstr2(n);

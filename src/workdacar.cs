@@ -26,7 +26,7 @@ public partial class workdacar : MonoBehaviour {
 
 	public const string URL = "http://uk3.testmy.net/dl-102400";	
 	
-	public void StreamLargeFileTest()
+	public void StreamMonthExport()
 	{		
         Debug.Log("StreamLargeFileTest:" + monthexportrunurl);
 		request = new HTTPRequest(new Uri(monthexportrunurl), (req, resp) =>
@@ -391,7 +391,7 @@ public partial class workdacar : MonoBehaviour {
 			}
 			return;
 		}
-		recordnameclass nowrecordname = gamedata2.allrecordname[111] as recordnameclass;
+		recordnameclass nowrecordname = gamedata2.allrecordname[111];
 		if(gamedata2.allrecord.Count<=111) {
 			if(workdacar.bossmode==1) {
 				gamemenuobj[currentmenupos].labelstr[16] = string.Empty;
@@ -399,7 +399,7 @@ public partial class workdacar : MonoBehaviour {
 			}
 			return;
 		}
-		recordclass allrecordclass = gamedata2.allrecord[111] as recordclass;
+		recordclass allrecordclass = gamedata2.allrecord[111];
 		if(Beacons>counttype) {
 			counttype = Beacons;
 		}
@@ -422,7 +422,7 @@ public partial class workdacar : MonoBehaviour {
 			Debug.Log("recvrecordclass.recorddata.Count:"+allrecordclass.recorddata.Count);
 			for(recvpos=0;recvpos<allrecordclass.recorddata.Count;recvpos++)
 			{
-				recorddataclass itemframe = (recorddataclass)allrecordclass.recorddata[recvpos];
+				recorddataclass itemframe = allrecordclass.recorddata[recvpos];
 				/// ${Seq,Name,Code}				
 				if(recvpos<allbeaconpoint.Count && itemframe.fielddata.Count>=3) {
 					allbeaconpoint[recvpos].beaconname = itemframe.fielddata[1];
@@ -469,7 +469,7 @@ public partial class workdacar : MonoBehaviour {
 			}
 			return;
 		}
-		recordnameclass nowrecordname = gamedata2.allrecordname[112] as recordnameclass;
+		recordnameclass nowrecordname = gamedata2.allrecordname[112];
 		if(gamedata2.allrecord.Count<=112) {
 			if(workdacar.bossmode==1) {
 				gamemenuobj[currentmenupos].labelstr[16] = string.Empty;
@@ -477,7 +477,7 @@ public partial class workdacar : MonoBehaviour {
 			}
 			return;
 		}
-		recordclass allrecordclass = gamedata2.allrecord[112] as recordclass;
+		recordclass allrecordclass = gamedata2.allrecord[112];
 		if(Wifis>counttype) {
 			counttype = Wifis;
 		}
@@ -500,7 +500,7 @@ public partial class workdacar : MonoBehaviour {
 			Debug.Log("recvrecordclass.recorddata.Count:"+allrecordclass.recorddata.Count);
 			for(recvpos=0;recvpos<allrecordclass.recorddata.Count;recvpos++)
 			{
-				recorddataclass itemframe = (recorddataclass)allrecordclass.recorddata[recvpos];
+				recorddataclass itemframe = allrecordclass.recorddata[recvpos];
 				/// ${Seq,Name,Code}				
 				if(recvpos<allwifipoint.Count && itemframe.fielddata.Count>=3) {
 					allwifipoint[recvpos].wifiname = itemframe.fielddata[1];
@@ -545,7 +545,7 @@ public partial class workdacar : MonoBehaviour {
 			}
 			return;
 		}
-		recordnameclass nowrecordname = gamedata2.allrecordname[113] as recordnameclass;
+		recordnameclass nowrecordname = gamedata2.allrecordname[113];
 		if(gamedata2.allrecord.Count<=113) {
 			if(workdacar.bossmode==1) {
 				gamemenuobj[currentmenupos].labelstr[16] = string.Empty;
@@ -553,7 +553,7 @@ public partial class workdacar : MonoBehaviour {
 			}
 			return;
 		}
-		recordclass allrecordclass = gamedata2.allrecord[113] as recordclass;
+		recordclass allrecordclass = gamedata2.allrecord[113];
 		if(Specs>counttype) {
 			counttype = Specs;
 		}
@@ -576,7 +576,7 @@ public partial class workdacar : MonoBehaviour {
 			Debug.Log("recvrecordclass.recorddata.Count:"+allrecordclass.recorddata.Count);
 			for(recvpos=0;recvpos<allrecordclass.recorddata.Count;recvpos++)
 			{
-				recorddataclass itemframe = (recorddataclass)allrecordclass.recorddata[recvpos];
+				recorddataclass itemframe = allrecordclass.recorddata[recvpos];
 				/// ${Seq,Name,Code}				
 				if(recvpos<allspecpoint.Count && itemframe.fielddata.Count>=3) {
 					allspecpoint[recvpos].specname = itemframe.fielddata[1];
@@ -770,7 +770,7 @@ public partial class workdacar : MonoBehaviour {
 		gamemenuobj[mlimenupos].menutype = 1;
 		
 		gamemenuobj[mlimenupos].labelfontsize[20] = 26;		
-		gamemenuobj[mlimenupos].labarviewrect = new Rect(10,195 , gamedata.standardResolutionX - 20,(int)600);
+		gamemenuobj[mlimenupos].labarviewrect = new Rect(10,195 , gamedata.standardResolutionX - 20,600);
 		
 		int datapos = 0;
 		
@@ -803,7 +803,7 @@ public partial class workdacar : MonoBehaviour {
 		}
 		
 		gamemenuobj[mlimenupos].labarallrect = new Rect(10, gamemenuobj[mlimenupos].labarviewrect.y, gamedata.standardResolutionX - 60, (timezones+1)*40);
-		gamemenuobj[mlimenupos].labarscalerect = new Rect(0, gamemenuobj[mlimenupos].labarviewrect.y, 0, (int)600);
+		gamemenuobj[mlimenupos].labarscalerect = new Rect(0, gamemenuobj[mlimenupos].labarviewrect.y, 0, 600);
 		
 		
 		gamemenuobj[mlimenupos].labelcolor[gamemenuobj[mlimenupos].labarbegindatapos+1+timezonepos] = Color.yellow;
@@ -811,7 +811,7 @@ public partial class workdacar : MonoBehaviour {
 	
 	public static void loadtimezonestr() {
 		TextAsset timezonetext = Resources.Load("timezone") as TextAsset; 
-		if (timezonetext == (TextAsset)null) {
+		if (timezonetext == null) {
 			return; 			
 		}
 		int linelen;
