@@ -23,7 +23,7 @@ public partial class workdacar : MonoBehaviour {
 			GUI.skin.textField.fontSize = 24 ;
 		}
 
-		int k = 0;
+		int openmenucount = 0;
 		i = 2;
 		// Builds the user-rule menu (slot 2) only while its labelstr[10] is still empty. Line 42
 		// fills labelstr[10], so this block runs once per rule text instead of every frame.
@@ -244,10 +244,10 @@ public partial class workdacar : MonoBehaviour {
 					// Drawing happens before the press handling, so pushbtnid holds this frame's
 					// click from Show.
 					gamemenuobj [i].Show (0);
-					// k counts the open ordinary menus. When it stays 0 and no account is logged
+					// openmenucount counts the open ordinary menus. When it stays 0 and no account is logged
 					// in, the idle prompt at the end of the method is started.
 					if (i < 98 && gamemenuobj [i].closetype == 1) {
-						k++ ;
+						openmenucount++ ;
 						noshowmenutime = 0 ;
 					}
 					if (gamemenuobj [i].pushbtnid != 0) {
@@ -1196,12 +1196,12 @@ public partial class workdacar : MonoBehaviour {
 								closeallmenu();
 							}
 
-							int isadd = 0 ;
+							int adddays = 0 ;
 							if (gamemenuobj [i].pushbtnid == 18) {
-								isadd = -1;
+								adddays = -1;
 							}
 							if (gamemenuobj [i].pushbtnid == 19) {
-								// The date comparison always sets isadd to 1, so "next day" is
+								// The date comparison always sets adddays to 1, so "next day" is
 								// allowed even into the future here. The daily report at line 1357
 								// limits it.
 								int SalesUserReportDay = SalesTodayReportDateTime.Day + 1 ;
@@ -1209,27 +1209,27 @@ public partial class workdacar : MonoBehaviour {
 								if ( SalesTodayReportDateTime.Day < System.DateTime.Now.Day ||
 								    SalesTodayReportDateTime.Month < System.DateTime.Now.Month ||
 								    SalesTodayReportDateTime.Year < System.DateTime.Now.Year) {
-									isadd = 1;
+									adddays = 1;
 								} else {
-									isadd = 1;
+									adddays = 1;
 								}
-								Debug.Log("SalesUserReportDateTime.Day:" + SalesUserReportDay + ",nowday:" + nowday + ",adddays:" + isadd + "," + (SalesUserReportDay < nowday));
-								isadd = 1;
+								Debug.Log("SalesUserReportDateTime.Day:" + SalesUserReportDay + ",nowday:" + nowday + ",adddays:" + adddays + "," + (SalesUserReportDay < nowday));
+								adddays = 1;
 							}
-							if (isadd != 0) {
+							if (adddays != 0) {
 								// Moves the date by whole days and keeps the current time of day.
 								// AddDays handles month and year rollover. Example: 2024-01-31
 								// plus 1 gives 2024-02-01.
 								SalesUserReportDateTime = new System.DateTime(
-									SalesUserReportDateTime.AddDays(isadd).Year,
-									SalesUserReportDateTime.AddDays(isadd).Month,
-									SalesUserReportDateTime.AddDays(isadd).Day,
+									SalesUserReportDateTime.AddDays(adddays).Year,
+									SalesUserReportDateTime.AddDays(adddays).Month,
+									SalesUserReportDateTime.AddDays(adddays).Day,
 									System.DateTime.Now.Hour,
 									System.DateTime.Now.Minute,
 									System.DateTime.Now.Second,
 									System.DateTime.Now.Millisecond,
 									System.DateTime.Now.Kind);
-								if (isadd != 0) {
+								if (adddays != 0) {
 									gamemenuobj [i].labelstr [18] = string.Empty + SalesUserReportDateTime.Year + "-" + SalesUserReportDateTime.Month + "-" + SalesUserReportDateTime.Day;
 									Debug.Log("SalesUserReportDateTime.Day:" + SalesUserReportDateTime.Day) ;
 									setusersalesreport ();
@@ -3968,7 +3968,7 @@ public partial class workdacar : MonoBehaviour {
 			// With no menu open and no account, after 15 seconds of the app's clock the prompt
 			// text is set and then shown in mode 1. A touch does not restart the wait, because any
 			// open menu resets noshowmenutime to 0.
-			if (k == 0 && gamedata.LogInAccountID == 0 ) {
+			if (openmenucount == 0 && gamedata.LogInAccountID == 0 ) {
 				if( MapScreen.systeminfomode == 0 ){
 					string custid = MapScreen.getmobileid();
 					if( custid.Length > 0 ) {

@@ -468,15 +468,15 @@ public static void DrawInfo()
 	{
 		if(gametime.nowgametime-loadingtime<1)
 		{
-			int mm=8;
+			int loadingframes=8;
 			// The spinner moves one frame every 0.05 s and cycles through 8 frames.
-			if(gametime.nowgametime-loadingtime2>=0.05){loadingtime2=gametime.nowgametime;loadingpos++;if(loadingpos>=mm){loadingpos=0;}}
+			if(gametime.nowgametime-loadingtime2>=0.05){loadingtime2=gametime.nowgametime;loadingpos++;if(loadingpos>=loadingframes){loadingpos=0;}}
 			
 			// The frames are loaded from Resources the first time they are needed, into slots
 			// 152–159. File names are padded to two digits, 01 to 08.
 			if(gamedata.gamedatapic[152]==null)
 			{
-				for(i=0;i<mm; i++)
+				for(i=0;i<loadingframes; i++)
 				
 				{
 					if(i+1<10)
@@ -564,7 +564,7 @@ public static int CheckCanSaveCompany()
 		//no storeinfo
 		successmode=1;
 		//check email
-		int gval=0;
+		int taxidval=0;
 		// The e-mail fields 33 and 37 are synced here; field 37 is the one checked again below.
 		if(gamemenuobj[i].labelstr[33].Length==0 && gamemenuobj[1].labelstr[37].Length>0)
 		{
@@ -594,11 +594,11 @@ public static int CheckCanSaveCompany()
 			successmode=0;
 		}
 		
-		gval=0;
-		int.TryParse(gamemenuobj[i].labelstr[35], out gval);
+		taxidval=0;
+		int.TryParse(gamemenuobj[i].labelstr[35], out taxidval);
 		// Tax id field 35 needs to be 8 digits; an empty value becomes "0" and does not cause a
 		// failure.
-		if(gamemenuobj[i].labelstr[35].Length!=8 || gval<10000000)
+		if(gamemenuobj[i].labelstr[35].Length!=8 || taxidval<10000000)
 		{
 			if(gamemenuobj[i].labelstr[35].Length==0)
 			{

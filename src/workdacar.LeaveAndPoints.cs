@@ -526,12 +526,12 @@ public partial class workdacar : MonoBehaviour {
 		int a = 0; 
 		for (a = 0; a < allcompanydacarpoints; a++) {
 			if (allcompnydacarpoint.Count < allcompanydacarpoints) {
-				compnydacarpoint desbeaconpoint = new compnydacarpoint (); 
-				allcompnydacarpoint.Add (desbeaconpoint); 
+				compnydacarpoint descompnydacarpoint = new compnydacarpoint (); 
+				allcompnydacarpoint.Add (descompnydacarpoint); 
 			}
 			if (allcompnydacarpoint2.Count < allcompanydacarpoints) {
-				compnydacarpoint desbeaconpoint = new compnydacarpoint (); 
-				allcompnydacarpoint2.Add (desbeaconpoint); 
+				compnydacarpoint descompnydacarpoint = new compnydacarpoint (); 
+				allcompnydacarpoint2.Add (descompnydacarpoint); 
 			}
 		}
 		for (a = 0; a < allcompanydacarpoints; a++) {
@@ -546,12 +546,12 @@ public partial class workdacar : MonoBehaviour {
 		int a = 0; 
 		for (a = 0; a < allcompanydacarpoints; a++) {
 			if (allcompnydacarpoint.Count < allcompanydacarpoints) {
-				compnydacarpoint desbeaconpoint = new compnydacarpoint (); 
-				allcompnydacarpoint.Add (desbeaconpoint); 
+				compnydacarpoint descompnydacarpoint = new compnydacarpoint (); 
+				allcompnydacarpoint.Add (descompnydacarpoint); 
 			}
 			if (allcompnydacarpoint2.Count < allcompanydacarpoints) {
-				compnydacarpoint desbeaconpoint = new compnydacarpoint (); 
-				allcompnydacarpoint2.Add (desbeaconpoint); 
+				compnydacarpoint descompnydacarpoint = new compnydacarpoint (); 
+				allcompnydacarpoint2.Add (descompnydacarpoint); 
 			}
 		}
 		for (a = 0; a < allcompanydacarpoints; a++) {
@@ -636,8 +636,8 @@ public partial class workdacar : MonoBehaviour {
 		int defshowitems = (GameMenuObj.GameMenuObj_MaxLabels - gamemenuobj [menuid].labarbegindatapos) / 10; 
 		for (b = 0; b < defshowitems; b++) {
 			for (c = 0; c < 9; c++) {
-				int ddd = gamemenuobj [menuid].labarbegindatapos + b * 10 + c; 
-				if (ddd >= GameMenuObj.GameMenuObj_MaxLabels) {
+				int labelpos = gamemenuobj [menuid].labarbegindatapos + b * 10 + c; 
+				if (labelpos >= GameMenuObj.GameMenuObj_MaxLabels) {
 					break; 
 				}
 				if (c == 0) {

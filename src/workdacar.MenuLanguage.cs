@@ -84,7 +84,7 @@ public partial class workdacar : MonoBehaviour
         //设置锁住状态
         menu1status = 1;
         //设置颜色状态
-        var ff = 31;
+        var firstlabel = 31;
         // Covers label slots 31 to 61; each maps to text slot j minus 20, so slot 31 checks text
         // slot 11.
         for (j = 31; j < 31 + n; j++)
@@ -94,7 +94,7 @@ public partial class workdacar : MonoBehaviour
             {
                 gamemenuobj[1].labelmode[j] =32;
                 // A slot whose matching text is empty gets mode 0 instead of 32.
-                if (gamemenuobj[1].labelstr[j - ff + 11].Length == 0)
+                if (gamemenuobj[1].labelstr[j - firstlabel + 11].Length == 0)
                 {
                     gamemenuobj[1].labelmode[j] = 0;
                 }
@@ -187,7 +187,7 @@ public partial class workdacar : MonoBehaviour
     }
     public static string getstoreposname(string postype)
     {
-        var htil = string.Empty;
+        var posname = string.Empty;
         if (postype.Length > 0)
         {
             var upos = postype.IndexOf("s");
@@ -211,15 +211,15 @@ public partial class workdacar : MonoBehaviour
                     // Takes the text after the second "s" when there is one, else after the first;
                     // "s12s34" gives "34" and "s12" gives "12". An "s" at the end gives an empty
                     // result.
-                    htil = postypetemp.Substring(upos + 1, postypetemp.Length - upos - 1);
+                    posname = postypetemp.Substring(upos + 1, postypetemp.Length - upos - 1);
                 }
             }
         }
-        return htil;
+        return posname;
     }
     public static string getbeaconposname(string postype)
     {
-        var htil = string.Empty;
+        var posname = string.Empty;
         if (postype.Length > 0)
         {
             var upos = postype.IndexOf("B");
@@ -229,25 +229,25 @@ public partial class workdacar : MonoBehaviour
                 // what follows it, so "B7" gives "7" and "AB12" gives "12".
                 if (postype.Length - upos >= 4)
                 {
-                    htil = postype.Substring(upos + 1, 3);
+                    posname = postype.Substring(upos + 1, 3);
                 }
                 else if (postype.Length > 1)
                 {
-                    htil = postype.Substring(upos + 1, postype.Length - upos - 1);
+                    posname = postype.Substring(upos + 1, postype.Length - upos - 1);
                 }
             }
         }
-        int tphw = 0;
-        // Text that does not parse, including empty, leaves tphw at 0, so a string without "B"
+        int posnum = 0;
+        // Text that does not parse, including empty, leaves posnum at 0, so a string without "B"
         // yields "000".
-        int.TryParse(htil, out tphw);
+        int.TryParse(posname, out posnum);
         // Pads to three digits: "7" becomes "007", and 1234 would stay "1234".
-        htil = string.Format("{0:000}", tphw);
-        return htil;
+        posname = string.Format("{0:000}", posnum);
+        return posname;
     }
     public static string getwifiposname(string postype)
     {
-        var htil = string.Empty;
+        var posname = string.Empty;
         if (postype.Length > 0)
         {
             var upos = postype.IndexOf("W");
@@ -257,15 +257,15 @@ public partial class workdacar : MonoBehaviour
                 {
                     // Same rule as the beacon code but without number padding, so "W7" returns "7"
                     // and no "W" returns an empty string.
-                    htil = postype.Substring(upos + 1, 3);
+                    posname = postype.Substring(upos + 1, 3);
                 }
                 else if (postype.Length > 1)
                 {
-                    htil = postype.Substring(upos + 1, postype.Length - upos - 1);
+                    posname = postype.Substring(upos + 1, postype.Length - upos - 1);
                 }
             }
         }
-        return htil;
+        return posname;
     }
     public static void SethelpLanguage()
     {

@@ -241,12 +241,12 @@ public partial class workdacar : MonoBehaviour {
 				} 
 			}
 		}
-		int tempint3;
-		tempint3=0;
+		int dontrecvrecord;
+		dontrecvrecord=0;
 
-		// Op 9 with "nolock" sets tempint3. This both routes the reply into the "nodata" handling
+		// Op 9 with "nolock" sets dontrecvrecord. This both routes the reply into the "nodata" handling
 		// and keeps gamedata2.recvrecord from storing it.
-		if (RunWwwOpId==9 && tempstr.IndexOf("nolock")>=0) tempint3=1;
+		if (RunWwwOpId==9 && tempstr.IndexOf("nolock")>=0) dontrecvrecord=1;
 		if (RunWwwOpId==30) {
 			RunWwwOpId=0;
 			RunWwwOpId2=0;
@@ -746,7 +746,7 @@ public partial class workdacar : MonoBehaviour {
 					// This covers replies starting with "nodata", or op 9 with "nolock": no
 					// records are stored. The messages depend on the op and on which punch menu is
 					// open.
-					if ((tempint2>=0 && tempint2<=2) || tempint3==1) {
+					if ((tempint2>=0 && tempint2<=2) || dontrecvrecord==1) {
 						Debug.Log("nodata:"+tempint2+",runwwwopid:"+RunWwwOpId);
 						
 						{
@@ -896,13 +896,11 @@ public partial class workdacar : MonoBehaviour {
 													PlayerPrefs.Save();
 													}
 												}
-					  							int tempint4=0;
 					  							// A photo punch is mailed only when a confirmation
 					  							// email exists and a camera message is pending. The
 					  							// mail is sent only if a screenshot was actually
 					  							// taken.
 					  							if (WebCam.messagestr.Length>0 && selfcreatecompanyconfirmemail.Length>0) {
-						  							tempint4=1;
 						  							Debug.Log("DoCameryDaCar:"+DoCameryDaCar);
 						  							if (DoCameryDaCar>0 && WebCam.Screenshot!=null) {
 															WebCam.emailto=string.Empty+selfcreatecompanyconfirmemail;
@@ -1076,10 +1074,10 @@ public partial class workdacar : MonoBehaviour {
 						RunWwwOpId2=0;
 					}
 					else {
-						Debug.Log("runwwwopid:"+RunWwwOpId+",encodestr:"+tempstr+",needrecordtypedata:"+needrecordtypedata+",dontrecvrecord:"+tempint3);
-						if (tempint3==0) {
+						Debug.Log("runwwwopid:"+RunWwwOpId+",encodestr:"+tempstr+",needrecordtypedata:"+needrecordtypedata+",dontrecvrecord:"+dontrecvrecord);
+						if (dontrecvrecord==0) {
 		 					Debug.Log("recvrecord encodestr:"+tempstr);
-							// Data replies are stored through gamedata2.recvrecord unless tempint3
+							// Data replies are stored through gamedata2.recvrecord unless dontrecvrecord
 							// blocks it. tempint then picks which screen is rebuilt from the
 							// stored records.
 							gamedata2.recvrecord(tempstr);
