@@ -121,8 +121,8 @@ public partial class workdacar : MonoBehaviour {
     /// The array is three times the length of dacarnotificationstr (18 against 6). Changing either
     /// size means changing the other too.
     /// </summary>
-    static public int[] dacarnotification = new int[18];
-    static public string[] dacarnotificationstr = new string[6];
+    static public int[] dacarnotification = new int[clocktypes * 3];
+    static public string[] dacarnotificationstr = new string[clocktypes];
 
     static public int dacarnotificationonoff=1;
 

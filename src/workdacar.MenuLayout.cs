@@ -138,7 +138,7 @@ public partial class workdacar : MonoBehaviour
 
         newmenu(4, "打卡提醒");                  // punch reminders
         home(1);
-        for (k = 0; k < 6; k++)
+        for (k = 0; k < clocktypes; k++)
         {
             lab(16 + k, 20, 130 + 70 * k, 180, 50, punchname[k]);
             fld(22 + k, 210, 130 + 70 * k, 100, 50, 2);

@@ -626,15 +626,10 @@ public partial class workdacar : MonoBehaviour {
 		}
 		gamemenuobj[i].labelstr[j] = "" + useriosver + ts; //deviceName;
 		gamemenuobj[i].labelstr[j] = "" + userandroidver + ts; //deviceName;
-		System.OperatingSystem osInfo = System.Environment.OSVersion;
 		string[] strarray;
 		// strarray is the label array itself, so the write below replaces label 38 in place.
 		strarray = gamemenuobj[i].labelstr;
-		string[] tmparray = strarray;
-		int j1 = j;
-		int j2 = j1;
-		string od = tmparray[j1];
-		strarray[j] = od + ":" + workmode + ":" + readbossdata
+		strarray[j] += ":" + workmode + ":" + readbossdata
 			+ " g:" + userallgpsoff + "\r\n" + "OS:" + SystemInfo.operatingSystem
 			;
 	}
