@@ -39,10 +39,10 @@ public class CoordinateUtility {
 	/// Haversine in the atan2 form on a radius of 6376.5 km, in kilometers.
 	/// </summary>
 	public double GetDistance_MSDN(double lat1, double lng1, double lat2, double lng2) {
-		double d1 = rad(lat1);
-		double d2 = rad(lat2);
+		double radLat1 = rad(lat1);
+		double radLat2 = rad(lat2);
 		double dlng = rad(lng2) - rad(lng1);
-		double d3 = Math.Pow(Math.Sin((d2 - d1) / 2.0), 2.0) + Math.Cos(d1) * Math.Cos(d2) * Math.Pow(Math.Sin(dlng / 2.0), 2.0);
-		return 6376.5 * (2.0 * Math.Atan2(Math.Sqrt(d3), Math.Sqrt(1.0 - d3)));
+		double h = Math.Pow(Math.Sin((radLat2 - radLat1) / 2.0), 2.0) + Math.Cos(radLat1) * Math.Cos(radLat2) * Math.Pow(Math.Sin(dlng / 2.0), 2.0);
+		return 6376.5 * (2.0 * Math.Atan2(Math.Sqrt(h), Math.Sqrt(1.0 - h)));
 	}
 }

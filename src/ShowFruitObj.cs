@@ -51,14 +51,14 @@ public class ShowFruitObj   {
 			
 			// Position comes from the phase start offset plus elapsed time, so frame rate does not
 			// change the distance covered.
-			offsety=(int)(startoffsety+ (int) (dtime*speed));
+			offsety=startoffsety+ (int) (dtime*speed);
 			int beginlistpos=getbeginlistpos();
 			int offsetpos=offsety%(int)showsize.y;
 			if(movestep>0){
 				movesize=0;
 				if((movestep%2)==1){
 					if(beginlistpos==anspos){
-						movesize=4+(int)(movestep/2)*8;
+						movesize=4+(movestep/2)*8;
 						if(offsetpos>(int)(showsize.y/movesize)){
 							offsety=offsety%(int)(showsize.y*showposlist.Length);
 							startoffsety=offsety;
@@ -68,7 +68,7 @@ public class ShowFruitObj   {
 					}
 				}else if((movestep%2)==0){
 					offsety=startoffsety-(int) (dtime*speed);
-					movesize=4+(int)((movestep/2)-1)*8;
+					movesize=4+((movestep/2)-1)*8;
 					if((int) (dtime*speed) >(int)(showsize.y/movesize) ){
 						if(movestep>=4){
 							// Landing exactly on anspos discards any overshoot left by rounding.

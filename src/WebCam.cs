@@ -125,9 +125,9 @@ public class WebCam : MonoBehaviour {
 	int oldlabelsize=GUI.skin.label.fontSize;
 	 GUI.skin.button.fontSize=32;
      GUI.skin.label.fontSize =32;
-	GUIStyle bb =GUI.skin.GetStyle("Label");
-    TextAnchor myalign=bb.alignment;
-    bb.alignment=TextAnchor.MiddleCenter;
+	GUIStyle labelstyle =GUI.skin.GetStyle("Label");
+    TextAnchor myalign=labelstyle.alignment;
+    labelstyle.alignment=TextAnchor.MiddleCenter;
     if(startgetpic==0)
 	{
 	 int buttonw=(int)gamedata.standardResolutionX/3;
@@ -159,11 +159,11 @@ public class WebCam : MonoBehaviour {
 
 	  if(takecamquestionstr.Length>0)
 	  {
-	    GUI.Label(new Rect(0,gamedata.standardResolutionY-buttonh*2-50,gamedata.standardResolutionX,50),""+workdacar.getlanguagestr(159)+takecamquestionstr,bb);
+	    GUI.Label(new Rect(0,gamedata.standardResolutionY-buttonh*2-50,gamedata.standardResolutionX,50),""+workdacar.getlanguagestr(159)+takecamquestionstr,labelstyle);
 
 	  }
       GUI.skin.label.fontSize =60;
-      GUI.Label(new Rect(0,gamedata.standardResolutionY-buttonh*3/2,gamedata.standardResolutionX,buttonh),""+showlefttime,bb);
+      GUI.Label(new Rect(0,gamedata.standardResolutionY-buttonh*3/2,gamedata.standardResolutionX,buttonh),""+showlefttime,labelstyle);
     
     }
    else
@@ -174,7 +174,7 @@ public class WebCam : MonoBehaviour {
 	StartCoroutine(TakeScreenshot0());
 	}
 
-    bb.alignment=myalign;
+    labelstyle.alignment=myalign;
     GUI.skin.button.fontSize=oldbuttonsize;
 	GUI.skin.label.fontSize=oldlabelsize;
 	

@@ -7,7 +7,7 @@ using System;
 /// Runs one WWW request at a time: nowwww is 1 while one is in flight, and other URLs wait in
 /// wwwurllist. History goes to PlayerPrefs only when runurlrecord is nonzero.
 /// </summary>
-public class WebRequestHandle : object{
+public class WebRequestHandle {
 
 	public string initstepstr=string.Empty;
 	
@@ -55,9 +55,9 @@ public class WebRequestHandle : object{
 		geturlrecords();
 		int i;
 		for(i=0;i<urlrecords;i++){
-			string test1=PlayerPrefs.GetString(""+urlrecordheadstr+""+i);
-			if(test1!=null && test1.Length>0){
-				urlrecordlist.Add(test1);
+			string recordstr=PlayerPrefs.GetString(""+urlrecordheadstr+""+i);
+			if(recordstr!=null && recordstr.Length>0){
+				urlrecordlist.Add(recordstr);
 			}
 		}
 		lastrunurlstr=""+PlayerPrefs.GetString(""+urlrecordheadstr+"lastrun");
@@ -69,10 +69,10 @@ public class WebRequestHandle : object{
 			return 0;
 		}
 		urlrecords=0;
-		string test1=PlayerPrefs.GetString(""+urlrecordheadstr+"records");
-		if(test1!=null && test1.Length>0){
+		string recordsstr=PlayerPrefs.GetString(""+urlrecordheadstr+"records");
+		if(recordsstr!=null && recordsstr.Length>0){
 			// TryParse leaves urlrecords at 0 if the stored count is not a number.
-			int.TryParse(test1,out urlrecords);
+			int.TryParse(recordsstr,out urlrecords);
 		}
 		return urlrecords;
 	}
