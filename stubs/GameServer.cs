@@ -1,4 +1,4 @@
-// A plain stand-in of the game server that UnitySocket (002_part/src/UnitySocket.cs) connects to; the real server is
+// A plain stand-in of the game server that UnitySocket (src/UnitySocket.cs) connects to; the real server is
 // not part of the project. On 127.0.0.1 only: it answers the handshake ("jsconnect2" line, 12 scrambled bytes) with
 // the 3-byte connect reply, reads the 24-byte packets, answers each keep-alive (function code 2) and acknowledges
 // every other op by sending its header back with op1 = 1 and the payload echoed. Scrambling as the client does it:
