@@ -88,7 +88,7 @@ public class EditGameMenuObj {
 			editmenupos++;
 			// With no menu set, PageUp/PageDown change the index without wrapping it, and the null
 			// check below keeps the editor idle.
-			if(editgamemenu != null && editmenupos >= (int)(editgamemenu.Length)) {
+			if(editgamemenu != null && editmenupos >= editgamemenu.Length) {
 				editmenupos = 0;
 			}
 		}
@@ -96,10 +96,10 @@ public class EditGameMenuObj {
 		{
 			editmenupos--;
 			if(editgamemenu != null && editmenupos < 0) {
-				editmenupos = (int)((editgamemenu.Length-1));
+				editmenupos = editgamemenu.Length-1;
 			}
 		}
-		if(((editgamemenu!=null && (int)(editgamemenu.Length) > editmenupos) && editgamemenu[editmenupos]!=null))
+		if(((editgamemenu!=null && editgamemenu.Length > editmenupos) && editgamemenu[editmenupos]!=null))
 		{
 			if(editbtnpos < 0)
 			{
@@ -183,29 +183,29 @@ public class EditGameMenuObj {
 	}
 
 	public virtual void DoOnGUI () {
-		if(((editgamemenu!=null && (int)(editgamemenu.Length) > editmenupos) && editgamemenu[editmenupos]!=null))
+		if(((editgamemenu!=null && editgamemenu.Length > editmenupos) && editgamemenu[editmenupos]!=null))
 		{
 			if(editbtnpos < 0)
 			{
 				int z = ((-editbtnpos)-1);
-				UnityEngine.GUI.Label(new UnityEngine.Rect(((float)(showoffsetx)), ((float)((0+showoffsety))), gamedata.standardResolutionX, 36), "menupos(pgup,pgdn):"+editmenupos+",basepos(/,+,-):"+z+",x(lr):"+editgamemenu[editmenupos].baserect[z].x+",y(ud):"+editgamemenu[editmenupos].baserect[z].y+",w(ad):"+editgamemenu[editmenupos].baserect[z].width+",h(ws):"+editgamemenu[editmenupos].baserect[z].height);
-	 			UnityEngine.GUI.Label( new UnityEngine.Rect(((float)(showoffsetx)), ((float)((36+showoffsety))), gamedata.standardResolutionX, 36), "movelen(home,end):"+movelen+",pic:"+editgamemenu[editmenupos].basepic[z]);
+				UnityEngine.GUI.Label(new UnityEngine.Rect(showoffsetx, showoffsety, gamedata.standardResolutionX, 36), "menupos(pgup,pgdn):"+editmenupos+",basepos(/,+,-):"+z+",x(lr):"+editgamemenu[editmenupos].baserect[z].x+",y(ud):"+editgamemenu[editmenupos].baserect[z].y+",w(ad):"+editgamemenu[editmenupos].baserect[z].width+",h(ws):"+editgamemenu[editmenupos].baserect[z].height);
+	 			UnityEngine.GUI.Label( new UnityEngine.Rect(showoffsetx, 36+showoffsety, gamedata.standardResolutionX, 36), "movelen(home,end):"+movelen+",pic:"+editgamemenu[editmenupos].basepic[z]);
 			}
 			else
 			{
-				UnityEngine.GUI.Label(new UnityEngine.Rect(((float)(showoffsetx)), ((float)((0+showoffsety))), gamedata.standardResolutionX, 36), "menupos(pgup,pgdn):"+editmenupos+",btnpos(/,+,-):"+editbtnpos+",x(lr):"+editgamemenu[editmenupos].btnrect[editbtnpos].x+",y(ud):"+editgamemenu[editmenupos].btnrect[editbtnpos].y+",w(ad):"+editgamemenu[editmenupos].btnrect[editbtnpos].width+",h(ws):"+editgamemenu[editmenupos].btnrect[editbtnpos].height);
+				UnityEngine.GUI.Label(new UnityEngine.Rect(showoffsetx, showoffsety, gamedata.standardResolutionX, 36), "menupos(pgup,pgdn):"+editmenupos+",btnpos(/,+,-):"+editbtnpos+",x(lr):"+editgamemenu[editmenupos].btnrect[editbtnpos].x+",y(ud):"+editgamemenu[editmenupos].btnrect[editbtnpos].y+",w(ad):"+editgamemenu[editmenupos].btnrect[editbtnpos].width+",h(ws):"+editgamemenu[editmenupos].btnrect[editbtnpos].height);
 	 			// The picture label uses the index times 3, while the rect uses the plain index,
 	 			// so btnpic seems to hold three images per button.
-	 			UnityEngine.GUI.Label(new UnityEngine.Rect(((float)(showoffsetx)), ((float)((36+showoffsety))), gamedata.standardResolutionX, 36), (("movelen(home,end):"+movelen)+",pic:"+editgamemenu[editmenupos].btnpic[editbtnpos*3+0]));
+	 			UnityEngine.GUI.Label(new UnityEngine.Rect(showoffsetx, 36+showoffsety, gamedata.standardResolutionX, 36), (("movelen(home,end):"+movelen)+",pic:"+editgamemenu[editmenupos].btnpic[editbtnpos*3+0]));
 			}
 		}
 		else
 			if(editgamemenu == null) {
-			UnityEngine.GUI.Label(new UnityEngine.Rect(((float)(0)), ((float)((0+0))), gamedata.standardResolutionX, 36), "no init");
+			UnityEngine.GUI.Label(new UnityEngine.Rect(0, 0, gamedata.standardResolutionX, 36), "no init");
 		}
 		else
 		{
-			UnityEngine.GUI.Label(new UnityEngine.Rect(((float)(0)), ((float)((0+0))), gamedata.standardResolutionX, 36), ("empty mmenu,menupos:"+editmenupos));
+			UnityEngine.GUI.Label(new UnityEngine.Rect(0, 0, gamedata.standardResolutionX, 36), ("empty mmenu,menupos:"+editmenupos));
 		}
 	}
 }

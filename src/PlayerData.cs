@@ -150,9 +150,9 @@ public class PlayerData
 		recvoff += 4;
 		nickname = System.Text.Encoding.Unicode.GetString (recvbyte,recvoffset+recvoff,128);
 		recvoff += 128;
-		expvalue  = ((double)ReadDouble (recvbyte,recvoffset+recvoff));
+		expvalue  = ReadDouble (recvbyte,recvoffset+recvoff);
 		recvoff += 8;
-		money  = ((double)ReadDouble (recvbyte,recvoffset+recvoff));
+		money  = ReadDouble (recvbyte,recvoffset+recvoff);
 		recvoff += 8;
 		guildid  = ((uint)ReadInt (recvbyte,recvoffset+recvoff));
 		recvoff += 4;
@@ -198,7 +198,7 @@ public class PlayerData
 		
 		ii = 0;
 		while (ii<32) {
-			savevalue3[ii]  = ((ushort)System.BitConverter.ToUInt16 (recvbyte,recvoffset+recvoff));
+			savevalue3[ii]  = System.BitConverter.ToUInt16 (recvbyte,recvoffset+recvoff);
 			recvoff += 2;
 			ii ++ ;
 		}

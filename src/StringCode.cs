@@ -297,7 +297,7 @@ public class StringCode {
 			int safecode2=1;
 			for(i=0;i<calcpremd5str.Length;i++)
 			{
-				tmpcharvalue = (int)getcharvalue(calcpremd5str[i]);
+				tmpcharvalue = getcharvalue(calcpremd5str[i]);
 				safecode = safecode+tmpcharvalue;
 				if(tmpcharvalue>0 && (i%2) == 0 )
 				{

@@ -731,7 +731,7 @@ public class gamedata : MonoBehaviour
                 // The decorative side strip is at most 64 pixels wide and sits against the inner
                 // edge of the left bar. For example scroffsetx = 100 gives side64 = 37 and width
                 // 64; scroffsetx = 30 gives side64 = 0 and width 31.
-                int side64=(int)0;
+                int side64=0;
                 int side64l=(int)(scroffsetx+1);
                 if(scroffsetx+1 > 64) 
                 {
@@ -776,9 +776,9 @@ public class gamedata : MonoBehaviour
             float adjox = scrx;
             adjox = adjox - scroffsetx;
             adjox = adjox * standardResolutionX / (scrw - scroffsetx * 2);
-            return (float)adjox;
+            return adjox;
         }
-        else return (float)(scrx*standardResolutionX / scrw);
+        else return scrx*standardResolutionX / scrw;
     }
     
     /// <summary>
@@ -802,9 +802,9 @@ public class gamedata : MonoBehaviour
             adjoy = Screen.height - scry;
             adjoy = adjoy - scroffsety;
             adjoy = adjoy * standardResolutionY / (scrh - scroffsety * 2);
-            return (float)adjoy;
+            return adjoy;
         }
-        else return (float)((Screen.height - scry)*standardResolutionY / scrh);
+        else return (Screen.height - scry)*standardResolutionY / scrh;
     }
     
     /// <summary>
@@ -820,7 +820,7 @@ public class gamedata : MonoBehaviour
             StartScrH = scrh;
         }
 
-        return (float)(Input.mousePosition.x*standardResolutionX / scrw);
+        return Input.mousePosition.x*standardResolutionX / scrw;
     }
     
     public static float GetScaleMouseY ()
@@ -833,7 +833,7 @@ public class gamedata : MonoBehaviour
             StartScrH = scrh;
         }
 
-        return (float)((Screen.height - Input.mousePosition.y)*standardResolutionY / scrh);
+        return (Screen.height - Input.mousePosition.y)*standardResolutionY / scrh;
     }
     
     /// <summary>
@@ -851,7 +851,7 @@ public class gamedata : MonoBehaviour
     /// </summary>
     public static int ZRnd (int beginnumber, int endnumber)
     {
-        return (int)(UnityEngine.Random.Range(beginnumber, endnumber));
+        return UnityEngine.Random.Range(beginnumber, endnumber);
     }
     
     /// <summary>
@@ -860,7 +860,7 @@ public class gamedata : MonoBehaviour
     /// </summary>
     public static int ZRnd (int number)
     {
-        return (int)(ZRnd(0, number + 1));
+        return ZRnd(0, number + 1);
     }
     
     /// <summary>
@@ -880,7 +880,7 @@ public class gamedata : MonoBehaviour
             tpos.x = GetScaleX(tmp2.x);
             tpos.y = GetScaleY(tmp2.y);
         }
-        return (Vector2)tpos;
+        return tpos;
     }
 
     /// <summary>
@@ -965,6 +965,6 @@ public class gamedata : MonoBehaviour
             }
         }
         rettext = rettext.Substring(0, sptpos);
-        return (string)rettext;
+        return rettext;
     }
 }
