@@ -120,8 +120,7 @@ renewtime = gametime.nowgametime;
 runstep = -10;
 sendopsafecode0 = 20120705;
 runstep = 1;
- ThreadStart WorkerThreadd = new ThreadStart( ThreadListener );
-WorkerThread = new Thread(WorkerThreadd); 
+WorkerThread = new Thread(new ThreadStart( ThreadListener )); 
 runstep = 2;
 useupdatetime = 0;
 if( 0<useupdatetime )
@@ -710,7 +709,7 @@ Debug.Log( ("Socket Close") );
 }
 }
 } 
-public virtual  void JoinMjTable( int tableid ,  int addplayerpos ,  int gamemode ,  int racemode ,  int rulemode ,  int players ,  int turns ,  int thicksec ,  int basemoney ,  int taimoney ,  int hurule ,  int playrule ,  int seeflower ) {
+public virtual  void JoinMjTable( int tableid ,  int addplayerpos ,  int gamemode ,  int racemode ,  int rulemode ,  int players ,  int turns ,  int thinksec ,  int basemoney ,  int taimoney ,  int hurule ,  int playrule ,  int seeflower ) {
 byte[] sendbyte = new byte[52];
 WriteInt(sendbyte,0 ,tableid );
 WriteInt(sendbyte,4 ,addplayerpos );
@@ -719,7 +718,7 @@ WriteInt(sendbyte,12 ,racemode );
 WriteInt(sendbyte,16 ,rulemode );
 WriteInt(sendbyte,20 ,players );
 WriteInt(sendbyte,24 ,turns );
-WriteInt(sendbyte,28 ,thicksec );
+WriteInt(sendbyte,28 ,thinksec );
 WriteInt(sendbyte,32 ,basemoney );
 WriteInt(sendbyte,36 ,taimoney );
 WriteInt(sendbyte,40 ,hurule );

@@ -149,7 +149,7 @@ public class UnitySocketHttp
 			if (!(tmp1 is Boo.Lang.ICallable)) tmp1 = Boo.Lang.Runtime.RuntimeServices.Coerce(tmp1, typeof(Boo.Lang.ICallable));
 			var fpt = (Boo.Lang.ICallable) tmp1;
 			if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(fpt, null)) {
-				return Boo.Lang.Runtime.RuntimeServices.UnboxInt32(fpt.Call(new object[] { ((object) safecode0), ((object) safecode1), ((object) op0), ((object) op1), ((object) packsize), ((object) datasize), ((object) recvbyte), ((object) this) }));
+				return Boo.Lang.Runtime.RuntimeServices.UnboxInt32(fpt.Call(new object[] { safecode0, safecode1, op0, op1, packsize, datasize, recvbyte, this }));
 			} else {
 				UnityEngine.Debug.Log("no fun:" + safecode1);
 				return -1;
@@ -305,9 +305,7 @@ public class UnitySocketHttp
 	
 	public virtual float ReadFloat (byte[] databyte,int offset)
 	{
-		var intvalue = System.BitConverter.ToSingle (databyte,offset);
-		
-		return intvalue;
+		return System.BitConverter.ToSingle (databyte,offset);
 	}
 	
 	//读整数
@@ -339,9 +337,7 @@ public class UnitySocketHttp
 	//读浮点数
 	public virtual System.Double ReadDouble (byte[] databyte,int offset)
 	{
-		var intvalue2 = ((System.Double) System.BitConverter.ToDouble(databyte,offset));
-
-		return intvalue2;
+		return System.BitConverter.ToDouble(databyte,offset);
 	}
 	
 	//读长整数
@@ -416,7 +412,7 @@ public class UnitySocketHttp
 	{
 		
 		string s  = theLine + "\r\n";
-		theWriter.Write (s as string);
+		theWriter.Write (s);
 		theWriter.Flush ();
 		writesocketcount++;
 	}
@@ -472,9 +468,9 @@ public class UnitySocketHttp
 				
 			// The buffer holds 10240 bytes, and each Read may add up to 512 at recvoffset. It
 			// doubles when a Read would not fit, so a longer response is kept whole.
-			var tmprecvbyteszie  = 1024*10;
-			recvByte = new byte[tmprecvbyteszie];
-			testByte2 = new byte[tmprecvbyteszie];
+			var tmprecvbytesize  = 1024*10;
+			recvByte = new byte[tmprecvbytesize];
+			testByte2 = new byte[tmprecvbytesize];
 			
 			
 			var tempstr = "GET /" + httpsendstr + " HTTP/1.1\nHost: " + ip + "\r\n";
@@ -494,7 +490,7 @@ public class UnitySocketHttp
 				runstep = 9999997;
 				throw new SocketException (10053);
 			}
-			var allreadbits = 0u;
+			var readsize = 0u;
 			
 			recvsafecode0  = 0;
 			recvsafecode1  = 0;
@@ -517,7 +513,7 @@ public class UnitySocketHttp
 					continue;
 				}
 				runthreadlooptime = gametime.nowgametime;
-				allreadbits = 0;
+				readsize = 0;
 				jsconnectok = 1; //连接成功
 				runstep = 21;
 				oldrlen = recvoffset;
@@ -526,11 +522,11 @@ public class UnitySocketHttp
 					runstep = 22;
 					if(recvoffset+512>recvByte.Length)
 						System.Array.Resize(ref recvByte, recvByte.Length*2);
-					allreadbits = ((uint)theStream.Read (recvByte,recvoffset,512));
+					readsize = ((uint)theStream.Read (recvByte,recvoffset,512));
 					
-					Debug.Log(updatecount + ",UnitySocketHttp recvoffset:"+recvoffset+",readsize:"+allreadbits);
+					Debug.Log(updatecount + ",UnitySocketHttp recvoffset:"+recvoffset+",readsize:"+readsize);
 					
-					recvoffset += ((int) (allreadbits));
+					recvoffset += ((int) (readsize));
 					jsconnectok = 1;
 
 					if(recvoffset>0)
@@ -665,9 +661,9 @@ public class UnitySocketHttp
 				updatecount++;
 			}
 			return;
-		} catch (System.InvalidOperationException ttt) {
+		} catch (System.InvalidOperationException e) {
 			httprecvlen = -1;
-			UnityEngine.Debug.Log ("TCP exception: " + ((System.Exception) ttt).Message);
+			UnityEngine.Debug.Log ("TCP exception: " + e.Message);
 			return;
 		} catch (SocketException e) {
 			httprecvlen = -2;
