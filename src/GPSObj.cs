@@ -185,7 +185,7 @@ public class GPSObj {
 	/// </summary>
 	public static int GPSObjUpdate () {
 		int waitcount = 0;
-		string astring = string.Empty;
+		string url = string.Empty;
 		WWW www = null;
 		if(needlatlonaddress != string.Empty)
 		{
@@ -204,9 +204,9 @@ public class GPSObj {
 			// point clears the flag again before it returns.
 			nowrun2050update[0] = 1;
 			needlatlon = new Vector2(0,0);
-			astring = "http://maps.google.com/maps/api/geocode/json?sensor=true&address="+needlatlonaddress;
-			Debug.Log("2050 url:"+astring);
-			www = new WWW(astring);
+			url = "http://maps.google.com/maps/api/geocode/json?sensor=true&address="+needlatlonaddress;
+			Debug.Log("2050 url:"+url);
+			www = new WWW(url);
 			waitcount = 0;
 			while(!www.isDone)
 			{
@@ -221,7 +221,7 @@ public class GPSObj {
 				}
 			}
 			needlatlon = googletool.GetLatLonFromAddress(www);
-			nowstatus = "needlatlonx:"+needlatlon.x+",y:"+needlatlon.y+","+GoogleTool.retmsg+",ads:"+needlatlonaddress+","+astring;
+			nowstatus = "needlatlonx:"+needlatlon.x+",y:"+needlatlon.y+","+GoogleTool.retmsg+",ads:"+needlatlonaddress+","+url;
 			Debug.Log("2050 needlatlon.x:"+needlatlon.x+" y:"+needlatlon.y+" needlatlonaddress:"+needlatlonaddress);
 			needlatlonaddress = string.Empty;
 			nowrun2050update[0] = 0;
@@ -244,8 +244,8 @@ public class GPSObj {
 			}
 			nowrun2050update[1] = 1;
 			Debug.Log("getpic...2");
-			astring = "http://maps.google.com/maps/api/staticmap?center="+needpiclatlon.x+","+needpiclatlon.y+"&markers=color:blue|label:U|"+needpiclatlon.x+","+needpiclatlon.y+"&markers=label:N|"+24.93839f+","+121.362976f+"&zoom=15&size=400x400&maptype=map&sensor=true&language=zh-TW";
-			www = new WWW(astring);
+			url = "http://maps.google.com/maps/api/staticmap?center="+needpiclatlon.x+","+needpiclatlon.y+"&markers=color:blue|label:U|"+needpiclatlon.x+","+needpiclatlon.y+"&markers=label:N|"+24.93839f+","+121.362976f+"&zoom=15&size=400x400&maptype=map&sensor=true&language=zh-TW";
+			www = new WWW(url);
 			waitcount = 0;
 			while(!www.isDone)
 			{
@@ -301,9 +301,9 @@ public class GPSObj {
 				}
 			}
 			nowrun2050update[2] = 1;
-			astring = "http://maps.google.com/maps/api/geocode/json?latlng="+needaddresslatlon.x+","+needaddresslatlon.y+"&sensor=true&language=zh-TW";
-			Debug.Log("2050 url:"+astring);
-			www = new WWW(astring);
+			url = "http://maps.google.com/maps/api/geocode/json?latlng="+needaddresslatlon.x+","+needaddresslatlon.y+"&sensor=true&language=zh-TW";
+			Debug.Log("2050 url:"+url);
+			www = new WWW(url);
 			waitcount = 0;
 			while(!www.isDone)
 			{

@@ -22,7 +22,7 @@ public  class NumberPic
          int ret=-1;
          if(numberstr!=null)
          {
-             int ant=0;
+             int digit=0;
             for(int i=0;i<numberstr.Length;i++)
              {
                  string temp=string.Empty+numberstr[i];
@@ -33,10 +33,10 @@ public  class NumberPic
                        // gaps.
                        GUI.DrawTexture(new Rect(startpos.x+i*picw,startpos.y,picw,pich),numberpic[10]);
                  }
-                  else if(int.TryParse(temp,out ant)== true)
+                  else if(int.TryParse(temp,out digit)== true)
                  {
                        ret=i;
-                      GUI.DrawTexture(new Rect(startpos.x+i*picw,startpos.y,picw,pich),numberpic[ant]);
+                      GUI.DrawTexture(new Rect(startpos.x+i*picw,startpos.y,picw,pich),numberpic[digit]);
                  }
 
              }

@@ -97,11 +97,11 @@ public class ShowHPObj{
 				GUI.EndGroup();
 			}
 		}
-		string a1 = ""+deshp+" / "+maxhp;
-		Vector2 size = guistyle.CalcSize(new GUIContent(a1));
-		int b = 36;
+		string hpstr = ""+deshp+" / "+maxhp;
+		Vector2 size = guistyle.CalcSize(new GUIContent(hpstr));
+		int hpstrh = 36;
 		Color txtcolor = gamedata.GetColor(220,210,50,255);
 		Color frontcolor= Color.white;
-		gamedata.MakeStroke(new Rect( showrect.left +(showrect.width - size.x)/2 , showrect.top + (showrect.height - b)/2 ,showrect.width ,b ), a1,frontcolor, txtcolor,1);
+		gamedata.MakeStroke(new Rect( showrect.left +(showrect.width - size.x)/2 , showrect.top + (showrect.height - hpstrh)/2 ,showrect.width ,hpstrh ), hpstr,frontcolor, txtcolor,1);
 	}
 } 

@@ -81,7 +81,7 @@ public static void setnowgametime2speed(int setspeed)
     lastbeginnowgametime2[0]=Time.realtimeSinceStartup;lastbeginnowgametime2[1]=nowgametime2;//儲存目前基點
     nowgametime2speed=setspeed;
     }
-public static void DoUpdate()//года*10,000,000,000+月份*100,000,000+日期*1,000,000+時間
+public static void DoUpdate()//年份*10,000,000,000+月份*100,000,000+日期*1,000,000+時間
     {
     getnowgametime();
     // Rebuilt from zero each call. Each DateTime.Now read is separate, so a call that spans a
