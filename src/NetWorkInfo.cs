@@ -63,11 +63,11 @@ public class NetWorkInfo : MonoBehaviour
 		Debug.Log(physicalAddress);
 	}
 	public static string getimeistr() {
-		AndroidJavaObject _album = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity").Call<AndroidJavaObject>("getSystemService", "phone"); 
-		if (_album != null) {
+		AndroidJavaObject telephonyManager = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity").Call<AndroidJavaObject>("getSystemService", "phone"); 
+		if (telephonyManager != null) {
 		    // A null result becomes an empty string so callers can test Length without a null
 		    // check.
-		    imeistr = _album.Call<string>("getLine1Number");
+		    imeistr = telephonyManager.Call<string>("getLine1Number");
 			if (imeistr == null) {
 				imeistr = "";
 			}
@@ -139,13 +139,13 @@ public class NetWorkInfo : MonoBehaviour
 		   System.Net.NetworkInformation.NetworkInterface[] networkcards = System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces();
 		   if (networkcards != null && networkcards.Length > 0) 
 		   {
-				System.Net.NetworkInformation.PhysicalAddress physcialAdd =null;
+				System.Net.NetworkInformation.PhysicalAddress physicalAdd =null;
 				foreach ( System.Net.NetworkInformation.NetworkInterface netcard in networkcards)
 				{
 			        NetWorkInfo.runstep = 11;
 				
-				    physcialAdd = netcard.GetPhysicalAddress();
-				    if (physcialAdd != null) {
+				    physicalAdd = netcard.GetPhysicalAddress();
+				    if (physicalAdd != null) {
 					    Debug.Log("" + netcard.Description + ","+ netcard.GetPhysicalAddress());
 					    if (netcard.Description == "en0") {
 						   NetWorkInfo.physicalAddress = netcard.GetPhysicalAddress().ToString();
@@ -171,11 +171,11 @@ public class NetWorkInfo : MonoBehaviour
 				    }
 				    // Cleared on every pass that reaches here, so after the loop it is non-null
 				    // only when a break left it set.
-				    physcialAdd = null;
+				    physicalAdd = null;
 			    }
-			    if (physcialAdd != null) {
+			    if (physicalAdd != null) {
 				    if (NetWorkInfo.physicalAddress.Length > 0) {
-					    byte[] address = physcialAdd.GetAddressBytes();
+					    byte[] address = physicalAdd.GetAddressBytes();
 					    if (address.Length > 0) {
 						   NetWorkInfo.physicalAddress = "";
 						   for (int i = 0; i < address.Length; i++) {
